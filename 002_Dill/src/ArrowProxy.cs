@@ -1,0 +1,36 @@
+using DG.Tweening;
+using UnityEngine;
+
+public class ArrowProxy : MonoBehaviour
+{
+  private MeshRenderer mrArrow;
+  private Animator animArrow;
+  private RotateProxy rotArrow;
+
+  /// <summary>
+  /// Call before ShowArrow, or its fields are null. GetComponentInChildren also searches this
+  /// object and skips inactive ones, so the renderer must be active here. The Animator and
+  /// RotateProxy must share its GameObject.
+  /// </summary>
+  public void Init()
+  {
+    this.mrArrow = this.gameObject.GetComponentInChildren<MeshRenderer>();
+    this.animArrow = this.mrArrow.gameObject.GetComponent<Animator>();
+    this.rotArrow = this.mrArrow.gameObject.GetComponent<RotateProxy>();
+  }
+
+  public void ShowArrow(bool show)
+  {
+    this.mrArrow.gameObject.SetActive(show);
+    if (show)
+    {
+      this.animArrow.KeepPlay();
+      this.rotArrow.enabled = true;
+    }
+    else
+    {
+      this.animArrow.Stop();
+      this.rotArrow.enabled = false;
+    }
+  }
+}

@@ -1,0 +1,26 @@
+using UnityEngine;
+
+public class CurrencyInfo
+{
+    public int worldID;
+
+    /// <summary>
+    /// Format pattern for a gold save key per world, e.g. world 2 gives "2_Gold".
+    /// </summary>
+    private const string GOLD = "{0}_Gold";
+
+    private double m_gold;
+
+    public double Gold {
+        get {
+            return m_gold;
+        }
+        set {
+            m_gold = value;
+        }
+    }
+
+    public void AddCoin(double value)
+    {
+    }
+}

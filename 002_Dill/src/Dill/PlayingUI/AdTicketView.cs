@@ -1,0 +1,38 @@
+using Common;
+using Dill.BaseData;
+using Dill.Common;
+using Dill.Data;
+using Dill.Function;
+using Dill.Manager;
+using Dill.Unity;
+using SocialPlus;
+using UnityEngine;
+using static Common.AppsFlyerAdNetwork;
+
+namespace Dill.PlayingUI
+{
+    /// <summary>
+    /// A ticket item is tied to IAP data, so it is set through SetIAPData rather than through Init.
+    /// </summary>
+    public class AdTicketView : GroupItemView
+    {
+        private IAPData iapData;
+        public override void Init(GameObject _go)
+        { }
+
+        public void SetIAPData(IAPData _iapData)
+        { }
+
+        public override void Refresh()
+        { }
+
+        public override void OnClick()
+        { }
+
+        /// <summary>
+        /// Callback receives only a success flag, with no failure reason.
+        /// </summary>
+        private void Callback(bool success)
+        { }
+    }
+}

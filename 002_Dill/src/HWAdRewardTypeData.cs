@@ -1,0 +1,42 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Serializable lets each entry in HWAdRewardPanel.dataList be edited in the Unity inspector.
+/// </summary>
+[Serializable]
+public class HWAdRewardTypeData
+{
+	public void Show(bool show)
+	{
+	}
+
+	public void SetTitle(Text title)
+	{
+	}
+
+	public void SetDesc(Text desc)
+	{
+	}
+
+	public void SetIcon(Image imgIcon)
+	{
+	}
+
+	[SerializeField]
+	public HWAdRewardType type;
+
+	[SerializeField]
+	public string titleStr;
+
+	[SerializeField]
+	public string descStr;
+
+	[SerializeField]
+	public Sprite spIcon;
+
+	[SerializeField]
+	public List<GameObject> showList;
+}

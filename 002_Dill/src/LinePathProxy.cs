@@ -1,0 +1,47 @@
+using UnityEngine;
+
+public partial class LinePathProxy : MonoBehaviour
+{
+    [SerializeField] private Transform startPoint;
+    [SerializeField] private Transform targetPoint;
+    public float totalLength;
+    
+    public PointData curPoint;
+    
+    /// <summary>
+    /// Length is measured before Dir is normalized. Afterwards Dir is unit length, so Dir *
+    /// distance moves exactly that far.
+    /// </summary>
+    public void Init()
+    {
+        var point = new PointData();
+        point.Pos = startPoint.localPosition;
+        point.Dir = targetPoint.localPosition - startPoint.localPosition;
+        
+        totalLength = point.Dir.magnitude;
+        totalLength = RoundUp(totalLength, 1);
+        
+        point.Dir = point.Dir.normalized;
+        point.Rot = Quaternion.LookRotation(point.Dir);
+        point.Distance = 0;
+        
+        curPoint = point;
+    }
+    
+    /// <summary>
+    /// Needs Init first for Dir and Rot. Ignoring rounding, totalLength 12 and progress 0.25 give
+    /// Distance 3, three units from the start.
+    /// </summary>
+    public PointData GetPoint(float progress)
+    {
+        progress = RoundUp(progress, 3);
+        
+        var point = new PointData();
+        point.Pos = startPoint.localPosition + curPoint.Dir * (totalLength * progress);
+        point.Dir = curPoint.Dir;
+        point.Rot = curPoint.Rot;
+        point.Distance = totalLength * progress;
+
+        return point;
+    }
+}

@@ -1,0 +1,617 @@
+using System.Collections.Generic;
+
+using Il2CppDummyDll;
+using UnityEngine;
+
+[Token(Token = "0x20000C2")]
+public class ManagerPosInfo
+{
+	[Token(Token = "0x4000454")]
+	[FieldOffset(Offset = "0x8")]
+	public int worldID;
+
+	[Token(Token = "0x4000455")]
+	[FieldOffset(Offset = "0xC")]
+	public ManagerCardType type;
+
+	[Token(Token = "0x4000456")]
+	[FieldOffset(Offset = "0x10")]
+	public int index;
+
+	[Token(Token = "0x4000457")]
+	private const string ASSIGN_MGR_CARD_ID_KEY = "{0}_{1}_{2}_AssignMgrCardID";
+
+	[Token(Token = "0x4000458")]
+	[FieldOffset(Offset = "0x14")]
+	private int m_assignMgrCardID;
+
+	[Token(Token = "0x17000031")]
+	public int AssignMgrCardID { [Token(Token = "0x6000523")] [Address(RVA = "0x73F43C", Offset = "0x73F43C", VA = "0x73F43C")] get { return 0; } [Token(Token = "0x6000524")] [Address(RVA = "0x73F444", Offset = "0x73F444", VA = "0x73F444")] set { } }
+
+	[Token(Token = "0x6000526")]
+	[Address(RVA = "0x73F544", Offset = "0x73F544", VA = "0x73F544")]
+	public void AssignMgr(int mgrCardID)
+	{
+	}
+}
+
+[Token(Token = "0x20000C3")]
+public class ManagerCardInfo
+{
+	[Token(Token = "0x4000459")]
+	[FieldOffset(Offset = "0x8")]
+	public RefManagerCard refCard;
+
+	[Token(Token = "0x400045A")]
+	[FieldOffset(Offset = "0xC")]
+	public List<RefManagerCardSkill> skillList;
+
+	/// <summary>
+	/// The single placeholder is the card's own ID, giving one unlock flag per card.
+	/// </summary>
+	[Token(Token = "0x400045B")]
+	private const string MGR_CARD_IS_UNLOCK = "{0}_MgrCardIsUnlock";
+
+	[Token(Token = "0x400045C")]
+	[FieldOffset(Offset = "0x10")]
+	private bool m_isUnlock;
+
+	/// <summary>
+	/// Per-card key for the saved level, formatted with the card ID.
+	/// </summary>
+	[Token(Token = "0x400045D")]
+	private const string MGR_CARD_LV_KEY = "{0}_MgrCardLv";
+
+	[Token(Token = "0x400045E")]
+	[FieldOffset(Offset = "0x14")]
+	private int m_lv;
+
+	/// <summary>
+	/// Per-card key for the shard count collected toward the next level.
+	/// </summary>
+	[Token(Token = "0x400045F")]
+	private const string MGR_CARD_CUR_PIECE_KEY = "{0}_MgrCardCurPiece";
+
+	[Token(Token = "0x4000460")]
+	[FieldOffset(Offset = "0x18")]
+	private int m_piece;
+
+	/// <summary>
+	/// Upper level bound for this card, kept beside the current and next level rows.
+	/// </summary>
+	[Token(Token = "0x4000461")]
+	[FieldOffset(Offset = "0x1C")]
+	private int maxLv;
+
+	/// <summary>
+	/// Level data for the current level; it is rebuilt by RefreshRefLv whenever the level changes.
+	/// </summary>
+	[Token(Token = "0x4000462")]
+	[FieldOffset(Offset = "0x20")]
+	public RefManagerCardLv curRefLv;
+
+	/// <summary>
+	/// Level data for the next level; IsMax and GetPieceProgress rely on it being kept in step with
+	/// the current level.
+	/// </summary>
+	[Token(Token = "0x4000463")]
+	[FieldOffset(Offset = "0x24")]
+	public RefManagerCardLv nextRefLv;
+
+	/// <summary>
+	/// Two placeholders, so a card keeps one assigned post per key pair rather than one post
+	/// overall.
+	/// </summary>
+	[Token(Token = "0x4000464")]
+	private const string ASSIGN_POS_ID_KEY = "{0}_{1}_AssignPosID";
+
+	/// <summary>
+	/// Holds the assigned post ID for each key, matching the saved entries formed from
+	/// ASSIGN_POS_ID_KEY.
+	/// </summary>
+	[Token(Token = "0x4000465")]
+	[FieldOffset(Offset = "0x28")]
+	private Dictionary<int, int> assignPosIDDic;
+
+	[Token(Token = "0x17000032")]
+	public bool IsUnlock { [Token(Token = "0x6000527")] [Address(RVA = "0x738688", Offset = "0x738688", VA = "0x738688")] get { return default(bool); } [Token(Token = "0x6000528")] [Address(RVA = "0x738690", Offset = "0x738690", VA = "0x738690")] set { } }
+
+	[Token(Token = "0x17000033")]
+	public int Lv { [Token(Token = "0x6000529")] [Address(RVA = "0x738748", Offset = "0x738748", VA = "0x738748")] get { return 0; } [Token(Token = "0x600052A")] [Address(RVA = "0x738750", Offset = "0x738750", VA = "0x738750")] set { } }
+
+	[Token(Token = "0x17000034")]
+	public int Piece { [Token(Token = "0x600052B")] [Address(RVA = "0x738808", Offset = "0x738808", VA = "0x738808")] get { return 0; } [Token(Token = "0x600052C")] [Address(RVA = "0x738810", Offset = "0x738810", VA = "0x738810")] set { } }
+
+	[Token(Token = "0x600052E")]
+	[Address(RVA = "0x7390A8", Offset = "0x7390A8", VA = "0x7390A8")]
+	public void Unlock()
+	{
+	}
+
+	[Token(Token = "0x600052F")]
+	[Address(RVA = "0x7390E4", Offset = "0x7390E4", VA = "0x7390E4")]
+	public void AddPiece(int count)
+	{
+	}
+
+	[Token(Token = "0x6000530")]
+	[Address(RVA = "0x739828", Offset = "0x739828", VA = "0x739828")]
+	public int GetAssignID()
+	{
+		return 0;
+	}
+
+	[Token(Token = "0x6000531")]
+	[Address(RVA = "0x739954", Offset = "0x739954", VA = "0x739954")]
+	public bool CanAssign()
+	{
+		return default(bool);
+	}
+
+	[Token(Token = "0x6000532")]
+	[Address(RVA = "0x73997C", Offset = "0x73997C", VA = "0x73997C")]
+	public void Assign(int posID)
+	{
+	}
+
+	/// <summary>
+	/// With checkAssign true, the bonus is meant to depend on the card being placed at a post; pass
+	/// false to read the card's raw skill value.
+	/// </summary>
+	[Token(Token = "0x6000533")]
+	[Address(RVA = "0x73848C", Offset = "0x73848C", VA = "0x73848C")]
+	public float GetSkillEffect(ManagerCardSkill skill, bool checkAssign = true)
+	{
+		return 0f;
+	}
+
+	[Token(Token = "0x6000534")]
+	[Address(RVA = "0x738F64", Offset = "0x738F64", VA = "0x738F64")]
+	private void RefreshRefLv()
+	{
+	}
+
+	[Token(Token = "0x6000535")]
+	[Address(RVA = "0x7394CC", Offset = "0x7394CC", VA = "0x7394CC")]
+	public void Upgrade()
+	{
+	}
+
+	[Token(Token = "0x6000536")]
+	[Address(RVA = "0x739800", Offset = "0x739800", VA = "0x739800")]
+	public bool CanUpgrade()
+	{
+		return default(bool);
+	}
+
+	[Token(Token = "0x6000537")]
+	[Address(RVA = "0x739D0C", Offset = "0x739D0C", VA = "0x739D0C")]
+	public bool IsMax()
+	{
+		return default(bool);
+	}
+
+	[Token(Token = "0x6000538")]
+	[Address(RVA = "0x739D1C", Offset = "0x739D1C", VA = "0x739D1C")]
+	public float GetPieceProgress()
+	{
+		return 0f;
+	}
+}
+
+[Token(Token = "0x20000C4")]
+public class ManagerCardMgr : Singleton<ManagerCardMgr>
+{
+	[Token(Token = "0x400046A")]
+	[FieldOffset(Offset = "0x18")]
+	public int curMgrCardCount;
+
+	/// <summary>
+	/// World groups keyed by world ID; each one holds the card groups for that world, sorted by
+	/// card type.
+	/// </summary>
+	[Token(Token = "0x400046B")]
+	[FieldOffset(Offset = "0x1C")]
+	private Dictionary<int, ManagerCardWorldGroup> worldGroupDic;
+
+	/// <summary>
+	/// All cards keyed by card ID; every other lookup in this manager resolves through this
+	/// dictionary.
+	/// </summary>
+	[Token(Token = "0x4000466")]
+	[FieldOffset(Offset = "0x8")]
+	public Dictionary<int, ManagerCardInfo> cardDic;
+
+	/// <summary>
+	/// Card IDs bucketed by rarity, used for random draws and chest rolls.
+	/// </summary>
+	[Token(Token = "0x4000467")]
+	[FieldOffset(Offset = "0xC")]
+	public Dictionary<ManagerCardRarity, List<int>> rarityDic;
+
+	/// <summary>
+	/// Per-rarity lists of level rows; GetRefLv indexes into these by level.
+	/// </summary>
+	[Token(Token = "0x4000469")]
+	[FieldOffset(Offset = "0x14")]
+	private Dictionary<ManagerCardRarity, List<RefManagerCardLv>> lvDic;
+
+	/// <summary>
+	/// The most recently obtained card, held until ShowNewMgrCard presents it.
+	/// </summary>
+	[Token(Token = "0x4000468")]
+	[FieldOffset(Offset = "0x10")]
+	private ManagerCardInfo newMgrCard;
+
+	[Token(Token = "0x6000539")]
+	[Address(RVA = "0x739D50", Offset = "0x739D50", VA = "0x739D50")]
+	public void Init()
+	{
+	}
+
+	[Token(Token = "0x600053A")]
+	[Address(RVA = "0x73A938", Offset = "0x73A938", VA = "0x73A938")]
+	public void Clear()
+	{
+	}
+
+	[Token(Token = "0x600053B")]
+	[Address(RVA = "0x73A934", Offset = "0x73A934", VA = "0x73A934")]
+	private void InitMsg()
+	{
+	}
+
+	[Token(Token = "0x600053C")]
+	[Address(RVA = "0x73A93C", Offset = "0x73A93C", VA = "0x73A93C")]
+	private void ClearMsg()
+	{
+	}
+
+	/// <summary>
+	/// Builds cardDic, rarityDic, lvDic and the world groups; Init must call it before any lookup
+	/// is made.
+	/// </summary>
+	[Token(Token = "0x600053D")]
+	[Address(RVA = "0x73A018", Offset = "0x73A018", VA = "0x73A018")]
+	private void InitDic()
+	{
+	}
+
+	[Token(Token = "0x600053E")]
+	[Address(RVA = "0x73AAB0", Offset = "0x73AAB0", VA = "0x73AAB0")]
+	public ManagerCardWorldGroup GetWorldGroup(int worldID)
+	{
+		return null;
+	}
+
+	[Token(Token = "0x600053F")]
+	[Address(RVA = "0x73AB6C", Offset = "0x73AB6C", VA = "0x73AB6C")]
+	public ManagerCardGroup GetGroup(ManagerCardType type)
+	{
+		return null;
+	}
+
+	[Token(Token = "0x6000540")]
+	[Address(RVA = "0x7383D0", Offset = "0x7383D0", VA = "0x7383D0")]
+	public ManagerCardInfo GetCardInfo(int index)
+	{
+		return null;
+	}
+
+	[Token(Token = "0x6000541")]
+	[Address(RVA = "0x73ACF0", Offset = "0x73ACF0", VA = "0x73ACF0")]
+	public List<ManagerCardInfo> CanUseCardList()
+	{
+		return null;
+	}
+
+	[Token(Token = "0x6000542")]
+	[Address(RVA = "0x73B060", Offset = "0x73B060", VA = "0x73B060")]
+	public List<int> GetRarityList(ManagerCardRarity rarity, bool includeSpin = true)
+	{
+		return null;
+	}
+
+	[Token(Token = "0x6000543")]
+	[Address(RVA = "0x73B280", Offset = "0x73B280", VA = "0x73B280")]
+	public List<ManagerCardInfo> GetTypeList(ManagerCardType type)
+	{
+		return null;
+	}
+
+	[Token(Token = "0x6000544")]
+	[Address(RVA = "0x73B5C4", Offset = "0x73B5C4", VA = "0x73B5C4")]
+	public List<ManagerCardInfo> GetAll()
+	{
+		return null;
+	}
+
+	[Token(Token = "0x6000545")]
+	[Address(RVA = "0x73B7C8", Offset = "0x73B7C8", VA = "0x73B7C8")]
+	public void Assign(int index, int posID)
+	{
+	}
+
+	[Token(Token = "0x6000546")]
+	[Address(RVA = "0x73B9B4", Offset = "0x73B9B4", VA = "0x73B9B4")]
+	public static string GetRarityBG(ManagerCardRarity rarity)
+	{
+		return null;
+	}
+
+	[Token(Token = "0x6000547")]
+	[Address(RVA = "0x73BA54", Offset = "0x73BA54", VA = "0x73BA54")]
+	public static Color GetBGRarityColor(ManagerCardRarity rarity)
+	{
+		return default(Color);
+	}
+
+	[Token(Token = "0x6000548")]
+	[Address(RVA = "0x73BB88", Offset = "0x73BB88", VA = "0x73BB88")]
+	public static Color GetRarityColor(ManagerCardRarity rarity)
+	{
+		return default(Color);
+	}
+
+	[Token(Token = "0x6000549")]
+	[Address(RVA = "0x73BCBC", Offset = "0x73BCBC", VA = "0x73BCBC")]
+	public float GetMgrCardEffect(int mgrCardID, ManagerCardSkill skill)
+	{
+		return 0f;
+	}
+
+	[Token(Token = "0x600054A")]
+	[Address(RVA = "0x73BDB0", Offset = "0x73BDB0", VA = "0x73BDB0")]
+	public ManagerCardInfo GetRandomCard(List<int> _list)
+	{
+		return null;
+	}
+
+	[Token(Token = "0x600054B")]
+	[Address(RVA = "0x73C000", Offset = "0x73C000", VA = "0x73C000")]
+	public void GetCard(ManagerCardInfo cardInfo, bool delayShow = false)
+	{
+	}
+
+	[Token(Token = "0x600054C")]
+	[Address(RVA = "0x73C088", Offset = "0x73C088", VA = "0x73C088")]
+	public void ShowNewMgrCard(bool showUpgrade = false)
+	{
+	}
+
+	[Token(Token = "0x600054D")]
+	[Address(RVA = "0x73C0A4", Offset = "0x73C0A4", VA = "0x73C0A4")]
+	public bool CanGetCard(bool spin = false)
+	{
+		return default(bool);
+	}
+
+	[Token(Token = "0x600054E")]
+	[Address(RVA = "0x73C24C", Offset = "0x73C24C", VA = "0x73C24C")]
+	public bool CanGetCard(ManagerCardRarity rarity)
+	{
+		return default(bool);
+	}
+
+	[Token(Token = "0x600054F")]
+	[Address(RVA = "0x73C3C4", Offset = "0x73C3C4", VA = "0x73C3C4")]
+	public void UnlockAll()
+	{
+	}
+
+	[Token(Token = "0x6000550")]
+	[Address(RVA = "0x739B40", Offset = "0x739B40", VA = "0x739B40")]
+	public RefManagerCardLv GetRefLv(ManagerCardRarity rarity, int lv)
+	{
+		return null;
+	}
+
+	[Token(Token = "0x6000551")]
+	[Address(RVA = "0x7391E0", Offset = "0x7391E0", VA = "0x7391E0")]
+	public void MgrCardCountChange()
+	{
+	}
+
+	[Token(Token = "0x6000552")]
+	[Address(RVA = "0x733A88", Offset = "0x733A88", VA = "0x733A88")]
+	public float GetSkillEffect(ManagerCardType type, ManagerCardSkill skill)
+	{
+		return 0f;
+	}
+
+	[Token(Token = "0x6000553")]
+	[Address(RVA = "0x73C53C", Offset = "0x73C53C", VA = "0x73C53C")]
+	public List<int> GetChestManagerCardList(Dictionary<ManagerCardRarity, int> countDic)
+	{
+		return null;
+	}
+
+	[Token(Token = "0x6000554")]
+	[Address(RVA = "0x73C870", Offset = "0x73C870", VA = "0x73C870")]
+	public static string GetTypeIcon(ManagerCardType type)
+	{
+		return null;
+	}
+}
+
+[Token(Token = "0x20000C9")]
+public class ManagerCardWorldGroup
+{
+	/// <summary>
+	/// Places the card into the group for its type within this world, creating the group the first
+	/// time that type is added.
+	/// </summary>
+	[Token(Token = "0x600055B")]
+	[Address(RVA = "0x73A940", Offset = "0x73A940", VA = "0x73A940")]
+	public void AddCard(ManagerCardType type, ManagerCardInfo cardInfo)
+	{
+	}
+
+	[Token(Token = "0x600055C")]
+	[Address(RVA = "0x73AC34", Offset = "0x73AC34", VA = "0x73AC34")]
+	public ManagerCardGroup GetGroup(ManagerCardType type)
+	{
+		return null;
+	}
+
+	[Token(Token = "0x400048C")]
+	[FieldOffset(Offset = "0x8")]
+	public int worldID;
+
+	[Token(Token = "0x400048D")]
+	[FieldOffset(Offset = "0xC")]
+	private Dictionary<ManagerCardType, ManagerCardGroup> groupDic;
+}
+
+[Token(Token = "0x20000CA")]
+public class MissionData
+{
+	[Token(Token = "0x400048E")]
+	[FieldOffset(Offset = "0x8")]
+	public int worldID;
+
+	[Token(Token = "0x400048F")]
+	[FieldOffset(Offset = "0xC")]
+	public RefMission refMission;
+
+	/// <summary>
+	/// Prefix for the saved state key; GetKey adds the world and mission identifiers.
+	/// </summary>
+	[Token(Token = "0x4000490")]
+	private const string MISSION_STATE = "MissionState_";
+
+	[Token(Token = "0x17000035")]
+	public MissionState MissionState { [Token(Token = "0x600055D")] [Address(RVA = "0xEBD0E8", Offset = "0xEBD0E8", VA = "0xEBD0E8")] get { return default(MissionState); } [Token(Token = "0x600055E")] [Address(RVA = "0xEBD0F0", Offset = "0xEBD0F0", VA = "0xEBD0F0")] set { } }
+
+	[Token(Token = "0x4000491")]
+	[FieldOffset(Offset = "0x10")]
+	private MissionState m_state;
+
+	[Token(Token = "0x6000563")]
+	[Address(RVA = "0xEBD114", Offset = "0xEBD114", VA = "0xEBD114")]
+	private string GetKey()
+	{
+		return null;
+	}
+
+	[Token(Token = "0x6000560")]
+	[Address(RVA = "0xEBD274", Offset = "0xEBD274", VA = "0xEBD274")]
+	private void InitData()
+	{
+	}
+
+	[Token(Token = "0x6000561")]
+	[Address(RVA = "0xEBD298", Offset = "0xEBD298", VA = "0xEBD298")]
+	public void Complete()
+	{
+	}
+
+	[Token(Token = "0x6000562")]
+	[Address(RVA = "0xEBD2C4", Offset = "0xEBD2C4", VA = "0xEBD2C4")]
+	public void ResetAll()
+	{
+	}
+}
+
+[Token(Token = "0x20000CB")]
+public class MissionGroup
+{
+	[Token(Token = "0x6000568")]
+	[Address(RVA = "0xEBD670", Offset = "0xEBD670", VA = "0xEBD670")]
+	public void AddData(MissionData data)
+	{
+	}
+
+	[Token(Token = "0x6000569")]
+	[Address(RVA = "0xEBD6E0", Offset = "0xEBD6E0", VA = "0xEBD6E0")]
+	public MissionData GetMissionData(int missionID)
+	{
+		return null;
+	}
+
+	/// <summary>
+	/// The placeholder is the world ID, so the completed-group count is tracked separately for each
+	/// world.
+	/// </summary>
+	[Token(Token = "0x4000495")]
+	private const string COMPELTE_MISSION_GROUP_COUNT_KEY = "CompleteMissionGroupCount_{0}";
+
+	[Token(Token = "0x4000492")]
+	[FieldOffset(Offset = "0x8")]
+	public int worldID;
+
+	[Token(Token = "0x4000493")]
+	[FieldOffset(Offset = "0xC")]
+	public List<MissionInfo> curMissionList;
+
+	[Token(Token = "0x4000494")]
+	[FieldOffset(Offset = "0x10")]
+	public List<MissionData> missionDataList;
+
+	[Token(Token = "0x17000036")]
+	public int CompleteGroupCount { [Token(Token = "0x6000564")] [Address(RVA = "0xEBD2E8", Offset = "0xEBD2E8", VA = "0xEBD2E8")] get { return 0; } [Token(Token = "0x6000565")] [Address(RVA = "0xEBD2F0", Offset = "0xEBD2F0", VA = "0xEBD2F0")] set { } }
+
+	[Token(Token = "0x4000496")]
+	[FieldOffset(Offset = "0x14")]
+	private int m_completeGroupCount;
+
+	[Token(Token = "0x6000567")]
+	[Address(RVA = "0xEBD514", Offset = "0xEBD514", VA = "0xEBD514")]
+	public void ResetAll()
+	{
+	}
+
+	[Token(Token = "0x600056A")]
+	[Address(RVA = "0xEBD7BC", Offset = "0xEBD7BC", VA = "0xEBD7BC")]
+	public void InitCurMission()
+	{
+	}
+
+	[Token(Token = "0x600056B")]
+	[Address(RVA = "0xEBE044", Offset = "0xEBE044", VA = "0xEBE044")]
+	public MissionInfo GetMissionInfo(int index)
+	{
+		return null;
+	}
+
+	[Token(Token = "0x600056C")]
+	[Address(RVA = "0xEBE110", Offset = "0xEBE110", VA = "0xEBE110")]
+	public void MissionValueAdd(MissionType type, double value)
+	{
+	}
+
+	[Token(Token = "0x600056D")]
+	[Address(RVA = "0xEBD928", Offset = "0xEBD928", VA = "0xEBD928")]
+	public void SetMissionInfo(MissionInfo _info)
+	{
+	}
+
+	[Token(Token = "0x600056E")]
+	[Address(RVA = "0xEBE594", Offset = "0xEBE594", VA = "0xEBE594")]
+	public bool IsCurMissionAllComplete()
+	{
+		return default(bool);
+	}
+
+	[Token(Token = "0x600056F")]
+	[Address(RVA = "0xEBE670", Offset = "0xEBE670", VA = "0xEBE670")]
+	public int GetCompleteCount()
+	{
+		return 0;
+	}
+
+	[Token(Token = "0x6000570")]
+	[Address(RVA = "0xEBE7A8", Offset = "0xEBE7A8", VA = "0xEBE7A8")]
+	public void AllComplete()
+	{
+	}
+
+	[Token(Token = "0x6000571")]
+	[Address(RVA = "0xEBEB74", Offset = "0xEBEB74", VA = "0xEBEB74")]
+	public BaseDataInfo GetUpgradeTarget(out ManagerCardType type, out MissionInfo missionInfo)
+	{
+		type = default(ManagerCardType);
+		missionInfo = null;
+		return null;
+	}
+}

@@ -1,0 +1,78 @@
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// OnPreOpen, InitMsg and ClearMsg are not Unity messages, so the owner has to call each of them
+/// itself.
+/// </summary>
+public class ManagerPanel : MonoBehaviour {
+	// Fields
+	public ManagerCardType type; // 0xC
+	public ManagerCardGroup mgrCardGroup; // 0x10
+	private Transform viewPrefab; // 0x14
+	/// <summary>
+	/// ManagerPanelView is not marked Serializable, so Unity never serializes this public list. Its
+	/// entries have to be added at runtime.
+	/// </summary>
+	public List<ManagerPanelView> viewList; // 0x18
+	private Transform ExtraMgrTr; // 0x1C
+	private Button btnExtraMgr; // 0x20
+	private Image imgExtraBtn; // 0x24
+	private Shadow shadowExtraBtn; // 0x28
+	private Text txtCost; // 0x2C
+	private bool canUnlock; // 0x30
+	
+	// Methods
+
+	// RVA: 0x73640C Offset: 0x73640C VA: 0x73640C
+	public void Init(ManagerCardType _type) {
+		
+	}
+
+	// RVA: 0x73D1CC Offset: 0x73D1CC VA: 0x73D1CC
+	public void Clear() {
+		
+	}
+
+	// RVA: 0x73D1D0 Offset: 0x73D1D0 VA: 0x73D1D0
+	public void SetType(ManagerCardType _type, bool open = true) {
+		
+	}
+
+	// RVA: 0x73D1E0 Offset: 0x73D1E0 VA: 0x73D1E0
+	public void OnPreOpen() {
+		
+	}
+
+	// RVA: 0x73D98C Offset: 0x73D98C VA: 0x73D98C
+	public void InitMsg() {
+		
+	}
+
+	// RVA: 0x73DAAC Offset: 0x73DAAC VA: 0x73DAAC
+	public void ClearMsg() {
+		
+	}
+
+	// RVA: 0x73DBCC Offset: 0x73DBCC VA: 0x73DBCC
+	private void MgrCardAssignChange(object[] objs) {
+		
+	}
+
+	// RVA: 0x73DBD0 Offset: 0x73DBD0 VA: 0x73DBD0
+	private void OnExtraClick() {
+		
+	}
+
+	// RVA: 0x73D2B0 Offset: 0x73D2B0 VA: 0x73D2B0
+	private void Refresh() {
+		
+	}
+
+	// RVA: 0x73D8D0 Offset: 0x73D8D0 VA: 0x73D8D0
+	private void RefreshMgr() {
+		
+	}
+
+}

@@ -1,0 +1,15 @@
+using System;
+using UnityEngine;
+
+public class ProduceAnimEvent: MonoBehaviour
+{
+    public Action<ProductAnimType> eventAction = null;
+
+    /// <summary>
+    /// Passes the animation type to eventAction. Does nothing when no handler is set.
+    /// </summary>
+    public void Event(ProductAnimType type)
+    {
+        eventAction?.Invoke(type);
+    }
+}

@@ -1,0 +1,21 @@
+using UnityEngine;
+
+public class TestLink : MonoBehaviour
+{
+    public ResearchLinkProxy link;
+    public Transform outTr;
+    public Transform inTr;
+    
+    public float offsetIn, offsetOut;
+    
+    void Start()
+    {
+        Debug.LogError("sadads");
+    }
+
+    void Update()
+    {
+        // Re-lays the link every frame at scale 100, so offset edits apply on the next frame.
+        link.SetLink(outTr, inTr, 100, offsetOut, offsetIn);
+    }
+}

@@ -1,0 +1,368 @@
+using UnityEngine;
+
+/// <summary>
+/// 卡车逻辑
+/// </summary>
+public class TruckCtrl : SingletonMonoBehavior<TruckCtrl>
+{
+    public TruckCtrlView ctrlView;
+    public int worldID;
+    private PointData curPoint;
+
+
+    public void Init()
+    {
+    }
+
+    public void SpawnModel()
+    {
+    }
+
+    /// <summary>
+    /// Leaves ctrlView null, so the handlers below that lack a null check will throw afterward.
+    /// </summary>
+    public void Recycle()
+    {
+        if (ctrlView != null)
+        {
+            ctrlView.Recycle();
+        }
+
+        ctrlView = null;
+    }
+
+    public void StartBattle()
+    {
+        ctrlView.StartBattle();
+    }
+
+    void OnDestroy()
+    {
+        ClearMsg();
+        if (ctrlView != null)
+        {
+            ctrlView.Recycle();
+        }
+
+        ctrlView = null;
+    }
+
+    /// <summary>
+    /// Every handler added here must be removed in ClearMsg, which OnDestroy calls.
+    /// </summary>
+    private void InitMsg()
+    {
+        MsgCenter.AddMsg(MsgConst.OfficeUpgrade, OfficeUpgrade);
+        MsgCenter.AddMsg(MsgConst.ShowAircraft, ShowAircraft);
+        MsgCenter.AddMsg(MsgConst.HideAircraft, HideAircraft);
+        MsgCenter.AddMsg(MsgConst.GoldChange, GoldChange);
+        MsgCenter.AddMsg(MsgConst.UpgradeOfficeEffect, OfficeUpgradeEffect);
+        MsgCenter.AddMsg(MsgConst.ResearchUnlock, ResearchUnlock);
+        MsgCenter.AddMsg(MsgConst.TotalSpeedUp, TotalSpeedUp);
+    }
+
+    private void ClearMsg()
+    {
+        MsgCenter.RemoveMsg(MsgConst.OfficeUpgrade, OfficeUpgrade);
+        MsgCenter.RemoveMsg(MsgConst.ShowAircraft, ShowAircraft);
+        MsgCenter.RemoveMsg(MsgConst.HideAircraft, HideAircraft);
+        MsgCenter.RemoveMsg(MsgConst.GoldChange, GoldChange);
+        MsgCenter.RemoveMsg(MsgConst.UpgradeOfficeEffect, OfficeUpgradeEffect);
+        MsgCenter.RemoveMsg(MsgConst.ResearchUnlock, ResearchUnlock);
+        MsgCenter.RemoveMsg(MsgConst.TotalSpeedUp, TotalSpeedUp);
+    }
+
+    private void OfficeUpgrade(params object[] objs)
+    {
+        ctrlView.RefreshTruck();
+    }
+
+    private void ShowAircraft(params object[] objs)
+    {
+        ctrlView.ShowHelicopter(true);
+    }
+
+    private void HideAircraft(params object[] objs)
+    {
+        ctrlView.ShowHelicopter(false);
+    }
+
+    /// <summary>
+    /// Reads the old value at objs[1] and the new one at objs[2]. The truck layout is rebuilt only
+    /// when gold crosses between below 1 and at least 1, e.g. 0→5 or 5→0, and not for 5→8.
+    /// </summary>
+    private void GoldChange(params object[] objs)
+    {
+        if (null != ctrlView)
+        {
+            long old = (long)objs[1];
+            long _new = (long)objs[2];
+            if (old < 1)
+            {
+                if (_new > 0)
+                {
+                    ctrlView.RefreshTruck();
+                }
+            }
+            else
+            {
+                if (_new < 1)
+                {
+                    ctrlView.RefreshTruck();
+                }
+            }
+        }
+    }
+
+    private void OfficeUpgradeEffect(object[] objs)
+    {
+        if (null != ctrlView)
+        {
+            ctrlView.PlayUpgradeEffect();
+        }
+    }
+
+    private void ResearchUnlock(params object[] objs)
+    {
+        if (null != ctrlView)
+        {
+            ctrlView.RefreshResearchView();
+        }
+    }
+
+    private void TotalSpeedUp(params object[] objs)
+    {
+        ctrlView.RefreshTruck();
+    }
+
+
+    void Update()
+    {
+    }
+
+    /// <summary>
+    /// 获取卡车当前位置路径点
+    /// </summary>
+    public PointData GetTruckPoint(TruckState state, float distance, out float progress)
+    {
+        progress = 0f;
+        PointData point = null;
+        // _distance copies distance, so _distance + distance is 2·distance and _distance -
+        // distance is always 0. Every branch therefore resolves to the path start; the return
+        // value is always null, and results go through curPoint and progress.
+        float _distance = distance;
+        if (state == TruckState.LtoM)
+        {
+            PathProxy path = GetSpline(TruckPathType.ToMiddle);
+            if (_distance + distance <= 2f)
+            {
+                SetPathPoint(path, 0, out progress);
+            }
+            else if (_distance - distance > path.Length)
+            {
+                SetPathPoint(path, 1, out progress);
+            }
+            else
+            {
+                SetPathPoint(path, (_distance - distance) / path.Length, out progress);
+            }
+        }
+        else if (state == TruckState.MtoR)
+        {
+            PathProxy path = GetSpline(TruckPathType.MiddletoRight);
+            if (_distance + distance <= 2f)
+            {
+                SetPathPoint(path, 0, out progress);
+            }
+            else if (_distance - distance > path.Length)
+            {
+                SetPathPoint(path, 1, out progress);
+            }
+            else
+            {
+                SetPathPoint(path, (_distance - distance) / path.Length, out progress);
+            }
+        }
+        else if (state == TruckState.RtoM)
+        {
+            PathProxy path = GetSpline(TruckPathType.RightMiddle);
+            if (_distance + distance <= 2f)
+            {
+                SetPathPoint(path, 0, out progress);
+            }
+            else if (_distance - distance > path.Length)
+            {
+                SetPathPoint(path, 1, out progress);
+            }
+            else
+            {
+                SetPathPoint(path, (_distance - distance) / path.Length, out progress);
+            }
+        }
+        else if (state == TruckState.MtoL)
+        {
+            PathProxy path = GetSpline(TruckPathType.MiddletoLeft);
+            if (_distance + distance <= 2f)
+            {
+                SetPathPoint(path, 0, out progress);
+            }
+            else if (_distance - distance > path.Length)
+            {
+                SetPathPoint(path, 1, out progress);
+            }
+            else
+            {
+                SetPathPoint(path, (_distance - distance) / path.Length, out progress);
+            }
+        }
+        else if (state == TruckState.MtoLtop)
+        {
+            PathProxy path = GetSpline(TruckPathType.MiddletoLefttop);
+            if (_distance + distance <= 2f)
+            {
+                SetPathPoint(path, 0, out progress);
+            }
+            else if (_distance - distance > path.Length)
+            {
+                SetPathPoint(path, 1, out progress);
+                curPoint = path.endPos;
+            }
+            else
+            {
+                SetPathPoint(path, (_distance - distance) / path.Length, out progress);
+            }
+        }
+        else if (state == TruckState.LtopToL)
+        {
+            PathProxy path = GetSpline(TruckPathType.LefttoLeftDown);
+            if (_distance + distance <= 2f)
+            {
+                SetPathPoint(path, 0, out progress);
+                // These two states have no clamp to the path end.
+                curPoint = path.startPos;
+            }
+            else
+            {
+                SetPathPoint(path, (_distance - distance) / path.Length, out progress);
+            }
+        }
+        else if (state == TruckState.RtopToR)
+        {
+            PathProxy path = GetSpline(TruckPathType.RighttoRightDown);
+            if (_distance + distance <= 2f)
+            {
+                SetPathPoint(path, 0, out progress);
+                curPoint = path.startPos;
+            }
+            else
+            {
+                SetPathPoint(path, (_distance - distance) / path.Length, out progress);
+            }
+        }
+        else if (state == TruckState.RtoRtop)
+        {
+            PathProxy path = GetSpline(TruckPathType.MiddletoRighttop);
+            if (_distance + distance <= 2f)
+            {
+                SetPathPoint(path, 0, out progress);
+            }
+            else if (_distance - distance > path.Length)
+            {
+                SetPathPoint(path, 1, out progress);
+            }
+            else
+            {
+                SetPathPoint(path, (_distance - distance) / path.Length, out progress);
+            }
+            // Set after SetPathPoint, so it overrides the sampled point with the path end.
+            curPoint = path.endPos;
+        }
+
+        return point;
+    }
+
+    public PathProxy GetSpline(TruckPathType _type)
+    {
+        PathProxy path = null;
+        if (ctrlView.pathDic.ContainsKey(_type))
+        {
+            path = ctrlView.pathDic[_type];
+        }
+
+        return path;
+    }
+
+    /// <summary>
+    /// A missing path leaves progress at 0 and curPoint unchanged.
+    /// </summary>
+    public void SetPathPoint(PathProxy path, float distance, out float progress)
+    {
+        progress = 0.0f;
+        if (path != null)
+        {
+            PointData point = path.GetPoint(distance);
+
+            curPoint = point;
+
+            // Progress is splineProgress divided by path length, e.g. 3 along a 12-long path gives
+            // 0.25.
+            progress = path.splineProgress / path.Length;
+        }
+    }
+
+    public void AddWait(TruckView truck)
+    {
+        ctrlView.AddWait(truck);
+    }
+
+    /// <summary>
+    /// Returns the truck with the highest progress; ties keep the earlier one, and an empty list
+    /// gives null.
+    /// </summary>
+    public TruckView GetFirstTruck()
+    {
+        TruckView ret = null;
+        for (int i = 0; i < ctrlView.viewList.Count; i++)
+        {
+            if (ret == null)
+            {
+                ret = ctrlView.viewList[i];
+            }
+            else
+            {
+                if (ret.progress < ctrlView.viewList[i].progress)
+                {
+                    ret = ctrlView.viewList[i];
+                }
+            }
+        }
+
+        return ret;
+    }
+
+    public TruckView GetLastTruck()
+    {
+        TruckView ret = null;
+        for (int i = 0; i < ctrlView.viewList.Count; i++)
+        {
+            if (ret == null)
+            {
+                ret = ctrlView.viewList[i];
+            }
+            else
+            {
+                if (ret.progress > ctrlView.viewList[i].progress)
+                {
+                    ret = ctrlView.viewList[i];
+                }
+            }
+        }
+
+        return ret;
+    }
+
+    public Transform GetOffice()
+    {
+        return ctrlView.transform;
+    }
+}

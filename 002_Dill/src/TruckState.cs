@@ -1,0 +1,20 @@
+// Token: 0x0200009F RID: 159
+public enum TruckState
+{
+	// Token: 0x040003B3 RID: 947
+	Idle,
+	// Token: 0x040003B4 RID: 948
+	FindExcavator,
+	// Token: 0x040003B5 RID: 949
+	ToExcavator,
+	// Token: 0x040003B6 RID: 950
+	Loading,
+	// Token: 0x040003B7 RID: 951
+	ToTransport,
+	// Token: 0x040003B8 RID: 952
+	Transport,
+	// Token: 0x040003B9 RID: 953
+	Unloading,
+	// Token: 0x040003BA RID: 954
+	Exit
+}
