@@ -7,18 +7,21 @@ using UnityEngine;
 public class CoDelegator : SingletonMonoBehavior<CoDelegator>
 {
 	/// <summary>
-	/// Returns null as written, so the result cannot be used to identify the routine later.
+	/// Throws if called before the instance's Awake has set Instance.
 	/// </summary>
 	public static Coroutine Coroutine(IEnumerator routine) {
-        return null;
+        return CoDelegator.Instance.StartCoroutine(routine);
     }
 
     public static void StopCoroutineEx(IEnumerator routine) {
+        CoDelegator.Instance.StopCoroutine(routine);
     }
 
     public static void StopCoroutineEx(Coroutine routine) {
+        CoDelegator.Instance.StopCoroutine(routine);
     }
 
     public static void StopCoroutineEx(string _routine) {
+        CoDelegator.Instance.StopCoroutine(_routine);
     }
 }

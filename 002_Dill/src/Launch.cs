@@ -1,4 +1,5 @@
 using System.Collections;
+using UnityEngine;
 
 public class Launch : SingletonMonoBehavior<Launch>
 {
@@ -10,34 +11,53 @@ public class Launch : SingletonMonoBehavior<Launch>
 	/// <summary>
 	/// Unity finds these message methods by name, so being private does not stop the calls.
 	/// </summary>
-	private void Awake() {
+	protected override void Awake() {
+		base.Awake();
+		DontDestroyOnLoad(gameObject);
 	}
 
 	private void JsonCallback() {
+		Debug.Log("Launch: config ready");
+		StartCoroutine(InitClient());
 	}
 
 	private void Start() {
+		Debug.Log("Launch: start");
+		JsonCtrl.Instance.Init(JsonCallback);
 	}
 
 	private IEnumerator InitClient() {
-        return default;
-    }
+		Debug.Log("Launch: loading tables");
+		yield return null;
+		InitLogic();
+		init = true;
+		Debug.Log("Launch: game ready");
+	}
 
 	private void InitLogic() {
+		PlayerMgr.Instance.Init();
+		ScoreMgr.Instance.Init();
 	}
 
 	private void Update() {
+		if (!init)
+			return;
+		PlayerMgr.Instance.OnUpdate();
 	}
 
 	private void OnApplicationQuit() {
+		SaveData();
 	}
 
 	/// <summary>
 	/// Unity passes false when the application loses focus.
 	/// </summary>
 	private void OnApplicationFocus(bool focus) {
+		if (!focus)
+			SaveData();
 	}
 
 	private void SaveData() {
+		PlayerPrefs.Save();
 	}
 }

@@ -4,14 +4,17 @@
 public class Singleton<T> : ISingleton where T : ISingleton, new()
 {
 	/// <summary>
-	/// The static field is separate for each closed T. Instance yields default(T) until it is
-	/// assigned.
+	/// The static field is separate for each closed T, created eagerly on first use of the type.
 	/// </summary>
-	private static T _instance = default;
+	private static T _instance = new T();
     public static T Instance {
         get {
             return _instance;
         }
+    }
+
+    public static T GetInstance() {
+        return _instance;
     }
 
     public Singleton() {

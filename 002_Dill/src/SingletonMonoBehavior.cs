@@ -13,5 +13,6 @@ public class SingletonMonoBehavior<T> : MonoBehaviour where T: MonoBehaviour
     }
 
 	protected virtual void Awake() {
+		SingletonMonoBehavior<T>._Instance = MonoBehaviour.FindObjectOfType<T>();
 	}
 }

@@ -1,0 +1,35 @@
+// Stand-in for Unity's UI components: a click on a Button fires onClick when it is interactable.
+using UnityEngine.Events;
+using UnityEngine.EventSystems;
+
+namespace UnityEngine.UI
+{
+    public class Selectable : MonoBehaviour
+    {
+        public bool interactable = true;
+    }
+
+    public class Button : Selectable, IPointerClickHandler
+    {
+        public class ButtonClickedEvent : UnityEvent
+        {
+        }
+
+        public ButtonClickedEvent onClick = new ButtonClickedEvent();
+
+        public void OnPointerClick(PointerEventData eventData)
+        {
+            if (isActiveAndEnabled && interactable) onClick.Invoke();
+        }
+
+        internal override string Describe()
+        {
+            return interactable ? "[button]" : "[button, disabled]";
+        }
+
+        internal override void OnCloned()
+        {
+            onClick = new ButtonClickedEvent();
+        }
+    }
+}
