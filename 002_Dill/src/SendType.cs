@@ -1,0 +1,47 @@
+/// <summary>
+/// The game's message types, named after the handlers that receive them. The numbered members
+/// keep the ids that the mission code dispatches.
+/// </summary>
+public enum SendType
+{
+	GoldChange,
+	MachineUpgrade,
+	SandUpgrade,
+	OfficeUpgrade,
+	AutoAreaUpgrade,
+	ResearchUnlock,
+	ADUpUse,
+	ADUpStateChange,
+	ShowAircraft,
+	HideAircraft,
+	OpenWindowChange,
+	ShowADUpPanel,
+	TotalSpeedUp,
+	InterADTimeCount,
+	HideInterADTime,
+	ProductItem,
+	SandChange,
+	MachineUpgradeEffect,
+	AddOrder,
+	AcceptOrder,
+	OrderCancel,
+	OrderStateChange,
+	CheckUpgrade,
+	MissionValueChange,
+	MissionChange,
+	PurchasePending,
+	PurchaseSuccess,
+	PurchaseFail,
+	PurchaseRestoreResult,
+	SaveCloudData,
+	LoadCloudData,
+	RemoveAD,
+	ADTicketCountChange,
+	CtrlUp,
+	CtrlDown,
+	CtrlDrag,
+	MgrCardAssignChange = 19003,
+	MissionValueAdd = 19007,
+	MissionComplete = 19009,
+	WorldChange = 19010
+}
