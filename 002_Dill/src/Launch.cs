@@ -28,7 +28,9 @@ public class Launch : SingletonMonoBehavior<Launch>
 
 	private IEnumerator InitClient() {
 		Debug.Log("Launch: loading tables");
-		yield return null;
+		RefTableManager.Instance.LoadAll();
+		while (RefTableManager.IsLoading)
+			yield return null;
 		InitLogic();
 		init = true;
 		Debug.Log("Launch: game ready");

@@ -21,6 +21,8 @@ public class RefAutoAreaLvCost:RefBase
 
 	public double RigCapacity;
 
+	public double cost;
+
 	
     public override string GetFirstKeyName()
     {
@@ -92,6 +94,25 @@ public class RefAutoAreaLvCost:RefBase
 		else
 		{
 			RefTableManager.Instance.CheckDataError(_value.ToCommonString(), type.ToString(), _line, "RigCapacity", " not found in xml");
+		}
+
+		if(_value.TryGetValue("cost", out var costString))
+		{
+			if(Double.TryParse(costString.Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out var costValue))
+			{
+			    cost = (System.Double)costValue;
+                if (RefTableManager.Instance.isNeedCheck == true && _line > 10000 && cost == 0)
+                    RefTableManager.Instance.CheckDataError(_value.ToCommonString(), type.ToString(), _line, "cost");
+			}
+			else
+			{
+			    if(RefTableManager.Instance.isNeedCheck == true && _line > 10000)
+				    RefTableManager.Instance.CheckDataError(_value.ToCommonString(), type.ToString(), _line, "cost");
+			}
+		}
+		else
+		{
+			RefTableManager.Instance.CheckDataError(_value.ToCommonString(), type.ToString(), _line, "cost", " not found in xml");
 		}
 
 	    RefTableManager.Instance.RecordUnusedKey(type.Name, _value);

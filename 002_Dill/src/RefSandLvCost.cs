@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Generic;
+using System.Globalization;
 using Il2CppDummyDll;
 using UnityEngine;
 
@@ -13,13 +15,111 @@ public class RefSandLvCost : RefBase
 	[Address(RVA = "0x9CDDD0", Offset = "0x9CDDD0", VA = "0x9CDDD0", Slot = "4")]
 	public override string GetFirstKeyName()
 	{
-		return null;
+		return "Lv";
 	}
 
 	[Token(Token = "0x6000830")]
 	[Address(RVA = "0x9CDE1C", Offset = "0x9CDE1C", VA = "0x9CDE1C", Slot = "5")]
 	public override void LoadByLine(Dictionary<string, string> _value, int _line)
 	{
+		var type = GetType();
+		
+		if(_value.TryGetValue("Lv", out var LvString))
+		{
+			if(Int32.TryParse(LvString.Trim(), out var LvValue))
+			{
+			    Lv = (System.Int32)LvValue;
+                if (RefTableManager.Instance.isNeedCheck == true && _line > 10000 && Lv == 0)
+                    RefTableManager.Instance.CheckDataError(_value.ToCommonString(), type.ToString(), _line, "Lv");
+			}
+			else
+			{
+			    if(RefTableManager.Instance.isNeedCheck == true && _line > 10000)
+				    RefTableManager.Instance.CheckDataError(_value.ToCommonString(), type.ToString(), _line, "Lv");
+			}
+		}
+		else
+		{
+			RefTableManager.Instance.CheckDataError(_value.ToCommonString(), type.ToString(), _line, "Lv", " not found in xml");
+		}
+
+		if(_value.TryGetValue("ExcavatorSpeed", out var ExcavatorSpeedString))
+		{
+			if(Double.TryParse(ExcavatorSpeedString.Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out var ExcavatorSpeedValue))
+			{
+			    ExcavatorSpeed = (System.Double)ExcavatorSpeedValue;
+                if (RefTableManager.Instance.isNeedCheck == true && _line > 10000 && ExcavatorSpeed == 0)
+                    RefTableManager.Instance.CheckDataError(_value.ToCommonString(), type.ToString(), _line, "ExcavatorSpeed");
+			}
+			else
+			{
+			    if(RefTableManager.Instance.isNeedCheck == true && _line > 10000)
+				    RefTableManager.Instance.CheckDataError(_value.ToCommonString(), type.ToString(), _line, "ExcavatorSpeed");
+			}
+		}
+		else
+		{
+			RefTableManager.Instance.CheckDataError(_value.ToCommonString(), type.ToString(), _line, "ExcavatorSpeed", " not found in xml");
+		}
+
+		if(_value.TryGetValue("ExcavatorCapacity", out var ExcavatorCapacityString))
+		{
+			if(Double.TryParse(ExcavatorCapacityString.Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out var ExcavatorCapacityValue))
+			{
+			    ExcavatorCapacity = (System.Double)ExcavatorCapacityValue;
+                if (RefTableManager.Instance.isNeedCheck == true && _line > 10000 && ExcavatorCapacity == 0)
+                    RefTableManager.Instance.CheckDataError(_value.ToCommonString(), type.ToString(), _line, "ExcavatorCapacity");
+			}
+			else
+			{
+			    if(RefTableManager.Instance.isNeedCheck == true && _line > 10000)
+				    RefTableManager.Instance.CheckDataError(_value.ToCommonString(), type.ToString(), _line, "ExcavatorCapacity");
+			}
+		}
+		else
+		{
+			RefTableManager.Instance.CheckDataError(_value.ToCommonString(), type.ToString(), _line, "ExcavatorCapacity", " not found in xml");
+		}
+
+		if(_value.TryGetValue("ExcavatorCount", out var ExcavatorCountString))
+		{
+			if(Double.TryParse(ExcavatorCountString.Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out var ExcavatorCountValue))
+			{
+			    ExcavatorCount = (System.Double)ExcavatorCountValue;
+                if (RefTableManager.Instance.isNeedCheck == true && _line > 10000 && ExcavatorCount == 0)
+                    RefTableManager.Instance.CheckDataError(_value.ToCommonString(), type.ToString(), _line, "ExcavatorCount");
+			}
+			else
+			{
+			    if(RefTableManager.Instance.isNeedCheck == true && _line > 10000)
+				    RefTableManager.Instance.CheckDataError(_value.ToCommonString(), type.ToString(), _line, "ExcavatorCount");
+			}
+		}
+		else
+		{
+			RefTableManager.Instance.CheckDataError(_value.ToCommonString(), type.ToString(), _line, "ExcavatorCount", " not found in xml");
+		}
+
+		if(_value.TryGetValue("TruckCount", out var TruckCountString))
+		{
+			if(Double.TryParse(TruckCountString.Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out var TruckCountValue))
+			{
+			    TruckCount = (System.Double)TruckCountValue;
+                if (RefTableManager.Instance.isNeedCheck == true && _line > 10000 && TruckCount == 0)
+                    RefTableManager.Instance.CheckDataError(_value.ToCommonString(), type.ToString(), _line, "TruckCount");
+			}
+			else
+			{
+			    if(RefTableManager.Instance.isNeedCheck == true && _line > 10000)
+				    RefTableManager.Instance.CheckDataError(_value.ToCommonString(), type.ToString(), _line, "TruckCount");
+			}
+		}
+		else
+		{
+			RefTableManager.Instance.CheckDataError(_value.ToCommonString(), type.ToString(), _line, "TruckCount", " not found in xml");
+		}
+
+	    RefTableManager.Instance.RecordUnusedKey(type.Name, _value);
 	}
 
 	/// <summary>
@@ -29,7 +129,7 @@ public class RefSandLvCost : RefBase
 	[Address(RVA = "0x9CDFA8", Offset = "0x9CDFA8", VA = "0x9CDFA8")]
 	public static RefSandLvCost GetRef(int itemID)
 	{
-		return null;
+		return RefTableManager.GetRefContent<RefSandLvCost>(itemID, cacheMap);
 	}
 
 	[Token(Token = "0x40006D3")]
@@ -70,5 +170,6 @@ public class RefSandLvCost : RefBase
 	[Address(RVA = "0x9CE114", Offset = "0x9CE114", VA = "0x9CE114")]
 	static RefSandLvCost()
 	{
+		cacheMap = new Dictionary<int, RefSandLvCost>();
 	}
 }

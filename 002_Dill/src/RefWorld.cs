@@ -13,13 +13,111 @@ public class RefWorld : RefBase
 	[Address(RVA = "0x9CF1C4", Offset = "0x9CF1C4", VA = "0x9CF1C4", Slot = "4")]
 	public override string GetFirstKeyName()
 	{
-		return null;
+		return "Index";
 	}
 
 	[Token(Token = "0x6000849")]
 	[Address(RVA = "0x9CF210", Offset = "0x9CF210", VA = "0x9CF210", Slot = "5")]
 	public override void LoadByLine(Dictionary<string, string> _value, int _line)
 	{
+		var type = GetType();
+		
+		if(_value.TryGetValue("Index", out var IndexString))
+		{
+			if(Int32.TryParse(IndexString.Trim(), out var IndexValue))
+			{
+			    Index = (System.Int32)IndexValue;
+                if (RefTableManager.Instance.isNeedCheck == true && _line > 10000 && Index == 0)
+                    RefTableManager.Instance.CheckDataError(_value.ToCommonString(), type.ToString(), _line, "Index");
+			}
+			else
+			{
+			    if(RefTableManager.Instance.isNeedCheck == true && _line > 10000)
+				    RefTableManager.Instance.CheckDataError(_value.ToCommonString(), type.ToString(), _line, "Index");
+			}
+		}
+		else
+		{
+			RefTableManager.Instance.CheckDataError(_value.ToCommonString(), type.ToString(), _line, "Index", " not found in xml");
+		}
+
+		if(_value.TryGetValue("WorldType", out var WorldTypeString))
+		{
+			if(RefTableManager.Instance.WorldTypeNameEnumMap.TryGetValue(WorldTypeString.Trim(), out var WorldTypeValue))
+			{
+			    WorldType = WorldTypeValue;
+                if (RefTableManager.Instance.isNeedCheck == true && _line > 10000 && WorldType == default(WorldType))
+                    RefTableManager.Instance.CheckDataError(_value.ToCommonString(), type.ToString(), _line, "WorldType");
+			}
+			else
+			{
+			    if(RefTableManager.Instance.isNeedCheck == true && _line > 10000)
+				    RefTableManager.Instance.CheckDataError(_value.ToCommonString(), type.ToString(), _line, "WorldType");
+			}
+		}
+		else
+		{
+			RefTableManager.Instance.CheckDataError(_value.ToCommonString(), type.ToString(), _line, "WorldType", " not found in xml");
+		}
+
+		if(_value.TryGetValue("WorldName", out var WorldNameString))
+		{
+			if(string.IsNullOrEmpty(WorldNameString) == false)
+			{
+			    WorldName = WorldNameString;
+                if (RefTableManager.Instance.isNeedCheck == true && _line > 10000 && string.IsNullOrEmpty(WorldName) == true)
+                    RefTableManager.Instance.CheckDataError(_value.ToCommonString(), type.ToString(), _line, "WorldName");
+			}
+			else
+			{
+			    if(RefTableManager.Instance.isNeedCheck == true && _line > 10000)
+				    RefTableManager.Instance.CheckDataError(_value.ToCommonString(), type.ToString(), _line, "WorldName");
+			}
+		}
+		else
+		{
+			RefTableManager.Instance.CheckDataError(_value.ToCommonString(), type.ToString(), _line, "WorldName", " not found in xml");
+		}
+
+		if(_value.TryGetValue("Icon", out var IconString))
+		{
+			if(string.IsNullOrEmpty(IconString) == false)
+			{
+			    Icon = IconString;
+                if (RefTableManager.Instance.isNeedCheck == true && _line > 10000 && string.IsNullOrEmpty(Icon) == true)
+                    RefTableManager.Instance.CheckDataError(_value.ToCommonString(), type.ToString(), _line, "Icon");
+			}
+			else
+			{
+			    if(RefTableManager.Instance.isNeedCheck == true && _line > 10000)
+				    RefTableManager.Instance.CheckDataError(_value.ToCommonString(), type.ToString(), _line, "Icon");
+			}
+		}
+		else
+		{
+			RefTableManager.Instance.CheckDataError(_value.ToCommonString(), type.ToString(), _line, "Icon", " not found in xml");
+		}
+
+		if(_value.TryGetValue("Desc", out var DescString))
+		{
+			if(string.IsNullOrEmpty(DescString) == false)
+			{
+			    Desc = DescString;
+                if (RefTableManager.Instance.isNeedCheck == true && _line > 10000 && string.IsNullOrEmpty(Desc) == true)
+                    RefTableManager.Instance.CheckDataError(_value.ToCommonString(), type.ToString(), _line, "Desc");
+			}
+			else
+			{
+			    if(RefTableManager.Instance.isNeedCheck == true && _line > 10000)
+				    RefTableManager.Instance.CheckDataError(_value.ToCommonString(), type.ToString(), _line, "Desc");
+			}
+		}
+		else
+		{
+			RefTableManager.Instance.CheckDataError(_value.ToCommonString(), type.ToString(), _line, "Desc", " not found in xml");
+		}
+
+	    RefTableManager.Instance.RecordUnusedKey(type.Name, _value);
 	}
 
 	/// <summary>
@@ -29,7 +127,7 @@ public class RefWorld : RefBase
 	[Address(RVA = "0x9CF420", Offset = "0x9CF420", VA = "0x9CF420")]
 	public static RefWorld GetRef(int itemID)
 	{
-		return null;
+		return RefTableManager.GetRefContent<RefWorld>(itemID, cacheMap);
 	}
 
 	[Token(Token = "0x40006EB")]
@@ -69,5 +167,6 @@ public class RefWorld : RefBase
 	[Address(RVA = "0x9CF58C", Offset = "0x9CF58C", VA = "0x9CF58C")]
 	static RefWorld()
 	{
+		cacheMap = new Dictionary<int, RefWorld>();
 	}
 }

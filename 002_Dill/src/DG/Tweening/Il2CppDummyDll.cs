@@ -39,7 +39,8 @@ public enum AreaType
 public enum AutoAreaDataType
 {
 	RigSpeed,
-	RigCapacity
+	RigCapacity,
+	Normal
 }
 
 /// <summary>
