@@ -8,10 +8,14 @@ public partial class GameStateMgr : Singleton<GameStateMgr>
 
     public void Init()
     {
+        curState = GameState.Loading;
+        preState = GameState.None;
     }
 
     public void Clear()
     {
+        curState = GameState.None;
+        preState = GameState.None;
     }
 
     public void SwitchState(GameState state)

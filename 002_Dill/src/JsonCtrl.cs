@@ -1,4 +1,5 @@
 using System;
+using Firebase.RemoteConfig;
 using UnityEngine;
 
 public class JsonCtrl : SingletonMonoBehavior<JsonCtrl>
@@ -35,6 +36,7 @@ public class JsonCtrl : SingletonMonoBehavior<JsonCtrl>
 
 	private void JsonCallback()
 	{
+		JsonCtrl.ReadyJson();
 		Action action = this.action;
 		if (action != null)
 		{
@@ -42,8 +44,12 @@ public class JsonCtrl : SingletonMonoBehavior<JsonCtrl>
 		}
 	}
 
+	/// <summary>
+	/// No fetch can finish here, so the default config is taken as on a time-out.
+	/// </summary>
 	private static void ReadyJson()
 	{
+		JsonMgr.Instance.ReadyJsonTimeOut(FirebaseRemoteConfig.FetchJson());
 	}
 
 	private void Update()

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Firebase.Extensions;
 using Newtonsoft.Json.Linq;
 using UnityEngine;
 
@@ -34,9 +33,26 @@ public class JsonMgr : Singleton<JsonMgr>
 
 	private Action callback;
 
+	private static readonly string[] ABT_GROUPS = { "a_a", "a_b", "a_c", "b_a", "b_b", "b_c", "c_a", "c_b", "c_c", "d_a", "d_b", "d_c", "e_a", "e_b", "e_c" };
+
+	private const string ABT_GROUP_KEY = "ABTGroup";
+
+	/// <summary>
+	/// The player's group is chosen once and kept; the callback runs when the config is read.
+	/// </summary>
 	public void Init(Action _callback)
 	{
 		this.IsJsonRead = false;
+		this.callback = _callback;
+		this.JOIN_ABT_NAME_KEY = null;
+		this.m_abtName = null;
+		string group = PlayerPrefs.GetString(ABT_GROUP_KEY, string.Empty);
+		if (group == string.Empty)
+		{
+			group = ABT_GROUPS[UnityEngine.Random.Range(0, ABT_GROUPS.Length)];
+			PlayerPrefs.SetString(ABT_GROUP_KEY, group);
+		}
+		this.JoinABTName = group;
 	}
 
 	public JsonInfo GetJsonInfo()
@@ -86,6 +102,7 @@ public class JsonMgr : Singleton<JsonMgr>
 	{
 		this.jsonInfo = new JsonInfo();
 		this.jsonInfo.json = JObject.Parse(json);
+		Newtonsoft.Json.JsonConvert.PopulateObject(this.jsonInfo.json["default_config"].ToString(), this.jsonInfo);
 		this.IsJsonRead = true;
 		this.SaveJToken(this.jsonInfo.json);
 		FirebaseMgr.Instance.LogEvent("ABTdefault", "value", this.m_abtName);
@@ -94,6 +111,7 @@ public class JsonMgr : Singleton<JsonMgr>
 		string text = PlayerPrefs.GetString("CurKey", "0");
 		string text2 = string.Concat(PlayerPrefs.GetInt("AD_WIN_NEW_USER", 0));
 		AnalyticsUtils.Identify(this.m_abtName + text, new AnalyticsUserProperties().Add("ABT", this.m_abtName + text).Add("NEWUSER", text2));
+		this.callback?.Invoke();
 	}
 
 	/// <summary>

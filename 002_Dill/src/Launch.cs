@@ -23,7 +23,8 @@ public class Launch : SingletonMonoBehavior<Launch>
 
 	private void Start() {
 		Debug.Log("Launch: start");
-		JsonCtrl.Instance.Init(JsonCallback);
+		JsonMgr.Instance.Init(JsonCallback);
+		JsonCtrl.Instance.Init(null);
 	}
 
 	private IEnumerator InitClient() {
@@ -39,6 +40,10 @@ public class Launch : SingletonMonoBehavior<Launch>
 	private void InitLogic() {
 		PlayerMgr.Instance.Init();
 		ScoreMgr.Instance.Init();
+		LuaManager.Init();
+		GameStateMgr.Instance.Init();
+		LoadSceneMgr.Instance.Init();
+		LoadSceneMgr.Instance.LoadScene("Main", GameState.Main);
 	}
 
 	private void Update() {

@@ -17,7 +17,7 @@ public class LoadSceneMgr : Singleton<LoadSceneMgr>
         if (syn)
             LoadSceneSyn(sceneName, nextState);
         else
-            StartCoroutine(LoadSceneAsyn(sceneName, nextState));
+            CoDelegator.Coroutine(LoadSceneAsyn(sceneName, nextState));
     }
 
     /// <summary>

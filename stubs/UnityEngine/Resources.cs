@@ -58,12 +58,17 @@ namespace UnityEngine
             return null;
         }
 
-        public static T[] LoadAll<T>(string path) where T : Object
+        public static Object[] LoadAll(string path, Type type)
         {
             string dir = Path.Combine(root, path);
-            if (!Directory.Exists(dir)) return new T[0];
+            if (!Directory.Exists(dir)) return new Object[0];
             return Directory.GetFiles(dir).Select(f => Path.GetFileName(f).Split('.')[0]).Distinct()
-                .Select(n => Load<T>(path.TrimEnd('/') + "/" + n)).Where(a => a != null).ToArray();
+                .Select(n => Load(path.TrimEnd('/') + "/" + n, type)).Where(a => a != null).ToArray();
+        }
+
+        public static T[] LoadAll<T>(string path) where T : Object
+        {
+            return LoadAll(path, typeof(T)).Cast<T>().ToArray();
         }
 
         public static void UnloadUnusedAssets()

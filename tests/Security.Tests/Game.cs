@@ -19,9 +19,9 @@ namespace Security.Tests
         {
             Engine.Start(save);
             Engine.LoadScene("Launch");
-            for (int i = 0; i < 300 && !Launch.Instance.init; i++)
+            for (int i = 0; i < 300 && !(Launch.Instance.init && GameStateMgr.Instance.curState == GameState.Main); i++)
                 Engine.Step();
-            Assert.True(Launch.Instance.init, "the game did not finish booting");
+            Assert.Equal(GameState.Main, GameStateMgr.Instance.curState);
         }
 
         public static string Boot()

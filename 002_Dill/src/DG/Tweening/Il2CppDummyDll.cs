@@ -150,7 +150,8 @@ public enum GameState
 	Loading,
 	Main,
 	Battle,
-	GameOver
+	GameOver,
+	LoadingScene
 }
 
 public enum HWAdRewardType
@@ -194,6 +195,7 @@ public class JsonInfo
 	public float unlock_cost_mul;
 	public float upgrade_cost_mul;
 	public bool new_upgrade_window;
+	public Newtonsoft.Json.Linq.JObject json;
 }
 
 public enum MachineDataType
