@@ -13,7 +13,7 @@ public static class Program
 {
     public static void Main(string[] args)
     {
-        string save = args.Length > 0 ? args[0] : Path.Combine(Directory.GetCurrentDirectory(), "save");
+        string save = args.Length > 0 ? args[0] : System.IO.Path.Combine(Directory.GetCurrentDirectory(), "save");
         Engine.Start(save);
         Engine.LoadScene("Launch");
         Engine.Step();

@@ -12,6 +12,8 @@ public class AchievementWindow : BaseWindowWrapper<AchievementWindow>
 	[Address(RVA = "0x600F28", Offset = "0x600F28", VA = "0x600F28", Slot = "4")]
 	protected override void InitCtrl()
 	{
+		btnClose = transform.Find("BtnClose").GetComponent<Button>();
+		btnClose.onClick.AddListener(OnCloseClick);
 	}
 
 	[Token(Token = "0x6000861")]
@@ -49,6 +51,7 @@ public class AchievementWindow : BaseWindowWrapper<AchievementWindow>
 	[Address(RVA = "0x601174", Offset = "0x601174", VA = "0x601174")]
 	private void OnCloseClick()
 	{
+		Close();
 	}
 
 	[Token(Token = "0x40006FA")]

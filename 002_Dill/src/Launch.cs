@@ -37,6 +37,7 @@ public class Launch : SingletonMonoBehavior<Launch>
 	private void InitLogic() {
 		PlayerMgr.Instance.Init();
 		ScoreMgr.Instance.Init();
+		SettingMgr.Instance.Init();
 	}
 
 	private void Update() {

@@ -2,13 +2,10 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.Purchasing;
 using MoreMountains.NiceVibrations;
-using RTLTMPro;
-using DG.Tweening;
-using Coffee.UIExtensions;
 
 /// <summary>
-/// Pause screen; close and resume share one handler body, so any change to what resuming does must
-/// be made in both listeners.
+/// Pause screen; the game stands still while it is open. Close and resume share one handler body:
+/// both close the window, and closing resumes the game.
 /// </summary>
 public class PauseWindow : BaseWindowWrapper<PauseWindow>
 {
@@ -17,33 +14,33 @@ public class PauseWindow : BaseWindowWrapper<PauseWindow>
 		base.InitCtrl();
 		base.AddButtonClickListener("AnimControls/Panel_Pause/Btn_Close", delegate(GameObject target)
 		{
-			// The resume event goes out before the window closes, so listeners see it while this
-			// window is still open.
-			MainMgr.Instance.EventMgr.SendEvent(14, null);
-			MainMgr.Instance.WindowMgr.CloseWindow(3);
+			Close();
 		});
 		base.AddButtonClickListener("AnimControls/Panel_Pause/Btn_Sound", delegate(GameObject target)
 		{
-			MainMgr.Instance.EventMgr.SendEvent(8, null);
-			// Only swaps icons one way; nothing here restores the pause icon.
-			this.ShowUIElementWrapper("AnimControls/Panel_Pause/Img_Pause", false);
-			this.ShowUIElementWrapper("AnimControls/Panel_Pause/Img_Play", true);
+			SettingMgr.Instance.SetSound(!SettingMgr.Instance.Sound);
+			// The pause icon shows while the sound is on, the play icon while it is off.
+			this.ShowUIElementWrapper("AnimControls/Panel_Pause/Img_Pause", SettingMgr.Instance.Sound);
+			this.ShowUIElementWrapper("AnimControls/Panel_Pause/Img_Play", !SettingMgr.Instance.Sound);
 		});
 		base.AddButtonClickListener("AnimControls/Panel_Pause/Btn_Resume", delegate(GameObject target)
 		{
-			MainMgr.Instance.EventMgr.SendEvent(14, null);
-			MainMgr.Instance.WindowMgr.CloseWindow(3);
+			Close();
 		});
 	}
 
 	protected override void OnOpen()
 	{
 		base.OnOpen();
+		Time.timeScale = 0f;
+		this.ShowUIElementWrapper("AnimControls/Panel_Pause/Img_Pause", SettingMgr.Instance.Sound);
+		this.ShowUIElementWrapper("AnimControls/Panel_Pause/Img_Play", !SettingMgr.Instance.Sound);
 	}
 
 	protected override void OnClose()
 	{
 		base.OnClose();
+		Time.timeScale = 1f;
 	}
 
 	protected override void InitMsg()

@@ -40,6 +40,7 @@ public enum SendType
 	CtrlUp,
 	CtrlDown,
 	CtrlDrag,
+	SettingChange,
 	MgrCardAssignChange = 19003,
 	MissionValueAdd = 19007,
 	MissionComplete = 19009,

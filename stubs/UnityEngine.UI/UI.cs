@@ -1,4 +1,5 @@
-// Stand-in for Unity's UI components: a click on a Button fires onClick when it is interactable.
+// Stand-in for Unity's UI components: a click on a Button fires onClick when it is interactable;
+// an Image is a blank placeholder that only shows or hides with its object.
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
 
@@ -30,6 +31,14 @@ namespace UnityEngine.UI
         internal override void OnCloned()
         {
             onClick = new ButtonClickedEvent();
+        }
+    }
+
+    public class Image : MonoBehaviour
+    {
+        internal override string Describe()
+        {
+            return "[image]";
         }
     }
 }
