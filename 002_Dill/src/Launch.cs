@@ -40,6 +40,7 @@ public class Launch : SingletonMonoBehavior<Launch>
 	private void InitLogic() {
 		PlayerMgr.Instance.Init();
 		ScoreMgr.Instance.Init();
+		SettingMgr.Instance.Init();
 		LuaManager.Init();
 		GameStateMgr.Instance.Init();
 		LoadSceneMgr.Instance.Init();

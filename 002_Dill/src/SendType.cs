@@ -41,6 +41,7 @@ public enum SendType
 	CtrlDown,
 	CtrlDrag,
 	LoadingSceneProcess,
+	SettingChange,
 	MgrCardAssignChange = 19003,
 	MissionValueAdd = 19007,
 	MissionComplete = 19009,

@@ -1,5 +1,5 @@
 // Stand-in for Unity's AsyncOperation: progress climbs to 0.9 over a few frames; with
-// allowSceneActivation the work is done and isDone turns true.
+// allowSceneActivation the work is done (at the start of a frame, or when asked) and isDone turns true.
 using System;
 
 namespace UnityEngine
@@ -16,6 +16,7 @@ namespace UnityEngine
         {
             this.onDone = onDone;
             startFrame = Time.frameCount;
+            Engine.operations.Add(this);
         }
 
         public float progress
@@ -36,10 +37,12 @@ namespace UnityEngine
             }
         }
 
-        private void Update()
+        /// <summary>Runs each frame and when asked: the work is done once activation is allowed.</summary>
+        internal void Update()
         {
             if (m_isDone || !allowSceneActivation || Time.frameCount - startFrame < Frames) return;
             m_isDone = true;
+            Engine.operations.Remove(this);
             onDone();
         }
 

@@ -19,6 +19,7 @@ namespace UnityEngine
         private static readonly HashSet<Component> started = new HashSet<Component>();
         private static readonly List<Timer> timers = new List<Timer>();
         private static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
+        internal static readonly List<AsyncOperation> operations = new List<AsyncOperation>();
         private static string pendingScene;
         internal static string activeScene = "";
 
@@ -38,6 +39,7 @@ namespace UnityEngine
             awoken.Clear();
             started.Clear();
             timers.Clear();
+            operations.Clear();
             pendingScene = null;
             activeScene = "";
             Time.Reset();
@@ -73,6 +75,7 @@ namespace UnityEngine
                     LoadScene(s);
                 }
                 Time.Advance();
+                foreach (AsyncOperation op in operations.ToArray()) op.Update();
                 foreach (MonoBehaviour b in Live().ToArray()) if (b.isActiveAndEnabled) EnsureStarted(b);
                 foreach (MonoBehaviour b in Live().ToArray()) if (b.isActiveAndEnabled) Call(b, "Update");
                 foreach (MonoBehaviour b in Live().ToArray())

@@ -13,7 +13,7 @@ namespace Security.Tests
         public void Cost_multipliers_come_from_the_config_and_the_group_is_kept()
         {
             string save = Game.Boot();
-            JObject config = JObject.Parse(File.ReadAllText(Path.Combine(System.AppContext.BaseDirectory, "Resources/Config/RemoteConfig.json")));
+            JObject config = JObject.Parse(File.ReadAllText(System.IO.Path.Combine(System.AppContext.BaseDirectory, "Resources/Config/RemoteConfig.json")));
             JsonInfo info = JsonMgr.Instance.GetJsonInfo();
             Assert.Equal((float)config["default_config"]["upgrade_cost_mul"], info.upgrade_cost_mul);
             Assert.Equal((float)config["default_config"]["unlock_cost_mul"], info.unlock_cost_mul);
