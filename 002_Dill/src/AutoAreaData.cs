@@ -12,18 +12,22 @@ public class AutoAreaData : BaseDataInfo
     public override void Init(int _worldID, string _key, int defaultLv)
     {
         base.Init(_worldID, _key, defaultLv);
+
+        refAutoAreaLvCost = RefAutoAreaLvCost.GetRef(Lv + 1);
     }
 
     /// <summary>
-    /// Loads the tables for the next level only; Lv itself is not raised here, so the caller must
-    /// raise it to keep both in step.
+    /// Upgrades by one level (paid unless isFree), then loads the next level's cost row and sends
+    /// AutoAreaUpgrade; refused at max or without the coins.
     /// </summary>
     public override void LvUp(bool isFree = false)
     {
-        // Keys are the area key plus the target level, e.g. key "A" at Lv 3 looks up "A_4".
-        refAutoArea = Factory.Get<RefAutoAreaFactory>().GetValue(key + "_" + (Lv + 1));
+        if (!RaiseLv(isFree))
+            return;
 
-        refAutoAreaLvCost = Factory.Get<RefAutoAreaLvCostFactory>().GetValue(key + "_" + (Lv + 1));
+        refAutoAreaLvCost = RefAutoAreaLvCost.GetRef(Lv + 1);
+
+        Send.SendMsg(SendType.AutoAreaUpgrade, this);
     }
 
     public void SetData(AutoAreaInfo _areaInfo, RefAutoArea _refAutoArea)
@@ -34,15 +38,23 @@ public class AutoAreaData : BaseDataInfo
     }
 
     /// <summary>
-    /// Zero when no cost table is loaded, such as before the first LvUp or past the last level.
+    /// Zero when no cost table is loaded, such as past the last level.
     /// </summary>
     public override double GetCost()
     {
-        return refAutoAreaLvCost != null ? refAutoAreaLvCost.cost : 0;
+        return refAutoAreaLvCost != null ? refAutoAreaLvCost.cost * GetUpgradeCostMul() : 0;
+    }
+
+    public override bool CanUpgrade()
+    {
+        return !IsMax() && CurrencyMgr.Instance.GetCoin() >= GetCost();
     }
 
     public override void CheckMax()
     {
+        maxLv = refAutoArea.MaxLv;
+        if (Lv > maxLv)
+            Lv = maxLv;
     }
 
     public override int GetTotalLv()
@@ -50,13 +62,34 @@ public class AutoAreaData : BaseDataInfo
         return Lv;
     }
 
+    /// <summary>
+    /// The RefAutoAreaLvCost column named after the type at Lv, times the research multiplier
+    /// (AutoAreaSpeed, AutoAreaCapacity) and, unless includeMgr is false, the manager-card one.
+    /// </summary>
     public float GetValue(bool includeMgr = true)
     {
-        return default(float);
+        RefAutoAreaLvCost row = RefAutoAreaLvCost.GetRef(Lv);
+        if (row == null)
+            return 0;
+        double value = 0;
+        string research = null;
+        switch (refAutoArea.AutoAreaDataType)
+        {
+            case AutoAreaDataType.RigSpeed:
+                value = row.RigSpeed;
+                research = ResearchSkillType.AutoAreaSpeed.ToString();
+                break;
+            case AutoAreaDataType.RigCapacity:
+                value = row.RigCapacity;
+                research = ResearchSkillType.AutoAreaCapacity.ToString();
+                break;
+        }
+        string name = refAutoArea.AutoAreaDataType.ToString();
+        return (float)(value * areaInfo.GetResearchMul(research) * (includeMgr ? areaInfo.GetSkillMul(name) : 1));
     }
 
     public override string GetIconStr()
     {
-        return null;
+        return refAutoArea.IconStr;
     }
 }

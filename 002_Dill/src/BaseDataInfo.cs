@@ -1,4 +1,6 @@
 using System;
+using System.Collections;
+using LorraVia.Bundles.Internal;
 using UnityEngine;
 
 /// <summary>
@@ -20,6 +22,9 @@ public class BaseDataInfo
         }
         set {
             m_lv = value;
+            // Saved under the item's key at every change, so a restart finds the level.
+            if (key != null)
+                PlayerPrefs.SetInt(key, value);
         }
     }
 
@@ -28,6 +33,8 @@ public class BaseDataInfo
         worldID = _worldID;
 
         key = _key;
+
+        m_lv = PlayerPrefs.GetInt(key, 0);
 
         // Zero counts as never set, so a level already loaded is kept and only a fresh object
         // takes defaultLv.
@@ -51,13 +58,18 @@ public class BaseDataInfo
         return Lv;
     }
 
+    /// <summary>
+    /// Seconds a spawned target stays hidden before it is shown again.
+    /// </summary>
+    private const float SPOWN_FLOOR_MAX_TIME = 0.5f;
+
     public void TargetSpawn(Transform target, Action action = null)
     {
         float cameraSize = 6f;
 
         // Runs after SpownFloorMaxTime, so the target reappears only once the spawn delay has
         // passed.
-        FightManager.battleEvent.AddEvent(delegate
+        CoDelegator.Coroutine(After(SPOWN_FLOOR_MAX_TIME, delegate
         {
             foreach (var co in target.GetComponentsInChildren<Collider2D>())
             {
@@ -74,10 +86,39 @@ public class BaseDataInfo
                 co.color = col;
             }
 
-            // The callback runs through the camera move, so it follows the zoom rather than the
-            // reveal.
-            FightManager.Inst.worldController.ZoomInMoveOut(target.position, cameraSize, action);
-        }, FightManager.Inst.Config.SpownFloorMaxTime);
+            // No world camera is in the build, so the callback follows the reveal.
+            if (action != null)
+                action();
+        }));
+    }
+
+    private static IEnumerator After(float seconds, Action action)
+    {
+        yield return new WaitForSeconds(seconds);
+        action();
+    }
+
+    /// <summary>
+    /// Raises Lv by one, paying GetCost() in coins unless isFree. Refused (false, nothing changes)
+    /// at max, or when a paid upgrade cannot be afforded (CanUpgrade false).
+    /// </summary>
+    protected bool RaiseLv(bool isFree)
+    {
+        if (isFree ? IsMax() : !CanUpgrade())
+            return false;
+        if (!isFree)
+            CurrencyMgr.Instance.AddCoin(-GetCost());
+        Lv++;
+        return true;
+    }
+
+    /// <summary>
+    /// The remote config's upgrade_cost_mul. JsonMgr, which reads JsonInfo, is not in the build,
+    /// so the table prices stand (1).
+    /// </summary>
+    protected static double GetUpgradeCostMul()
+    {
+        return 1;
     }
 
     public virtual double GetCost()
@@ -87,7 +128,7 @@ public class BaseDataInfo
 
     public virtual bool IsMax()
     {
-        return default(bool);
+        return Lv >= maxLv;
     }
 
     public virtual bool CanUpgrade()

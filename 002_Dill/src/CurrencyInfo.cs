@@ -11,6 +11,20 @@ public class CurrencyInfo
 
     private double m_gold;
 
+    /// <summary>
+    /// The world's coins: the name CurrencyMgr uses for Gold.
+    /// </summary>
+    public double coinValue {
+        get {
+            return Gold;
+        }
+        set {
+            Gold = value;
+        }
+    }
+
+    public float cumulativeTime;
+
     public double Gold {
         get {
             return m_gold;
@@ -22,5 +36,6 @@ public class CurrencyInfo
 
     public void AddCoin(double value)
     {
+        Gold += value;
     }
 }

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 
 public class ADUpInfo
@@ -40,13 +41,154 @@ public class AutoAreaInfo : BaseAreaInfo
 	private bool m_isUnlock;
 
 	private double unlockCost;
+
+	public override string GetSaveKey(string key)
+	{
+		return string.Format(key, worldID + "_AutoArea");
+	}
+
+	/// <summary>
+	/// Builds one AutoAreaData per RefAutoArea row, each at its saved level (or DefaultLv).
+	/// </summary>
+	public void InitData()
+	{
+		dataDic = new Dictionary<AutoAreaDataType, AutoAreaData>();
+		dataList = new List<BaseDataInfo>();
+		foreach (RefAutoArea refAutoArea in RefAutoArea.cacheMap.Values)
+		{
+			AutoAreaData data = new AutoAreaData();
+			data.SetData(this, refAutoArea);
+			data.Init(worldID, GetSaveKey("{0}_" + refAutoArea.AutoAreaDataType), refAutoArea.DefaultLv);
+			dataDic[refAutoArea.AutoAreaDataType] = data;
+			dataList.Add(data);
+		}
+		RefreshMgrSkillEffect();
+		RefreshResearch();
+	}
+
+	public AutoAreaData GetData(AutoAreaDataType type)
+	{
+		AutoAreaData data;
+		return dataDic.TryGetValue(type, out data) ? data : null;
+	}
+
+	public AutoAreaData GetCanUpgradeData()
+	{
+		foreach (AutoAreaData data in dataDic.Values)
+		{
+			if (data.CanUpgrade())
+				return data;
+		}
+		return null;
+	}
+
+	public override void RefreshMgrSkillEffect()
+	{
+		RefreshMgrSkillEffect(ManagerCardType.AutoArea);
+	}
+
+	/// <summary>
+	/// The 3xx research skills belong to the auto area.
+	/// </summary>
+	public override void RefreshResearch()
+	{
+		researchMulDic = new Dictionary<ResearchSkillType, float>();
+		foreach (ResearchSkillType skill in Enum.GetValues(typeof(ResearchSkillType)))
+		{
+			if ((int)skill / 100 == 3)
+				researchMulDic[skill] = AutoAreaMgr.Instance.GetResearchProfit(skill);
+		}
+	}
 }
 
 public class AutoAreaMgr : Singleton<AutoAreaMgr>
 {
-	public static int curWorldID;
+	public static int curWorldID = 1;
 
 	private Dictionary<int, AutoAreaInfo> infoDic;
+
+	/// <summary>
+	/// One AutoAreaInfo per world of RefWorld; a second Init starts again from the saved levels.
+	/// </summary>
+	public void Init()
+	{
+		Clear();
+		foreach (RefWorld world in RefWorld.cacheMap.Values)
+		{
+			AutoAreaInfo info = new AutoAreaInfo();
+			info.worldID = world.Index;
+			info.InitData();
+			infoDic[info.worldID] = info;
+		}
+		InitMsg();
+	}
+
+	public void Clear()
+	{
+		ClearMsg();
+		infoDic = new Dictionary<int, AutoAreaInfo>();
+	}
+
+	private void InitMsg()
+	{
+		Send.RegisterMsg(SendType.WorldChange, WorldChange);
+		Send.RegisterMsg(SendType.MgrCardAssignChange, MgrCardAssignChange);
+		Send.RegisterMsg(SendType.ResearchUnlock, ResearchUnlock);
+	}
+
+	private void ClearMsg()
+	{
+		Send.UnregisterMsg(SendType.WorldChange, WorldChange);
+		Send.UnregisterMsg(SendType.MgrCardAssignChange, MgrCardAssignChange);
+		Send.UnregisterMsg(SendType.ResearchUnlock, ResearchUnlock);
+	}
+
+	/// <summary>
+	/// objs[0] is the new world ID.
+	/// </summary>
+	private void WorldChange(object[] objs)
+	{
+		curWorldID = (int)objs[0];
+	}
+
+	private void MgrCardAssignChange(object[] objs)
+	{
+		GetInfo(curWorldID).RefreshMgrSkillEffect();
+	}
+
+	private void ResearchUnlock(object[] objs)
+	{
+		GetInfo(curWorldID).RefreshResearch();
+	}
+
+	public AutoAreaInfo GetInfo(int _worldID)
+	{
+		AutoAreaInfo info;
+		return infoDic.TryGetValue(_worldID, out info) ? info : null;
+	}
+
+	public AutoAreaData GetData(AutoAreaDataType type)
+	{
+		return GetInfo(curWorldID).GetData(type);
+	}
+
+	/// <summary>
+	/// Neutral (1) until the research tree joins the build.
+	/// </summary>
+	public float GetResearchProfit(ResearchSkillType skill)
+	{
+		return 1f;
+	}
+
+	public bool CanUpgrade()
+	{
+		return GetCanUpgradeData() != null;
+	}
+
+	public AutoAreaData GetCanUpgradeData()
+	{
+		return GetInfo(curWorldID).GetCanUpgradeData();
+	}
 }
 
 public class BaseAreaInfo
@@ -67,6 +209,68 @@ public class BaseAreaInfo
 	public int maxAreaLv;
 
 	public Dictionary<ResearchSkillType, float> researchMulDic;
+
+	/// <summary>
+	/// Fills the key's {0} slot, so each world saves under its own key; areas add their name.
+	/// </summary>
+	public virtual string GetSaveKey(string key)
+	{
+		return string.Format(key, worldID);
+	}
+
+	public virtual void Reset()
+	{
+	}
+
+	public virtual void RefreshMgrSkillEffect()
+	{
+	}
+
+	public virtual void RefreshResearch()
+	{
+	}
+
+	/// <summary>
+	/// Rebuilds skillMulDic from the manager cards assigned to this area's type.
+	/// </summary>
+	protected void RefreshMgrSkillEffect(ManagerCardType type)
+	{
+		skillMulDic = new Dictionary<ManagerCardSkill, float>();
+		foreach (ManagerCardSkill skill in Enum.GetValues(typeof(ManagerCardSkill)))
+			skillMulDic[skill] = GetSkillEffect(type, skill);
+	}
+
+	/// <summary>
+	/// Neutral (1) until the manager cards join the build.
+	/// </summary>
+	public static float GetSkillEffect(ManagerCardType type, ManagerCardSkill skill)
+	{
+		return 1f;
+	}
+
+	/// <summary>
+	/// The research multiplier of the skill named like a data item; 1 when there is none.
+	/// </summary>
+	public float GetResearchMul(string name)
+	{
+		ResearchSkillType skill;
+		float mul;
+		if (researchMulDic != null && Enum.TryParse(name, out skill) && researchMulDic.TryGetValue(skill, out mul))
+			return mul;
+		return 1f;
+	}
+
+	/// <summary>
+	/// The manager-card multiplier of the skill named like a data item; 1 when there is none.
+	/// </summary>
+	public float GetSkillMul(string name)
+	{
+		ManagerCardSkill skill;
+		float mul;
+		if (skillMulDic != null && Enum.TryParse(name, out skill) && skillMulDic.TryGetValue(skill, out mul))
+			return mul;
+		return 1f;
+	}
 }
 
 public class BuildingGroup

@@ -39,12 +39,18 @@ public class Launch : SingletonMonoBehavior<Launch>
 	private void InitLogic() {
 		PlayerMgr.Instance.Init();
 		ScoreMgr.Instance.Init();
+		CurrencyMgr.Instance.Init();
+		SandMgr.Instance.Init();
+		OfficeMgr.Instance.Init();
+		MachineMgr.Instance.Init();
+		AutoAreaMgr.Instance.Init();
 	}
 
 	private void Update() {
 		if (!init)
 			return;
 		PlayerMgr.Instance.OnUpdate();
+		MachineMgr.Instance.Update();
 	}
 
 	private void OnApplicationQuit() {
@@ -60,6 +66,10 @@ public class Launch : SingletonMonoBehavior<Launch>
 	}
 
 	private void SaveData() {
+		if (init) {
+			MachineMgr.Instance.SaveData();
+			CurrencyMgr.Instance.SaveData();
+		}
 		PlayerPrefs.Save();
 	}
 }

@@ -1,4 +1,3 @@
-using TigerForge;
 using UnityEngine;
 /// <summary>
 /// Data that exists temporarily while playing
@@ -15,17 +14,22 @@ public class MachineData : BaseDataInfo
     public override void Init(int _worldID, string _key, int defaultLv)
     {
         base.Init(_worldID, _key, defaultLv);
+
+        refMachineLvCost = RefMachineLvCost.GetRef(Lv + 1);
     }
 
     /// <summary>
-    /// Loads the next level's machine tables without raising Lv; keys look like "M_5" for key "M"
-    /// at Lv 4.
+    /// Upgrades by one level (paid unless isFree), then loads the next level's cost row and sends
+    /// MachineUpgrade; refused at max or without the coins.
     /// </summary>
     public override void LvUp(bool isFree = false)
     {
-        refMachine = Factory.Get<RefMachineFactory>().GetValue(key + "_" + (Lv + 1));
+        if (!RaiseLv(isFree))
+            return;
 
-        refMachineLvCost =  Factory.Get<RefMachineLvCostFactory>().GetValue(key + "_" + (Lv + 1));
+        refMachineLvCost = RefMachineLvCost.GetRef(Lv + 1);
+
+        Send.SendMsg(SendType.MachineUpgrade, this);
     }
 
     public void SetData(MachineInfo _machineInfo, RefMachine _refMachine)
@@ -40,26 +44,40 @@ public class MachineData : BaseDataInfo
     /// </summary>
     public override double GetCost()
     {
-        return refMachineLvCost != null ? refMachineLvCost.cost : 0;
+        return refMachineLvCost != null ? refMachineLvCost.cost * GetUpgradeCostMul() : 0;
     }
 
     public override bool CanUpgrade()
     {
-        return default(bool);
+        return !IsMax() && !ResearchLimit() && CurrencyMgr.Instance.GetCoin() >= GetCost();
     }
 
+    /// <summary>
+    /// True while the research that unlocks this item (GetLimitType) is not done. No research
+    /// tree is in the build, so nothing is held back.
+    /// </summary>
     public bool ResearchLimit()
     {
-        return default(bool);
+        return false;
     }
 
     public ResearchSkillType GetLimitType()
     {
-        return default(ResearchSkillType);
+        switch (refMachine.MachineDataType)
+        {
+            case MachineDataType.ProductSpeed:
+                return ResearchSkillType.UnlockProduct;
+            case MachineDataType.ForkliftCount:
+                return ResearchSkillType.UnlockForklift;
+        }
+        return ResearchSkillType.None;
     }
 
     public override void CheckMax()
     {
+        maxLv = refMachine.MaxLv;
+        if (Lv > maxLv)
+            Lv = maxLv;
     }
 
     public override int GetTotalLv()
@@ -67,9 +85,33 @@ public class MachineData : BaseDataInfo
         return Lv;
     }
 
+    /// <summary>
+    /// The RefMachineLvCost column named after the type at Lv, times the research multiplier and,
+    /// unless includeMgr is false, the manager-card one. MachineLv has no column: its value is Lv.
+    /// </summary>
     public float GetValue(bool includeMgr = true)
     {
-        return default(float);
+        RefMachineLvCost row = RefMachineLvCost.GetRef(Lv);
+        if (row == null)
+            return 0;
+        double value = Lv;
+        switch (refMachine.MachineDataType)
+        {
+            case MachineDataType.ProductSpeed:
+                value = row.ProductSpeed;
+                break;
+            case MachineDataType.ForkliftCount:
+                value = row.ForkliftCount;
+                break;
+            case MachineDataType.ForkliftCapacity:
+                value = row.ForkliftCapacity;
+                break;
+            case MachineDataType.StationCapacity:
+                value = row.Station1Capacity;
+                break;
+        }
+        string name = refMachine.MachineDataType.ToString();
+        return (float)(value * machineInfo.GetResearchMul(name) * (includeMgr ? machineInfo.GetSkillMul(name) : 1));
     }
 
     public bool IsTutorial()
@@ -79,6 +121,6 @@ public class MachineData : BaseDataInfo
 
     public override string GetIconStr()
     {
-        return null;
+        return refMachine.IconStr;
     }
 }

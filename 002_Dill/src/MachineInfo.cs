@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -6,7 +7,8 @@ public class MachineInfo : BaseAreaInfo
 {
 	public int SandCount
 	{
-		get;set;
+		get { return m_sandCount; }
+		set { m_sandCount = value; }
 	}
 	/// <summary>
 	/// The "{0}" slot must stay so string.Format yields one key per argument; dropping it makes
@@ -26,28 +28,92 @@ public class MachineInfo : BaseAreaInfo
 
 	public override string GetSaveKey(string key)
 	{
-		return default;
+		return string.Format(key, worldID + "_Machine");
 	}
 
+	/// <summary>
+	/// Empties the machine's sand and restarts its production timer.
+	/// </summary>
 	public override void Reset()
 	{
+		SandCount = 0;
+		curTime = 1.0f;
+		forkliftTime = 0;
 	}
 
+	/// <summary>
+	/// The first call builds one MachineData per RefMachine row (each at its saved level, or
+	/// DefaultLv) and loads the saved sand; every call recomputes the stations and the production
+	/// time from the current levels.
+	/// </summary>
 	public void RefreshData()
 	{
+		if (dataDic == null)
+		{
+			dataDic = new Dictionary<MachineDataType, MachineData>();
+			dataList = new List<BaseDataInfo>();
+			foreach (RefMachine refMachine in RefMachine.cacheMap.Values)
+			{
+				MachineData data = new MachineData();
+				data.SetData(this, refMachine);
+				data.Init(worldID, GetSaveKey("{0}_" + refMachine.MachineDataType), refMachine.DefaultLv);
+				dataDic[refMachine.MachineDataType] = data;
+				dataList.Add(data);
+			}
+			SandCount = PlayerPrefs.GetInt(GetSaveKey(MACHINE_SAND_COUNT_KEY), 0);
+			RefreshMgrSkillEffect();
+			RefreshResearch();
+		}
+		InitStation();
+		MachineData productSpeed = GetData(MachineDataType.ProductSpeed);
+		float speed = productSpeed != null ? productSpeed.GetValue() : 0;
+		// Seconds per brick; no speed means no production.
+		maxTime = speed > 0 ? 1f / speed : float.MaxValue;
 	}
 
+	/// <summary>
+	/// Three stations, each holding its StationNCapacity at the machine's level.
+	/// </summary>
 	private void InitStation()
 	{
+		stationList = new List<StationInfo>();
+		MachineData machineLv = GetData(MachineDataType.MachineLv);
+		RefMachineLvCost row = RefMachineLvCost.GetRef(machineLv != null ? machineLv.Lv : 1);
+		if (row == null)
+			return;
+		double[] capacity = { row.Station1Capacity, row.Station2Capacity, row.Station3Capacity };
+		for (int i = 0; i < capacity.Length; i++)
+		{
+			StationInfo station = new StationInfo();
+			station.id = i;
+			station.capacity = (int)capacity[i];
+			stationList.Add(station);
+		}
 	}
 
 	public MachineData GetData(MachineDataType type)
 	{
-		return default;
+		MachineData data;
+		return dataDic.TryGetValue(type, out data) ? data : null;
 	}
 
+	/// <summary>
+	/// Turns one sand into one brick every maxTime seconds (sped up by speedProfit) while sand is
+	/// there, and sends ProductItem for each brick.
+	/// </summary>
 	public void Update()
 	{
+		curTime += Time.deltaTime * speedProfit;
+		if (curTime < maxTime)
+			return;
+		if (SandCount <= 0)
+		{
+			curTime = maxTime;
+			return;
+		}
+		curTime -= maxTime;
+		SandCount--;
+		Send.SendMsg(SendType.ProductItem, worldID);
 	}
 
 	/// <summary>
@@ -55,37 +121,60 @@ public class MachineInfo : BaseAreaInfo
 	/// </summary>
 	public void AddSand(int count,bool sendMsg=true)
 	{
+		SandCount += count;
+		if (sendMsg)
+			Send.SendMsg(SendType.SandChange, worldID, SandCount);
 	}
 
 	public StationInfo GetStation(int id)
 	{
-		return default;
+		return id >= 0 && id < stationList.Count ? stationList[id] : null;
 	}
 
+	/// <summary>
+	/// Bricks per second sold at this world's BrickPrice.
+	/// </summary>
 	public double GetSecondIncome()
 	{
-		return default;
+		OfficeData brickPrice = OfficeMgr.Instance.GetInfo(worldID).GetData(OfficeDataType.BrickPrice);
+		return GetSecondBrick() * (brickPrice != null ? brickPrice.GetValue() : 0);
 	}
 
 	public float GetSecondBrick()
 	{
-		return default;
+		return maxTime > 0 && maxTime < float.MaxValue ? speedProfit / maxTime : 0;
 	}
 
 	public MachineData GetCanUpgradeData()
 	{
-		return default;
+		foreach (MachineData data in dataDic.Values)
+		{
+			if (data.CanUpgrade())
+				return data;
+		}
+		return null;
 	}
 
 	public override void RefreshMgrSkillEffect()
 	{
+		RefreshMgrSkillEffect(ManagerCardType.Machine);
 	}
 
 	public void SaveData()
 	{
+		PlayerPrefs.SetInt(GetSaveKey(MACHINE_SAND_COUNT_KEY), SandCount);
 	}
 
+	/// <summary>
+	/// The 1xx research skills belong to the factory.
+	/// </summary>
 	public override void RefreshResearch ()
 	{
+		researchMulDic = new Dictionary<ResearchSkillType, float>();
+		foreach (ResearchSkillType skill in Enum.GetValues(typeof(ResearchSkillType)))
+		{
+			if ((int)skill / 100 == 1)
+				researchMulDic[skill] = MachineMgr.Instance.GetResearchProfit(skill);
+		}
 	}
 }

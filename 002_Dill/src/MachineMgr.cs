@@ -13,53 +13,105 @@ public class MachineMgr : Singleton<MachineMgr>
 	private Dictionary<int,MachineInfo> infoDic;
 	public bool forkliftSpeedUp = false;
 
+	/// <summary>
+	/// One MachineInfo per world of RefWorld; a second Init starts again from the saved state.
+	/// </summary>
 	public void Init()
 	{
+		Clear();
+		foreach (RefWorld world in RefWorld.cacheMap.Values)
+		{
+			MachineInfo info = new MachineInfo();
+			info.worldID = world.Index;
+			info.RefreshData();
+			infoDic[info.worldID] = info;
+		}
+		InitMsg();
 	}
 
 	public void Clear()
 	{
+		ClearMsg();
+		infoDic = new Dictionary<int, MachineInfo>();
+		forkliftSpeedUp = false;
 	}
 
 	private void InitMsg()
 	{
+		Send.RegisterMsg(SendType.MachineUpgrade, MachineUpgrade);
+		Send.RegisterMsg(SendType.ADUpUse, ADUpUse);
+		Send.RegisterMsg(SendType.WorldChange, WorldChange);
+		Send.RegisterMsg(SendType.MgrCardAssignChange, MgrCardAssignChange);
+		Send.RegisterMsg(SendType.ResearchUnlock, ResearchUnlock);
 	}
 
 	private void ClearMsg()
 	{
+		Send.UnregisterMsg(SendType.MachineUpgrade, MachineUpgrade);
+		Send.UnregisterMsg(SendType.ADUpUse, ADUpUse);
+		Send.UnregisterMsg(SendType.WorldChange, WorldChange);
+		Send.UnregisterMsg(SendType.MgrCardAssignChange, MgrCardAssignChange);
+		Send.UnregisterMsg(SendType.ResearchUnlock, ResearchUnlock);
 	}
 
 	private void MachineUpgrade(object[] objs)
 	{
+		RefreshData();
 	}
 
+	/// <summary>
+	/// objs[0] is the ADUpInfo whose state changed; the forklift one sets forkliftSpeedUp while in
+	/// use.
+	/// </summary>
 	private void ADUpUse(object[] objs)
 	{
+		ADUpInfo info = objs.Length > 0 ? objs[0] as ADUpInfo : null;
+		if (info == null || info.type != ADUpType.ForkliftUp)
+			return;
+		forkliftSpeedUp = info.state == ADUpState.InUse;
+		RefreshData();
 	}
 
+	/// <summary>
+	/// objs[0] is the new world ID.
+	/// </summary>
 	private void WorldChange(object[] objs)
 	{
+		curWorldID = (int)objs[0];
 	}
 
 	private void MgrCardAssignChange(object[] objs)
 	{
+		GetInfo(curWorldID).RefreshMgrSkillEffect();
+		RefreshData();
 	}
 
 	private void ResearchUnlock(object[] objs)
 	{
+		GetInfo(curWorldID).RefreshResearch();
+		RefreshData();
 	}
 
+	/// <summary>
+	/// _index is a world ID; null for a world that has no machine.
+	/// </summary>
 	public MachineInfo GetInfo(int _index)
 	{
-		return default;
+		MachineInfo info;
+		return infoDic.TryGetValue(_index, out info) ? info : null;
 	}
 
 	public void Update()
 	{
+		MachineInfo info = GetInfo(curWorldID);
+		if (info != null)
+			info.Update();
 	}
 
 	private void RefreshData()
 	{
+		foreach (MachineInfo info in infoDic.Values)
+			info.RefreshData();
 	}
 
 	/// <summary>
@@ -67,26 +119,30 @@ public class MachineMgr : Singleton<MachineMgr>
 	/// </summary>
 	public void AddSand(int count,bool sendMsg=true)
 	{
+		GetInfo(curWorldID).AddSand(count, sendMsg);
 	}
 
 	public MachineData GetData(MachineDataType type)
 	{
-		return default;
+		return GetInfo(curWorldID).GetData(type);
 	}
 
 	public StationInfo GetStation(int id)
 	{
-		return default;
+		return GetInfo(curWorldID).GetStation(id);
 	}
 
+	/// <summary>
+	/// Neutral (1) until the research tree joins the build.
+	/// </summary>
 	public float GetResearchProfit(ResearchSkillType skill)
 	{
-		return default;
+		return 1f;
 	}
 
 	public double GetSecondIncome()
 	{
-		return default;
+		return GetSecondIncome(curWorldID);
 	}
 
 	/// <summary>
@@ -94,20 +150,23 @@ public class MachineMgr : Singleton<MachineMgr>
 	/// </summary>
 	public double GetSecondIncome(int worldID)
 	{
-		return default;
+		MachineInfo info = GetInfo(worldID);
+		return info != null ? info.GetSecondIncome() : 0;
 	}
 
 	public bool CanUpgrade()
 	{
-		return default;
+		return GetCanUpgradeData() != null;
 	}
 
 	public void SaveData()
 	{
+		foreach (MachineInfo info in infoDic.Values)
+			info.SaveData();
 	}
 
 	public MachineData GetCanUpgradeData()
 	{
-		return default;
+		return GetInfo(curWorldID).GetCanUpgradeData();
 	}
 }

@@ -1,3 +1,4 @@
+using System;
 using UnityEngine;
 
 public class OfficeData : BaseDataInfo
@@ -11,16 +12,22 @@ public class OfficeData : BaseDataInfo
     public override void Init(int _worldID, string _key, int defaultLv)
     {
         base.Init(_worldID, _key, defaultLv);
+
+        refOfficeLvCost = RefOfficeLvCost.GetRef(Lv + 1);
     }
 
     /// <summary>
-    /// Loads the next level's office tables without raising Lv, using key plus Lv + 1.
+    /// Upgrades by one level (paid unless isFree), then loads the next level's cost row and sends
+    /// OfficeUpgrade; refused at max or without the coins.
     /// </summary>
     public override void LvUp(bool isFree = false)
     {
-        refOffice = Factory.Get<RefOfficeFactory>().GetValue(key + "_" + (Lv + 1));
+        if (!RaiseLv(isFree))
+            return;
 
-        refOfficeLvCost = Factory.Get<RefOfficeLvCostFactory>().GetValue(key + "_" + (Lv + 1));
+        refOfficeLvCost = RefOfficeLvCost.GetRef(Lv + 1);
+
+        Send.SendMsg(SendType.OfficeUpgrade, this);
     }
 
     public void SetData(OfficeInfo _officeInfo, RefOffice _refOffice)
@@ -32,17 +39,20 @@ public class OfficeData : BaseDataInfo
 
     public override double GetCost()
     {
-        // Zero when the next-level cost row was not found or LvUp has not run.
-        return refOfficeLvCost != null ? refOfficeLvCost.cost : 0;
+        // Zero when there is no next-level cost row (past the last level).
+        return refOfficeLvCost != null ? refOfficeLvCost.cost * GetUpgradeCostMul() : 0;
     }
 
     public override bool CanUpgrade()
     {
-        return default(bool);
+        return !IsMax() && CurrencyMgr.Instance.GetCoin() >= GetCost();
     }
 
     public override void CheckMax()
     {
+        maxLv = refOffice.MaxLv;
+        if (Lv > maxLv)
+            Lv = maxLv;
     }
 
     public override int GetTotalLv()
@@ -50,9 +60,50 @@ public class OfficeData : BaseDataInfo
         return Lv;
     }
 
+    /// <summary>
+    /// The RefOfficeLvCost column named after the type at Lv, times the research multiplier and,
+    /// unless includeMgr is false, the manager-card one.
+    /// </summary>
     public float GetValue(bool includeMgr = true)
     {
-        return default(float);
+        RefOfficeLvCost row = RefOfficeLvCost.GetRef(Lv);
+        if (row == null)
+            return 0;
+        double value = 0;
+        switch (refOffice.OfficeDataType)
+        {
+            case OfficeDataType.TruckSpeed:
+                value = row.TruckSpeed;
+                break;
+            case OfficeDataType.BrickPrice:
+                value = row.BrickPrice;
+                break;
+            case OfficeDataType.ForkliftSpeed:
+                value = row.ForkliftSpeed;
+                break;
+        }
+        string name = refOffice.OfficeDataType.ToString();
+        return (float)(value * officeInfo.GetResearchMul(name) * (includeMgr ? officeInfo.GetSkillMul(name) : 1));
+    }
+
+    /// <summary>
+    /// Puts the office manager cards' effect on the skill named like this item into skillMulDic.
+    /// </summary>
+    public void RefreshMgrSkillEffect()
+    {
+        ManagerCardSkill skill;
+        if (Enum.TryParse(refOffice.OfficeDataType.ToString(), out skill))
+            officeInfo.skillMulDic[skill] = BaseAreaInfo.GetSkillEffect(ManagerCardType.Office, skill);
+    }
+
+    /// <summary>
+    /// Puts the research profit of the skill named like this item into researchMulDic.
+    /// </summary>
+    public void RefreshResearchEffect()
+    {
+        ResearchSkillType skill;
+        if (Enum.TryParse(refOffice.OfficeDataType.ToString(), out skill))
+            officeInfo.researchMulDic[skill] = OfficeMgr.Instance.GetResearchProfit(skill);
     }
 
     public bool IsTutorial()
@@ -62,6 +113,6 @@ public class OfficeData : BaseDataInfo
 
     public override string GetIconStr()
     {
-        return null;
+        return refOffice.IconStr;
     }
 }

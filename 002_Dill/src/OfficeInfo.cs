@@ -4,7 +4,26 @@ public class OfficeInfo : BaseAreaInfo
 {
 	public override string GetSaveKey(string key)
 	{
-		return string.Format(key, "Office");
+		return string.Format(key, worldID + "_Office");
+	}
+
+	/// <summary>
+	/// Builds one OfficeData per RefOffice row, each at its saved level (or DefaultLv).
+	/// </summary>
+	public void InitData()
+	{
+		dataDic = new Dictionary<OfficeDataType, OfficeData>();
+		dataList = new List<BaseDataInfo>();
+		foreach (RefOffice refOffice in RefOffice.cacheMap.Values)
+		{
+			OfficeData data = new OfficeData();
+			data.SetData(this, refOffice);
+			data.Init(worldID, GetSaveKey("{0}_" + refOffice.OfficeDataType), refOffice.DefaultLv);
+			dataDic[refOffice.OfficeDataType] = data;
+			dataList.Add(data);
+		}
+		RefreshMgrSkillEffect();
+		RefreshResearch();
 	}
 
 	public OfficeData GetData(OfficeDataType type)
@@ -17,65 +36,15 @@ public class OfficeInfo : BaseAreaInfo
 	}
 
 	/// <summary>
-	/// Picks the first unlocked office among A, B and C, in that order, that has any upgrade
-	/// available, or null if none does.
+	/// The first item that can be upgraded now, or null if none can.
 	/// </summary>
 	public OfficeData GetCanUpgradeData()
 	{
-		// For a new player in stage 1, office A is returned without checking unlock or upgrade
-		// state.
-		if (GlobalSingleton<DHG>.GetInstance().IsNewPlayer && GlobalSingleton<DHG>.GetInstance().NewPlayer == 1)
+		foreach (OfficeData office in dataDic.Values)
 		{
-			return this.GetData(OfficeDataType.A);
-		}
-		OfficeData office = this.GetData(OfficeDataType.A);
-		if (office != null && base.IsUnlock(office.unlockType, 0))
-		{
-			UpgradeType[] upgradeTypes = Data.GetUpgradeTypes(office.unlockType);
-			for (int i = 0; i < upgradeTypes.Length; i++)
+			if (office.CanUpgrade())
 			{
-				if (UpgradeMgr.CanBeUpgrade(upgradeTypes[i], base.baseSceneType, (int)office.dataType))
-				{
-					return office;
-				}
-			}
-		}
-		office = this.GetData(OfficeDataType.B);
-		if (office != null)
-		{
-			// Office B is skipped while officeFlash is set or the global data has a "Disable"
-			// entry.
-			if (!Singleton<OfficeMgr>.GetInstance().officeFlash)
-			{
-				if (!StaticData.GetGlobalData().DataDic.ContainsKey("Disable"))
-				{
-					if (base.IsUnlock(office.unlockType, 0))
-					{
-						UpgradeType[] upgradeTypes2 = Data.GetUpgradeTypes(office.unlockType);
-						for (int j = 0; j < upgradeTypes2.Length; j++)
-						{
-							if (UpgradeMgr.CanBeUpgrade(upgradeTypes2[j], base.baseSceneType, (int)office.dataType))
-							{
-								return office;
-							}
-						}
-					}
-				}
-			}
-		}
-		office = this.GetData(OfficeDataType.C);
-		if (office != null)
-		{
-			if (base.IsUnlock(office.unlockType, 0))
-			{
-				UpgradeType[] upgradeTypes3 = Data.GetUpgradeTypes(office.unlockType);
-				for (int k = 0; k < upgradeTypes3.Length; k++)
-				{
-					if (UpgradeMgr.CanBeUpgrade(upgradeTypes3[k], base.baseSceneType, (int)office.dataType))
-					{
-						return office;
-					}
-				}
+				return office;
 			}
 		}
 		return null;
@@ -83,22 +52,23 @@ public class OfficeInfo : BaseAreaInfo
 
 	public override void RefreshMgrSkillEffect()
 	{
+		skillMulDic = new Dictionary<ManagerCardSkill, float>();
 		using (Dictionary<OfficeDataType, OfficeData>.ValueCollection.Enumerator enumerator = this.dataDic.Values.GetEnumerator())
 		{
 			while (enumerator.MoveNext())
 			{
 				OfficeData officeData = enumerator.Current;
-				// The "Disable" entry turns off furniture manager effects for all offices.
-				if (!StaticData.GetGlobalData().DataDic.ContainsKey("Disable"))
-				{
-					officeData.RefreshFurnitureMgrEffect();
-				}
+				officeData.RefreshMgrSkillEffect();
 			}
 		}
 	}
 
+	/// <summary>
+	/// Each item reads its own research skill, which lies in the sand or the factory area.
+	/// </summary>
 	public override void RefreshResearch()
 	{
+		researchMulDic = new Dictionary<ResearchSkillType, float>();
 		using (Dictionary<OfficeDataType, OfficeData>.ValueCollection.Enumerator enumerator = this.dataDic.Values.GetEnumerator())
 		{
 			while (enumerator.MoveNext())

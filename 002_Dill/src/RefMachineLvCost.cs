@@ -21,6 +21,8 @@ public class RefMachineLvCost : RefBase
 
 	public double Station3Capacity;
 
+	public double ProductSpeed;
+
 	public double cost;
 
 	public override string GetFirstKeyName()
@@ -144,6 +146,25 @@ public class RefMachineLvCost : RefBase
 		else
 		{
 			RefTableManager.Instance.CheckDataError(_value.ToCommonString(), type.ToString(), _line, "Station3Capacity", " not found in xml");
+		}
+
+		if(_value.TryGetValue("ProductSpeed", out var ProductSpeedString))
+		{
+			if(Double.TryParse(ProductSpeedString.Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out var ProductSpeedValue))
+			{
+			    ProductSpeed = (System.Double)ProductSpeedValue;
+                if (RefTableManager.Instance.isNeedCheck == true && _line > 10000 && ProductSpeed == 0)
+                    RefTableManager.Instance.CheckDataError(_value.ToCommonString(), type.ToString(), _line, "ProductSpeed");
+			}
+			else
+			{
+			    if(RefTableManager.Instance.isNeedCheck == true && _line > 10000)
+				    RefTableManager.Instance.CheckDataError(_value.ToCommonString(), type.ToString(), _line, "ProductSpeed");
+			}
+		}
+		else
+		{
+			RefTableManager.Instance.CheckDataError(_value.ToCommonString(), type.ToString(), _line, "ProductSpeed", " not found in xml");
 		}
 
 		if(_value.TryGetValue("cost", out var costString))

@@ -119,6 +119,25 @@ public class RefSandLvCost : RefBase
 			RefTableManager.Instance.CheckDataError(_value.ToCommonString(), type.ToString(), _line, "TruckCount", " not found in xml");
 		}
 
+		if(_value.TryGetValue("cost", out var costString))
+		{
+			if(Double.TryParse(costString.Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out var costValue))
+			{
+			    cost = (System.Double)costValue;
+                if (RefTableManager.Instance.isNeedCheck == true && _line > 10000 && cost == 0)
+                    RefTableManager.Instance.CheckDataError(_value.ToCommonString(), type.ToString(), _line, "cost");
+			}
+			else
+			{
+			    if(RefTableManager.Instance.isNeedCheck == true && _line > 10000)
+				    RefTableManager.Instance.CheckDataError(_value.ToCommonString(), type.ToString(), _line, "cost");
+			}
+		}
+		else
+		{
+			RefTableManager.Instance.CheckDataError(_value.ToCommonString(), type.ToString(), _line, "cost", " not found in xml");
+		}
+
 	    RefTableManager.Instance.RecordUnusedKey(type.Name, _value);
 	}
 
@@ -155,6 +174,11 @@ public class RefSandLvCost : RefBase
 	[Token(Token = "0x40006D7")]
 	[FieldOffset(Offset = "0x28")]
 	public double TruckCount;
+
+	/// <summary>
+	/// Coins for the upgrade to this level.
+	/// </summary>
+	public double cost;
 
 	[Token(Token = "0x40006D2")]
 	[FieldOffset(Offset = "0x0")]

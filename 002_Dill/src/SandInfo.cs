@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -10,26 +11,59 @@ public class SandInfo : BaseAreaInfo
 
     public override string GetSaveKey(string key)
     {
-        return default;
+        return string.Format(key, worldID + "_Sand");
+    }
+
+    /// <summary>
+    /// Builds one SandData per RefSand row, each at its saved level (or DefaultLv).
+    /// </summary>
+    public void InitData()
+    {
+        dataDic = new Dictionary<SandDataType, SandData>();
+        dataList = new List<BaseDataInfo>();
+        foreach (RefSand refSand in RefSand.cacheMap.Values)
+        {
+            SandData data = new SandData();
+            data.SetData(this, refSand);
+            data.Init(worldID, GetSaveKey("{0}_" + refSand.SandDataType), refSand.DefaultLv);
+            dataDic[refSand.SandDataType] = data;
+            dataList.Add(data);
+        }
+        RefreshMgrSkillEffect();
+        RefreshResearch();
     }
 
     public SandData GetData(SandDataType type)
     {
-        return null;
+        SandData data;
+        return dataDic.TryGetValue(type, out data) ? data : null;
     }
 
     public SandData GetCanUpgradeData()
     {
+        foreach (SandData data in dataDic.Values)
+        {
+            if (data.CanUpgrade())
+                return data;
+        }
         return null;
     }
 
     public override void RefreshMgrSkillEffect()
     { 
-        
+        RefreshMgrSkillEffect(ManagerCardType.Sand);
     }
 
+    /// <summary>
+    /// The 2xx research skills belong to the sand area.
+    /// </summary>
     public override void RefreshResearch()
     {
-        
+        researchMulDic = new Dictionary<ResearchSkillType, float>();
+        foreach (ResearchSkillType skill in Enum.GetValues(typeof(ResearchSkillType)))
+        {
+            if ((int)skill / 100 == 2)
+                researchMulDic[skill] = SandMgr.Instance.GetResearchProfit(skill);
+        }
     }
 }
