@@ -41,6 +41,11 @@ public class Launch : SingletonMonoBehavior<Launch>
 		PlayerMgr.Instance.Init();
 		ScoreMgr.Instance.Init();
 		SettingMgr.Instance.Init();
+		CurrencyMgr.Instance.Init();
+		SandMgr.Instance.Init();
+		OfficeMgr.Instance.Init();
+		MachineMgr.Instance.Init();
+		AutoAreaMgr.Instance.Init();
 		LuaManager.Init();
 		GameStateMgr.Instance.Init();
 		LoadSceneMgr.Instance.Init();
@@ -51,6 +56,7 @@ public class Launch : SingletonMonoBehavior<Launch>
 		if (!init)
 			return;
 		PlayerMgr.Instance.OnUpdate();
+		MachineMgr.Instance.Update();
 	}
 
 	private void OnApplicationQuit() {
@@ -66,6 +72,10 @@ public class Launch : SingletonMonoBehavior<Launch>
 	}
 
 	private void SaveData() {
+		if (init) {
+			MachineMgr.Instance.SaveData();
+			CurrencyMgr.Instance.SaveData();
+		}
 		PlayerPrefs.Save();
 	}
 }
