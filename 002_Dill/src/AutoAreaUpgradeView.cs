@@ -1,4 +1,3 @@
-using Coffee.UIEffects;
 using DG.Tweening;
 using UnityEngine;
 
@@ -11,6 +10,7 @@ public class AutoAreaUpgradeView : UpgradeView
 
 	public override void Init(GameObject _go)
 	{
+		base.Init(_go);
 	}
 
 	/// <summary>
@@ -18,22 +18,32 @@ public class AutoAreaUpgradeView : UpgradeView
 	/// </summary>
 	public void SetData(AutoAreaData _data)
 	{
+		data = _data;
+		RefreshInfo();
 	}
 
 	public override void ClearData()
 	{
+		base.ClearData();
+		data = null;
 	}
 
 	public override void OnUpgradeClick()
 	{
+		if (!data.CanUpgrade())
+			return;
+		curUpgradeCount++;
+		data.LvUp();
 	}
 
 	public override void OnResearchClick()
 	{
+		// Auto area items have no research limit, so the research button stays hidden.
 	}
 
 	public override void OnFreeClick()
 	{
+		// The free upgrade waits for a rewarded ad (then SuccessAD); no ad service is in the build.
 	}
 
 	/// <summary>
@@ -41,14 +51,26 @@ public class AutoAreaUpgradeView : UpgradeView
 	/// </summary>
 	public override void SuccessAD()
 	{
+		data.LvUp(true);
 	}
 
 	public override void Refresh(bool open = false)
 	{
+		base.Refresh(open);
+		RefreshInfo();
+		RefreshBtn();
 	}
 
 	private void RefreshInfo()
 	{
+		lv = data.Lv;
+		max = data.maxLv;
+		isMax = data.IsMax();
+		cost = data.GetCost();
+		canUpgrade = data.CanUpgrade();
+		txtLv.text = string.Format("Lv {0}/{1}", lv, max);
+		txtDesc.text = string.Format("{0}: {1:0.##}", data.refAutoArea.Desc, data.GetValue());
+		ShowStar(lv, max);
 	}
 
 	/// <summary>
@@ -56,5 +78,6 @@ public class AutoAreaUpgradeView : UpgradeView
 	/// </summary>
 	public override void RefreshBtn()
 	{
+		base.RefreshBtn();
 	}
 }

@@ -1,4 +1,3 @@
-using Common;
 using UnityEngine;
 
 /// <summary>
@@ -11,22 +10,31 @@ public class AutoAreaUpgradeWindow : BaseUpgradeWindow<AutoAreaUpgradeWindow>
 
 	protected override void InitCtrl()
 	{
+		base.InitCtrl();
+		managerPanel.Init(ManagerCardType.AutoArea);
 	}
 
 	protected override void OnPreOpen()
 	{
+		base.OnPreOpen();
+		areaInfo = AutoAreaMgr.Instance.GetInfo(AutoAreaMgr.curWorldID);
 	}
 
 	protected override void OnOpen()
 	{
+		RefreshList(true);
 	}
 
 	protected override void InitMsg()
 	{
+		base.InitMsg();
+		Send.RegisterMsg(SendType.AutoAreaUpgrade, AutoAreaUpgrade);
 	}
 
 	protected override void ClearMsg()
 	{
+		base.ClearMsg();
+		Send.UnregisterMsg(SendType.AutoAreaUpgrade, AutoAreaUpgrade);
 	}
 
 	/// <summary>
@@ -34,10 +42,12 @@ public class AutoAreaUpgradeWindow : BaseUpgradeWindow<AutoAreaUpgradeWindow>
 	/// </summary>
 	private void AutoAreaUpgrade(object[] objs)
 	{
+		RefreshList();
 	}
 
 	public override void OnCloseClick()
 	{
+		base.OnCloseClick();
 	}
 
 	/// <summary>
@@ -45,5 +55,13 @@ public class AutoAreaUpgradeWindow : BaseUpgradeWindow<AutoAreaUpgradeWindow>
 	/// </summary>
 	public override void RefreshList(bool open = false)
 	{
+		int count = 0;
+		foreach (AutoAreaData data in areaInfo.dataDic.Values)
+		{
+			AutoAreaUpgradeView view = GetView<AutoAreaUpgradeView>(count++);
+			view.SetData(data);
+			view.Refresh(open);
+		}
+		SetListRectSize(count);
 	}
 }

@@ -27,7 +27,8 @@ public class ManagerPanel : MonoBehaviour {
 
 	// RVA: 0x73640C Offset: 0x73640C VA: 0x73640C
 	public void Init(ManagerCardType _type) {
-		
+		type = _type;
+		viewList = new List<ManagerPanelView>();
 	}
 
 	// RVA: 0x73D1CC Offset: 0x73D1CC VA: 0x73D1CC
@@ -37,22 +38,25 @@ public class ManagerPanel : MonoBehaviour {
 
 	// RVA: 0x73D1D0 Offset: 0x73D1D0 VA: 0x73D1D0
 	public void SetType(ManagerCardType _type, bool open = true) {
-		
+		type = _type;
+		if (open)
+			OnPreOpen();
 	}
 
 	// RVA: 0x73D1E0 Offset: 0x73D1E0 VA: 0x73D1E0
 	public void OnPreOpen() {
-		
+		mgrCardGroup = ManagerCardMgr.Instance.GetGroup(type);
+		Refresh();
 	}
 
 	// RVA: 0x73D98C Offset: 0x73D98C VA: 0x73D98C
 	public void InitMsg() {
-		
+		Send.RegisterMsg(SendType.MgrCardAssignChange, MgrCardAssignChange);
 	}
 
 	// RVA: 0x73DAAC Offset: 0x73DAAC VA: 0x73DAAC
 	public void ClearMsg() {
-		
+		Send.UnregisterMsg(SendType.MgrCardAssignChange, MgrCardAssignChange);
 	}
 
 	// RVA: 0x73DBCC Offset: 0x73DBCC VA: 0x73DBCC

@@ -12,41 +12,35 @@ public class OfficeUpgradeWindow : BaseUpgradeWindow<OfficeUpgradeWindow>
     {
         base.InitCtrl();
         tutorialFinger = transform.Find("fingerParent");
+        managerPanel.Init(ManagerCardType.Office);
     }
 
     protected override void OnPreOpen()
     {
         base.OnPreOpen();
-        curOfficeInfo = GameData.Instance.GetCurOfficeInfo();
-        for (int i = 0; i < _upgradeList.Count; i++)
+        curOfficeInfo = OfficeMgr.Instance.GetInfo(OfficeMgr.curWorldID);
+        for (int i = 0; i < viewList.Count; i++)
         {
             // Rows are stacked 200 units apart from the top, so row 0 sits at y 360 and row 2 at y
             // -40.
-            _upgradeList[i].rect.localPosition = new Vector3(0f, 360f - (200f * i), 0f);
+            viewList[i].go.transform.localPosition = new Vector3(0f, 360f - (200f * i), 0f);
         }
         Transform content = transform.Find("ui/Mask/Content");
         RectTransform rect = content.transform.GetComponent<RectTransform>();
         // Three rows fit without scrolling. Each extra row adds 200, plus a 10 margin, so 5 rows
         // give 410. With fewer than two rows the value would be negative, so it is clamped to 0.
-        rect.sizeDelta = new Vector2(rect.sizeDelta.x, Mathf.Max((_upgradeList.Count - 3) * 200 + 10, 0f));
+        rect.sizeDelta = new Vector2(rect.sizeDelta.x, Mathf.Max((viewList.Count - 3) * 200 + 10, 0f));
     }
 
     protected override void OnOpen()
     {
         base.OnOpen();
         RefreshTutorial();
-
-        // These listeners are added on every open and removed in OnPreClose, so repeated opens
-        // never register a handler twice.
-        Messenger.AddListener(CSGEvent.PlayOfficeUpgrade, PlayOfficeUpgrade);
-        Messenger.AddListener(CSGEvent.FinishUpgradeOffice, FinishUpgradeOffice);
     }
 
     protected override void OnPreClose()
     {
         base.OnPreClose();
-        Messenger.RemoveListener(CSGEvent.PlayOfficeUpgrade, PlayOfficeUpgrade);
-        Messenger.RemoveListener(CSGEvent.FinishUpgradeOffice, FinishUpgradeOffice);
     }
 
     protected override void OnClose()
@@ -56,12 +50,14 @@ public class OfficeUpgradeWindow : BaseUpgradeWindow<OfficeUpgradeWindow>
 
     protected override void InitMsg()
     {
-        CSGMessenger.AddListener(CSGEvent.RefreshOfficeUpgradeList, OfficeUpgrade);
+        base.InitMsg();
+        Send.RegisterMsg(SendType.OfficeUpgrade, OfficeUpgrade);
     }
 
     protected override void ClearMsg()
     {
-        CSGMessenger.RemoveListener(CSGEvent.RefreshOfficeUpgradeList, OfficeUpgrade);
+        base.ClearMsg();
+        Send.UnregisterMsg(SendType.OfficeUpgrade, OfficeUpgrade);
     }
     #endregion
 
@@ -74,20 +70,18 @@ public class OfficeUpgradeWindow : BaseUpgradeWindow<OfficeUpgradeWindow>
     {
         //基类方法
         base.OnCloseClick();
-
-        // The close itself has already run in the base class. The click is only reported when both
-        // the SDK manager and its event object exist.
-        if (SDKManager.GetInstance() == null || SDKManager.GetInstance().sdkEvent == null) return;
-        SDKManager.GetInstance().sdkEvent.OnFunClick("closeOfficeWindow", "");
     }
 
     public override void RefreshList(bool open = false)
     {
-        if (_upgradeList == null) return;
-        for (int i = 0; i < _upgradeList.Count; i++)
+        if (curOfficeInfo == null) return;
+        for (int i = 0; i < curOfficeInfo.dataList.Count; i++)
         {
-            ((OfficeUpgradeView)_upgradeList[i]).Refresh(open);
+            OfficeUpgradeView view = GetView<OfficeUpgradeView>(i);
+            view.SetData((OfficeData)curOfficeInfo.dataList[i]);
+            view.Refresh(open);
         }
+        SetListRectSize(viewList.Count);
         // The tutorial pointer is re-evaluated only on an opening refresh, not on event-driven
         // ones.
         if (open) RefreshTutorial();
@@ -95,16 +89,23 @@ public class OfficeUpgradeWindow : BaseUpgradeWindow<OfficeUpgradeWindow>
 
     void RefreshTutorial()
     {
-        // The pointer appears only at plot 115, build step 1, and targets the first row's free
-        // button. This assumes the list has at least one row.
-        if (AnalyticsEvent.Instance != null && AnalyticsEvent.Instance._curPlotIndex == 115 && AnalyticsEvent.Instance._curBuildStep == 1)
+        // The pointer targets the free button of the row the tutorial names, if any.
+        OfficeUpgradeView curOfficeUpgradeView = null;
+        foreach (OfficeUpgradeView view in viewList)
         {
-            OfficeUpgradeView curOfficeUpgradeView = (OfficeUpgradeView)_upgradeList[0];
-            SetTutorialFinger(curOfficeUpgradeView._btnFree.transform);
+            if (view.data.IsTutorial())
+            {
+                curOfficeUpgradeView = view;
+                break;
+            }
+        }
+        if (curOfficeUpgradeView != null)
+        {
+            SetTutorialFinger(curOfficeUpgradeView.btnFree.transform);
         }
         else
         {
-            HideRectTransform(tutorialFinger);
+            tutorialFinger.gameObject.SetActive(false);
         }
     }
 
@@ -114,30 +115,19 @@ public class OfficeUpgradeWindow : BaseUpgradeWindow<OfficeUpgradeWindow>
         // button that isn't shown.
         if (target && target.gameObject.activeSelf)
         {
-            Vector2 pos = UtilTools.CalculateRectTransformPos(transform, target);
+            Vector2 pos = target.position - transform.position;
             // Only y follows the target. x and z keep the pointer's own layout values.
             tutorialFinger.localPosition = new Vector3(tutorialFinger.localPosition.x, pos.y, tutorialFinger.localPosition.z);
-            ShowRectTransform(tutorialFinger);
+            tutorialFinger.gameObject.SetActive(true);
         }
         else
         {
-            HideRectTransform(tutorialFinger);
+            tutorialFinger.gameObject.SetActive(false);
         }
     }
 
     public void Upgrade()
     {
-        int index = 0;
-        for (int i = 0; i < _upgradeList.Count; i++)
-        {
-            OfficeUpgradeView view = (OfficeUpgradeView)_upgradeList[i];
-            // The scan stops at the first row in mode 1 that has no data, or that is level 0, can
-            // be unlocked and isn't locking.
-            if (view.tempMode == 1 && (view._data == null || (view._data != null && view._data.GetLevel() == 0 && view._data.canUnlock && !view._data.IsLocking())))
-            {
-                index = i;
-                return;
-            }
-        }
+        hasUpgrade = true;
     }
 }

@@ -8,4 +8,12 @@ public static class Path
 	public const string PauseWindow = "UI/PauseWindow";
 
 	public const string AchievementWindow = "UI/AchievementWindow";
+
+	public const string MachineUpgradeWindow = "UI/MachineUpgradeWindow";
+
+	public const string SandUpgradeWindow = "UI/SandUpgradeWindow";
+
+	public const string OfficeUpgradeWindow = "UI/OfficeUpgradeWindow";
+
+	public const string AutoAreaUpgradeWindow = "UI/AutoAreaUpgradeWindow";
 }

@@ -2,8 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// One row in the sand upgrade list. The click and ad handlers are left empty on purpose, so the
-/// row is display only.
+/// One row in the sand upgrade list.
 /// </summary>
 public class SandUpgradeView : UpgradeView
 {
@@ -11,11 +10,7 @@ public class SandUpgradeView : UpgradeView
 
     public override void Init(GameObject _go)
     {
-        itemGo = _go;
-
         base.Init(_go);
-
-        lineTr = MyTool.FindChildGameObject(itemGo, "Line").transform;
     }
 
     public void SetData(SandData _data)
@@ -31,72 +26,61 @@ public class SandUpgradeView : UpgradeView
     {
         base.ClearData();
 
-        isTutorial = false;
+        data = null;
     }
 
     public override void OnUpgradeClick()
     {
+        if (!data.CanUpgrade())
+            return;
+        SandUpgradeWindow.Instance.Upgrade();
+        curUpgradeCount++;
+        data.LvUp();
     }
 
     public override void OnResearchClick()
     {
+        // No research window is in the build; ResearchLimit is false, so the button stays hidden.
     }
 
     public override void OnFreeClick()
     {
+        // The free upgrade waits for a rewarded ad (then SuccessAD); no ad service is in the build.
     }
 
     public override void SuccessAD()
     {
+        data.LvUp(true);
     }
 
     public override void Refresh(bool open = false)
     {
-        base.Refresh();
+        base.Refresh(open);
 
         if (data == null)
         {
             return;
         }
 
-        imgSand.sprite = ResourceManager.Instance.LoadSprite(data.imgName);
-        txtTitle.text = Language.Instance.GetForId(data.titleText);
-
-        lineTr.gameObject.SetActive(false);
-
         RefreshInfo();
+        RefreshBtn();
     }
 
     private void RefreshInfo()
     {
-        // The dictionary lookup runs before the level check, so nextLevelId must be a valid key
-        // even at max level or this throws.
-        SandData nextSd = SandUpgradeManager.Instance.sandDataDict[data.nextLevelId];
-
-        txtCurInfo.text = string.Format("Sand Production: {0}/s", data.bagDate);
-        // Max level is taken as the dictionary count minus one; with 5 entries, levels 0 to 3 show
-        // the next rate and level 4 shows MAX.
-        if (data.level < SandUpgradeManager.Instance.sandDataDict.Count - 1)
-        {
-            txtNextInfo.text = string.Format("Next Level: {0}/s", nextSd.bagDate);
-        }
-        else
-        {
-            txtNextInfo.text = "MAX";
-        }
+        lv = data.Lv;
+        max = data.maxLv;
+        isMax = data.IsMax();
+        cost = data.GetCost();
+        canUpgrade = data.CanUpgrade();
+        needResearch = data.ResearchLimit();
+        txtLv.text = string.Format("Lv {0}/{1}", lv, max);
+        txtDesc.text = string.Format("{0}: {1:0.##}", data.refSand.Desc, data.GetValue());
+        ShowStar(lv, max);
     }
 
     public override void RefreshBtn()
     {
-        // Both buttons are disabled and the coin, research and free parts are hidden before the
-        // base refresh runs.
-        upgradeButton.interactable = researchButton.interactable = false;
-
-        cointInfo.SetActive(false);
-        researchObj.SetActive(false);
-        freeObj.SetActive(false);
-        txtUpgradePrice.gameObject.SetActive(true);
-
         base.RefreshBtn();
     }
 }

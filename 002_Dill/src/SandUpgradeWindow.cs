@@ -1,11 +1,10 @@
-using TMPro;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
 /// <summary>
-/// Upgrade list for sand production. After a manual upgrade it points the tutorial finger at an
-/// upgrade button.
+/// Upgrade list for sand production. After a manual upgrade it points the tutorial finger at the
+/// upgrade button of the row the tutorial names.
 /// </summary>
 public class SandUpgradeWindow : BaseUpgradeWindow<SandUpgradeWindow>
 {
@@ -16,24 +15,27 @@ public class SandUpgradeWindow : BaseUpgradeWindow<SandUpgradeWindow>
     protected override void InitCtrl()
     {
         base.InitCtrl();
+        managerPanel.Init(ManagerCardType.Sand);
     }
 
     protected override void OnPreOpen()
     {
+        base.OnPreOpen();
+        curSandInfo = SandMgr.Instance.GetInfo(SandMgr.curWorldID);
     }
 
     public override void RefreshList(bool open = false)
     {
         base.RefreshList();
 
-        // Items are matched to sandDataList by index, so itemList must not be longer than that
-        // list.
-        for (int i = 0; i < itemList.Count; i++)
+        // Rows are matched to the world's sand data by index; a missing row is made.
+        for (int i = 0; i < curSandInfo.dataList.Count; i++)
         {
-            SandUpgradeView sandUpgradeView = (SandUpgradeView)itemList[i];
-            sandUpgradeView.SetData(SandUpgradeManager.Instance.sandDataList[i]);
+            SandUpgradeView sandUpgradeView = GetView<SandUpgradeView>(i);
+            sandUpgradeView.SetData((SandData)curSandInfo.dataList[i]);
             sandUpgradeView.Refresh(open);
         }
+        SetListRectSize(viewList.Count);
 
         RefreshTutorial();
     }
@@ -49,20 +51,19 @@ public class SandUpgradeWindow : BaseUpgradeWindow<SandUpgradeWindow>
 
         hasUpgrade = false;
 
-        // The first item at level 0 is picked, or the first item if none is at level 0; an empty
-        // itemList fails here.
-        SandUpgradeView sandUpgradeView = (SandUpgradeView)itemList[0];
+        // The row the tutorial names is picked; with none the finger hides, so closing is free.
+        SandUpgradeView sandUpgradeView = null;
 
-        foreach (SandUpgradeView item in itemList)
+        foreach (SandUpgradeView item in viewList)
         {
-            if (item.data.level == 0)
+            if (item.data.IsTutorial())
             {
                 sandUpgradeView = item;
                 break;
             }
         }
 
-        SetTutorialFinger(sandUpgradeView.upgradeButton.transform);
+        SetTutorialFinger(sandUpgradeView != null ? sandUpgradeView.btnUpgrade.transform : null);
     }
 
 
@@ -114,19 +115,20 @@ public class SandUpgradeWindow : BaseUpgradeWindow<SandUpgradeWindow>
     {
         base.InitMsg();
 
-        Messenger.AddListener(MessengerEvent.SAND_UPGRADE, SandUpgrade);
+        Send.RegisterMsg(SendType.SandUpgrade, SandUpgrade);
     }
 
     protected override void ClearMsg()
     {
         base.ClearMsg();
 
-        Messenger.RemoveListener(MessengerEvent.SAND_UPGRADE, SandUpgrade);
+        Send.UnregisterMsg(SendType.SandUpgrade, SandUpgrade);
     }
 
     private void SandUpgrade(object[] objs)
     {
         Upgrade();
+        RefreshList();
     }
 
     public override void OnCloseClick()

@@ -26,6 +26,7 @@ public class UpgradeBtnView
 
 	public void OnClick()
 	{
+		clickAction?.Invoke(btnType);
 	}
 
 	/// <summary>
@@ -33,5 +34,6 @@ public class UpgradeBtnView
 	/// </summary>
 	public void RefreshBtnState(UpgradeBtnType selectType)
 	{
+		// The looks are imgBtn's sprite and txtBtn's colour: art, which nothing here draws.
 	}
 }

@@ -4,7 +4,8 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Plain row wrapper around a GameObject; subclasses bind concrete data.
+/// Plain row wrapper around a GameObject; subclasses bind concrete data. The row's children:
+/// TxtLv, TxtDesc, BtnUpgrade (with TxtCost), BtnFree and BtnResearch.
 /// </summary>
 public class UpgradeView
 {
@@ -59,10 +60,24 @@ public class UpgradeView
 
 	public virtual void Init(GameObject _go)
 	{
+		go = _go;
+		Transform tr = go.transform;
+		txtLv = tr.Find("TxtLv").GetComponent<Text>();
+		txtDesc = tr.Find("TxtDesc").GetComponent<Text>();
+		btnUpgrade = tr.Find("BtnUpgrade").GetComponent<Button>();
+		txtCost = tr.Find("BtnUpgrade/TxtCost").GetComponent<Text>();
+		btnFree = tr.Find("BtnFree").GetComponent<Button>();
+		btnResearch = tr.Find("BtnResearch").GetComponent<Button>();
+		btnUpgrade.onClick.AddListener(OnUpgradeClick);
+		btnFree.onClick.AddListener(OnFreeClick);
+		btnResearch.onClick.AddListener(OnResearchClick);
 	}
 
 	public virtual void ClearData()
 	{
+		go.SetActive(false);
+		curUpgradeCount = 0;
+		freeUpgradeCount = 0;
 	}
 
 	public virtual void OnUpgradeClick()
@@ -83,6 +98,7 @@ public class UpgradeView
 
 	public virtual void Refresh(bool open = false)
 	{
+		go.SetActive(true);
 	}
 
 	/// <summary>
@@ -92,7 +108,14 @@ public class UpgradeView
 	{
 	}
 
+	/// <summary>
+	/// The upgrade button works only when affordable and below max; at max the cost reads MAX.
+	/// </summary>
 	public virtual void RefreshBtn()
 	{
+		btnUpgrade.interactable = canUpgrade && !isMax;
+		txtCost.text = isMax ? "MAX" : cost.ToString("0.##");
+		btnFree.gameObject.SetActive(freeUpgrade && !isMax);
+		btnResearch.gameObject.SetActive(needResearch);
 	}
 }

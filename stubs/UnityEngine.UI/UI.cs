@@ -1,5 +1,6 @@
 // Stand-in for Unity's UI components: a click on a Button fires onClick when it is interactable;
-// an Image is a blank placeholder that only shows or hides with its object.
+// an Image is a blank placeholder that only shows or hides with its object; a Text shows its text.
+// Layout (VerticalLayoutGroup) and looks (Shadow) keep their values and draw nothing.
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
 
@@ -40,5 +41,24 @@ namespace UnityEngine.UI
         {
             return "[image]";
         }
+    }
+
+    public class Text : MonoBehaviour
+    {
+        public string text = "";
+
+        internal override string Describe()
+        {
+            return "\"" + text + "\"";
+        }
+    }
+
+    public class VerticalLayoutGroup : MonoBehaviour
+    {
+        public float spacing;
+    }
+
+    public class Shadow : MonoBehaviour
+    {
     }
 }
