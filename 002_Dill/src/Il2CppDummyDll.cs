@@ -173,7 +173,7 @@ public class AutoAreaMgr : Singleton<AutoAreaMgr>
 	}
 
 	/// <summary>
-	/// Neutral (1) until the research tree joins the build.
+	/// Neutral (1): ResearchArea has no member for the auto area's 3xx skills.
 	/// </summary>
 	public float GetResearchProfit(ResearchSkillType skill)
 	{

@@ -42,6 +42,7 @@ public class Launch : SingletonMonoBehavior<Launch>
 		ScoreMgr.Instance.Init();
 		SettingMgr.Instance.Init();
 		CurrencyMgr.Instance.Init();
+		ResearchMgr.Instance.Init();
 		SandMgr.Instance.Init();
 		OfficeMgr.Instance.Init();
 		MachineMgr.Instance.Init();
@@ -57,6 +58,7 @@ public class Launch : SingletonMonoBehavior<Launch>
 			return;
 		PlayerMgr.Instance.OnUpdate();
 		MachineMgr.Instance.Update();
+		ResearchMgr.Instance.m_Update();
 	}
 
 	private void OnApplicationQuit() {

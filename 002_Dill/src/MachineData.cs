@@ -53,12 +53,11 @@ public class MachineData : BaseDataInfo
     }
 
     /// <summary>
-    /// True while the research that unlocks this item (GetLimitType) is not done. No research
-    /// tree is in the build, so nothing is held back.
+    /// True while the research that unlocks this item (GetLimitType) is not done.
     /// </summary>
     public bool ResearchLimit()
     {
-        return false;
+        return ResearchMgr.Instance.GetLockInfoWithSkill(worldID, ResearchArea.Factory, GetLimitType()) != null;
     }
 
     public ResearchSkillType GetLimitType()

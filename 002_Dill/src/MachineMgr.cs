@@ -133,11 +133,11 @@ public class MachineMgr : Singleton<MachineMgr>
 	}
 
 	/// <summary>
-	/// Neutral (1) until the research tree joins the build.
+	/// The current world's research multiplier of the skill (1 until one unlocks).
 	/// </summary>
 	public float GetResearchProfit(ResearchSkillType skill)
 	{
-		return 1f;
+		return ResearchMgr.Instance.GetProfit(curWorldID, ResearchArea.Factory, skill);
 	}
 
 	public double GetSecondIncome()

@@ -60,10 +60,10 @@ public class OfficeMgr : Singleton<OfficeMgr> {
 	}
 	public OfficeData GetData(OfficeDataType type) { return GetInfo(curWorldID).GetData(type); }
 	/// <summary>
-	/// Neutral (1) until the research tree joins the build. The office's skills lie in two research
-	/// areas: the skill's hundreds pick it (1xx factory, 2xx sand).
+	/// The office's skills lie in two research areas: the skill's hundreds pick it (1xx factory,
+	/// 2xx sand).
 	/// </summary>
-	public float GetResearchProfit(ResearchSkillType skill) { return 1f; }
+	public float GetResearchProfit(ResearchSkillType skill) { return ResearchMgr.Instance.GetProfit(curWorldID, (ResearchArea)((int)skill / 100 - 1), skill); }
 	/// <summary>
 	/// Sells count bricks at the current world's BrickPrice: gain is what they fetch, and the coins
 	/// are added.

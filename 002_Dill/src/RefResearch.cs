@@ -252,6 +252,25 @@ public class RefResearch : RefBase
 			RefTableManager.Instance.CheckDataError(_value.ToCommonString(), type.ToString(), _line, "Desc", " not found in xml");
 		}
 
+		if(_value.TryGetValue("Cost", out var CostString))
+		{
+			if(Double.TryParse(CostString.Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out var CostValue))
+			{
+			    Cost = (System.Double)CostValue;
+                if (RefTableManager.Instance.isNeedCheck == true && _line > 10000 && Cost == 0)
+                    RefTableManager.Instance.CheckDataError(_value.ToCommonString(), type.ToString(), _line, "Cost");
+			}
+			else
+			{
+			    if(RefTableManager.Instance.isNeedCheck == true && _line > 10000)
+				    RefTableManager.Instance.CheckDataError(_value.ToCommonString(), type.ToString(), _line, "Cost");
+			}
+		}
+		else
+		{
+			RefTableManager.Instance.CheckDataError(_value.ToCommonString(), type.ToString(), _line, "Cost", " not found in xml");
+		}
+
 	    RefTableManager.Instance.RecordUnusedKey(type.Name, _value);
 	}
 
@@ -315,6 +334,11 @@ public class RefResearch : RefBase
 	[Token(Token = "0x40006C9")]
 	[FieldOffset(Offset = "0x38")]
 	public string Desc;
+
+	/// <summary>
+	/// Coins a research costs to start.
+	/// </summary>
+	public double Cost;
 
 	/// <summary>
 	/// This map is static, so one map serves every RefResearch for the life of the app domain and

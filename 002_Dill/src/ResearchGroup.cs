@@ -10,48 +10,69 @@ public class ResearchGroup {
     public Dictionary<ResearchArea, ResearchAreaGroup> areaDic;
     public ResearchInfo curResearch;
 
+    /// <summary>
+    /// One area group per ResearchArea; the states are derived once every research exists, since
+    /// conditions may name a research of another area.
+    /// </summary>
     public void Init()
     {
-        
+        areaDic = new Dictionary<ResearchArea, ResearchAreaGroup>();
+        foreach (ResearchArea area in System.Enum.GetValues(typeof(ResearchArea)))
+        {
+            ResearchAreaGroup areaGroup = new ResearchAreaGroup();
+            areaGroup.area = area;
+            areaGroup.group = this;
+            areaGroup.Init();
+            areaDic[area] = areaGroup;
+        }
+        RefreshState();
     }
 
     public void m_Update()
     {
-
+        foreach (ResearchAreaGroup areaGroup in areaDic.Values)
+            areaGroup.m_Update();
     }
 
     public ResearchAreaGroup GetAreaGroup(ResearchArea area)
     {
-        return null;
+        return areaDic[area];
     }
 
     public ResearchInfo GetInfo(int index)
     {
+        foreach (ResearchAreaGroup areaGroup in areaDic.Values)
+            foreach (List<ResearchInfo> list in areaGroup.stepDic.Values)
+                foreach (ResearchInfo info in list)
+                    if (info.refResearch.Index == index)
+                        return info;
         return null;
     }
 
     public float GetProfit(ResearchArea area, ResearchSkillType skill)
     {
-        return default;
+        return GetAreaGroup(area).GetProfit(skill);
     }
 
     public void RefreshState()
     {
-
+        foreach (ResearchAreaGroup areaGroup in areaDic.Values)
+            areaGroup.RefreshState();
     }
 
     public void SetResearch(ResearchInfo _info)
     {
-
+        curResearch = _info;
     }
 
     public void CleanResearch(ResearchInfo _info)
     {
-
+        if (curResearch == _info)
+            curResearch = null;
     }
 
     public ResearchInfo GetLockInfoWithSkill(ResearchArea _area, ResearchSkillType _skill)
     {
-        return null;
+        return GetAreaGroup(_area).GetLockInfoWithSkill(_skill);
     }
 }

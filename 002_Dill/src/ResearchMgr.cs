@@ -10,11 +10,21 @@ public class ResearchMgr : Singleton<ResearchMgr>
 
     public void Init()
     {
+        Clear();
+        foreach (RefWorld world in RefWorld.cacheMap.Values)
+        {
+            ResearchGroup group = new ResearchGroup();
+            group.worldID = world.Index;
+            group.Init();
+            groupDic[group.worldID] = group;
+        }
+        InitMsg();
     }
 
     public void Clear()
     {
-       
+        ClearMsg();
+        groupDic = new Dictionary<int, ResearchGroup>();
     }
 
     private void InitMsg()
@@ -29,28 +39,32 @@ public class ResearchMgr : Singleton<ResearchMgr>
 
     public void m_Update()
     {
-
+        foreach (ResearchGroup group in groupDic.Values)
+            group.m_Update();
     }
 
     public ResearchGroup GetGroup(int worldID)
     {
-
-        return null;
+        ResearchGroup group;
+        return groupDic.TryGetValue(worldID, out group) ? group : null;
     }
 
     public ResearchInfo GetInfo(int worldID, int index)
     {
-        return null;
+        return GetGroup(worldID).GetInfo(index);
     }
 
+    /// <summary>
+    /// The multiplier of the skill in the world's area: 1 until a research that has it unlocks.
+    /// </summary>
     public float GetProfit(int worldID, ResearchArea area, ResearchSkillType skill)
     {
-        return 0;
+        return GetGroup(worldID).GetProfit(area, skill);
     }
 
     public bool CheckResearchUnlock(int worldID, int index)
     {
-        return default;
+        return GetInfo(worldID, index).IsUnlock;
     }
 
     /// <summary>
@@ -59,6 +73,6 @@ public class ResearchMgr : Singleton<ResearchMgr>
     /// </summary>
     public ResearchInfo GetLockInfoWithSkill(int _worldID, ResearchArea _area, ResearchSkillType _skill)
     {
-        return null;
+        return GetGroup(_worldID).GetLockInfoWithSkill(_area, _skill);
     }
 }

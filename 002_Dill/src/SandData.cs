@@ -53,12 +53,11 @@ public class SandData:BaseDataInfo
 	}
 
 	/// <summary>
-	/// True while the research that unlocks this item (GetLimitType) is not done. No research
-	/// tree is in the build, so nothing is held back.
+	/// True while the research that unlocks this item (GetLimitType) is not done.
 	/// </summary>
 	public bool ResearchLimit()
 	{
-		return false;
+		return ResearchMgr.Instance.GetLockInfoWithSkill(worldID, ResearchArea.Sand, GetLimitType()) != null;
 	}
 
 	public ResearchSkillType GetLimitType()

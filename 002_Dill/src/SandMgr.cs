@@ -96,11 +96,11 @@ public class SandMgr : Singleton<SandMgr>
     }
 
     /// <summary>
-    /// Neutral (1) until the research tree joins the build.
+    /// The current world's research multiplier of the skill (1 until one unlocks).
     /// </summary>
     public float GetResearchProfit(ResearchSkillType skill)
     {
-        return 1f;
+        return ResearchMgr.Instance.GetProfit(curWorldID, ResearchArea.Sand, skill);
     }
 
     public bool CanUpgrade()
