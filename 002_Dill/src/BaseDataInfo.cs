@@ -14,6 +14,11 @@ public class BaseDataInfo
 
     public int maxLv;
 
+    /// <summary>
+    /// The item's kind within its area, as a number (a manager card's ManagerCardType).
+    /// </summary>
+    public int dataType;
+
     private int m_lv;
 
     public int Lv {

@@ -46,6 +46,7 @@ public class Launch : SingletonMonoBehavior<Launch>
 		OfficeMgr.Instance.Init();
 		MachineMgr.Instance.Init();
 		AutoAreaMgr.Instance.Init();
+		MissionMgr.Instance.Init();
 		LuaManager.Init();
 		GameStateMgr.Instance.Init();
 		LoadSceneMgr.Instance.Init();

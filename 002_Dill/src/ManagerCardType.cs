@@ -8,5 +8,6 @@ public enum ManagerCardType
 	// Token: 0x04000472 RID: 1138
 	Machine,
 	// Token: 0x04000473 RID: 1139
-	AutoArea
+	AutoArea,
+	EMPTY = -1
 }

@@ -11,6 +11,30 @@ public class MissionData
 	[FieldOffset(Offset = "0xC")]
 	public RefMission refMission;
 
+	// The row's fields under the names the mission code reads.
+	public int DataUID { get { return refMission.MissionId; } }
+
+	public MissionMethod method { get { return refMission.MissionMethod; } }
+
+	public MissionType missionType { get { return refMission.MissionType; } }
+
+	public string missionIcon { get { return refMission.IconStr; } }
+
+	public double targetValue { get { return refMission.Condition; } }
+
+	public int reward { get { return refMission.RewardValue; } }
+
+	public int rewardType { get { return (int)refMission.RewardType; } }
+
+	/// <summary>
+	/// RefMission names no manager skill, card kind or card for a mission: none.
+	/// </summary>
+	public ManagerCardSkill skillType;
+
+	public BaseDataType rewardDataType;
+
+	public BaseDataInfo rewardDataInfo;
+
 	/// <summary>
 	/// Prefix for the saved state key; GetKey adds the world and mission identifiers.
 	/// </summary>

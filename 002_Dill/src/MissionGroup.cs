@@ -29,6 +29,13 @@ public class MissionGroup
 	[FieldOffset(Offset = "0x8")]
 	public int worldID;
 
+	/// <summary>
+	/// The group's kind, which keys its missions' saved state.
+	/// </summary>
+	public MissionType Type;
+
+	public List<MissionInfo> infoList = new List<MissionInfo>();
+
 	[Token(Token = "0x4000493")]
 	[FieldOffset(Offset = "0xC")]
 	public List<MissionInfo> curMissionList;

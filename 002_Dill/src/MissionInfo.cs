@@ -19,6 +19,7 @@ public class MissionInfo
 			// Setting the id also swaps missionData, so DataID must be set before anything reads
 			// missionData.
 			this.missionData = MissionMgr.GetStaticData(value);
+			PlayerPrefs.SetInt(string.Format(MISSION_DATA_ID_KEY, this.isGlobalMission ? MissionType.EMPTY : this.group.Type, this.MissionIndex), value);
 		}
 	}
 
@@ -31,6 +32,7 @@ public class MissionInfo
 		set
 		{
 			this.m_curValue = value;
+			PlayerPrefs.SetFloat(string.Format(MISSION_CUR_KEY, this.isGlobalMission ? MissionType.EMPTY : this.group.Type, this.MissionIndex), (float)value);
 		}
 	}
 
@@ -43,6 +45,7 @@ public class MissionInfo
 		private set
 		{
 			this.m_targetValue = value;
+			PlayerPrefs.SetFloat(string.Format(MISSION_TARGET_KEY, this.isGlobalMission ? MissionType.EMPTY : this.group.Type, this.MissionIndex), (float)value);
 		}
 	}
 
@@ -55,6 +58,7 @@ public class MissionInfo
 		private set
 		{
 			this.m_reward = value;
+			PlayerPrefs.SetInt(string.Format(MISSION_REWARD_KEY, this.isGlobalMission ? MissionType.EMPTY : this.group.Type, this.MissionIndex), value);
 		}
 	}
 
@@ -67,6 +71,7 @@ public class MissionInfo
 		private set
 		{
 			this.m_type = value;
+			PlayerPrefs.SetInt(string.Format(MISSION_TYPE_KEY, this.isGlobalMission ? MissionType.EMPTY : this.group.Type, this.MissionIndex), (int)value);
 		}
 	}
 
@@ -79,7 +84,17 @@ public class MissionInfo
 		set
 		{
 			this.m_missionState = value;
+			PlayerPrefs.SetInt(string.Format(MISSION_STATE_KEY, this.isGlobalMission ? MissionType.EMPTY : this.group.Type, this.MissionIndex), (int)value);
 		}
+	}
+
+	/// <summary>
+	/// Joins the slot to its group, whose type keys the slot's saved state, then loads it.
+	/// </summary>
+	public void Init(MissionGroup _group)
+	{
+		this.group = _group;
+		this.InitData();
 	}
 
 	private void InitData()
@@ -173,7 +188,7 @@ public class MissionInfo
 
 	public bool CanComplete()
 	{
-		return false;
+		return this.CurValue >= this.TargetValue;
 	}
 
 	public void CompleteMission()
@@ -199,9 +214,12 @@ public class MissionInfo
 		});
 	}
 
+	/// <summary>
+	/// The mission's description, '#' standing for its target.
+	/// </summary>
 	public string GetDesc()
 	{
-		return string.Empty;
+		return this.missionData.refMission.Desc.Replace("#", this.TargetValue.ToString());
 	}
 
 	public void ResetAll()

@@ -33,6 +33,7 @@ public partial class MissionMgr : Singleton<MissionMgr>
 		MissionMgr.maxSelectMission = 1;
 		MissionMgr.TotalReward = 0;
 		this.MissionGuide = (PlayerPrefs.GetInt("MissionGuide", 0) == 1);
+		this.RefreshMissionTip();
 	}
 
 	public void Clear()
@@ -45,10 +46,13 @@ public partial class MissionMgr : Singleton<MissionMgr>
 		// Three groups, world ids 0 to 2, with ten missions each (indexes 0 to 9).
 		this.groupDic = new Dictionary<int, MissionGroup>();
 		this.typeDescDic = new Dictionary<MissionType, string>();
+		this.methodTypeDic = new Dictionary<MissionType, MissionMethod>();
+		this.skillMulDic = new Dictionary<ManagerCardSkill, float>();
 		for (int i = 0; i <= 2; i++)
 		{
 			MissionGroup missionGroup = new MissionGroup();
 			missionGroup.worldID = i;
+			missionGroup.Type = MissionType.A + i;
 			for (int j = 1; j <= 10; j++)
 			{
 				MissionInfo missionInfo = new MissionInfo();
@@ -123,6 +127,10 @@ public partial class MissionMgr : Singleton<MissionMgr>
 		MgrAction.GetInstance().AddMsgListener(19007, new HandlerMessage(this.MissionValueAdd));
 		MgrAction.GetInstance().AddMsgListener(19003, new HandlerMessage(this.MgrCardAssignChange));
 		MgrAction.GetInstance().AddMsgListener(19010, new HandlerMessage(this.WorldChange));
+		Send.RegisterMsg(SendType.SandUpgrade, this.SandUpgrade);
+		Send.RegisterMsg(SendType.OfficeUpgrade, this.OfficeUpgrade);
+		Send.RegisterMsg(SendType.MachineUpgrade, this.MachineUpgrade);
+		Send.RegisterMsg(SendType.GoldChange, this.GoldChange);
 	}
 
 	private void ClearMsg()
@@ -130,16 +138,61 @@ public partial class MissionMgr : Singleton<MissionMgr>
 		MgrAction.GetInstance().RemoveMsgListener(19007, new HandlerMessage(this.MissionValueAdd));
 		MgrAction.GetInstance().RemoveMsgListener(19003, new HandlerMessage(this.MgrCardAssignChange));
 		MgrAction.GetInstance().RemoveMsgListener(19010, new HandlerMessage(this.WorldChange));
+		Send.UnregisterMsg(SendType.SandUpgrade, this.SandUpgrade);
+		Send.UnregisterMsg(SendType.OfficeUpgrade, this.OfficeUpgrade);
+		Send.UnregisterMsg(SendType.MachineUpgrade, this.MachineUpgrade);
+		Send.UnregisterMsg(SendType.GoldChange, this.GoldChange);
+	}
+
+	/// <summary>
+	/// An upgraded area item feeds the missions of the type named like it (SandDataType.TruckCount
+	/// feeds MissionType.TruckCount); items with no such mission type feed none.
+	/// </summary>
+	private void AreaUpgrade(string itemType)
+	{
+		MissionType type;
+		if (Enum.TryParse(itemType, out type))
+		{
+			MgrAction.GetInstance().Dispatch(19007, new object[] { type, 1 });
+		}
+	}
+
+	private void SandUpgrade(object[] objs)
+	{
+		this.AreaUpgrade((objs.Length > 0 ? objs[0] as SandData : null)?.refSand.SandDataType.ToString());
+	}
+
+	private void OfficeUpgrade(object[] objs)
+	{
+		this.AreaUpgrade((objs.Length > 0 ? objs[0] as OfficeData : null)?.refOffice.OfficeDataType.ToString());
+	}
+
+	private void MachineUpgrade(object[] objs)
+	{
+		this.AreaUpgrade((objs.Length > 0 ? objs[0] as MachineData : null)?.refMachine.MachineDataType.ToString());
+	}
+
+	/// <summary>
+	/// objs: CurrencyType, old value, new value. Coins gained feed EarnCash, coins paid SpendCash.
+	/// </summary>
+	private void GoldChange(object[] objs)
+	{
+		if (objs.Length != 3 || (CurrencyType)objs[0] != CurrencyType.Cash)
+		{
+			return;
+		}
+		double change = (double)objs[2] - (double)objs[1];
+		MgrAction.GetInstance().Dispatch(19007, new object[] { change > 0 ? MissionType.EarnCash : MissionType.SpendCash, (int)Math.Abs(change) });
 	}
 
 	private void MissionValueAdd(object[] objs)
 	{
-		// The payload must be exactly a MissionMethod and an int; anything else is ignored.
+		// The payload must be exactly a MissionType and an int; anything else is ignored.
 		if (objs == null || objs.Length != 2)
 		{
 			return;
 		}
-		MissionMethod type = (MissionMethod)objs[0];
+		MissionType type = (MissionType)objs[0];
 		int value = (int)objs[1];
 		List<MissionGroup> curGroup = MissionMgr.GetCurGroup(this.curWorldID);
 		for (int i = 0; i < curGroup.Count; i++)
@@ -149,15 +202,17 @@ public partial class MissionMgr : Singleton<MissionMgr>
 			{
 				if (Data.IsUnlock(Data.GetMissionDependUnlockType(i), -1))
 				{
-					if (missionGroup.infoList[j].missionData.method == type)
+					if (missionGroup.infoList[j].missionData.missionType == type)
 					{
-						// Every unlocked mission with a matching method gets the value, so one
+						// Every unlocked mission of a matching type gets the value, so one
 						// event can advance several missions.
 						missionGroup.infoList[j].AddValue((double)value);
 					}
 				}
 			}
 		}
+		Send.SendMsg(SendType.MissionValueChange);
+		MessageCenter.Send(MessageName.OnRefreshPanel, UIConst.TopMissionPanel);
 	}
 
 	private void MgrCardAssignChange(object[] objs)
@@ -195,8 +250,8 @@ public partial class MissionMgr : Singleton<MissionMgr>
 
 	public List<MissionInfo> GetInfoList()
 	{
-		// The list is the current world plus the world 3 and 4 aliases, chosen by DHG.missionType;
-		// for any other kind it is null.
+		// The list is the current world plus the world 3 and 4 aliases, chosen by DHG.missionType,
+		// each group once (an alias of the current world adds nothing); for any other kind it is null.
 		MissionGroup group = this.GetGroup(this.curWorldID);
 		MissionGroup group2 = this.GetGroup(3);
 		MissionGroup group3 = this.GetGroup(4);
@@ -208,11 +263,11 @@ public partial class MissionMgr : Singleton<MissionMgr>
 			{
 				list.AddRange(group.infoList);
 			}
-			if (group2 != null)
+			if (group2 != null && group2 != group)
 			{
 				list.AddRange(group2.infoList);
 			}
-			if (group3 != null)
+			if (group3 != null && group3 != group && group3 != group2)
 			{
 				list.AddRange(group3.infoList);
 			}
@@ -224,7 +279,7 @@ public partial class MissionMgr : Singleton<MissionMgr>
 			{
 				list.AddRange(group.infoList);
 			}
-			if (group2 != null)
+			if (group2 != null && group2 != group)
 			{
 				list.AddRange(group2.infoList);
 			}
@@ -236,7 +291,7 @@ public partial class MissionMgr : Singleton<MissionMgr>
 			{
 				list.AddRange(group.infoList);
 			}
-			if (group3 != null)
+			if (group3 != null && group3 != group && group3 != group2)
 			{
 				list.AddRange(group3.infoList);
 			}
@@ -254,13 +309,112 @@ public partial class MissionMgr : Singleton<MissionMgr>
 		return null;
 	}
 
+	/// <summary>
+	/// Claims a finished (Completing) mission once: pays its reward times the MissionReward skill,
+	/// marks it Complete, and the strip moves on to the next running mission.
+	/// </summary>
 	public void MissionComplete(MissionInfo info)
 	{
+		if (info.MissionState != MissionState.Completing)
+		{
+			return;
+		}
+		int reward = (int)(info.Reward * this.GetMgrSkillEffect(ManagerCardSkill.MissionReward));
+		if ((RewardType)info.missionData.rewardType == RewardType.Diamond)
+		{
+			CurrencyMgr.Instance.AddDiamond(reward);
+		}
+		else
+		{
+			CurrencyMgr.Instance.AddCoin(reward);
+		}
+		info.CompleteMission();
+		this.completeCount++;
+		this.RefreshMissionTip();
+		Send.SendMsg(SendType.MissionChange);
+		MessageCenter.Send(MessageName.OnRefreshPanel, UIConst.TopMissionPanel);
 	}
 
+	/// <summary>
+	/// The tip is the total coin reward waiting in finished, unclaimed missions (TotalReward).
+	/// </summary>
 	public void RefreshMissionTip()
 	{
-		
+		MissionMgr.TotalReward = 0;
+		foreach (MissionInfo info in this.GetInfoList())
+		{
+			if (info.MissionState == MissionState.Completing && (RewardType)info.missionData.rewardType == RewardType.Coin)
+			{
+				MissionMgr.TotalReward += (int)(info.Reward * this.GetMgrSkillEffect(ManagerCardSkill.MissionReward));
+			}
+		}
+	}
+
+	/// <summary>
+	/// The running missions the strip shows: the first maxSelectMission unclaimed ones.
+	/// </summary>
+	public List<MissionInfo> GetRunList()
+	{
+		List<MissionInfo> list = this.GetInfoList().FindAll((MissionInfo info) => !info.IsComplete());
+		return list.GetRange(0, Math.Min(MissionMgr.maxSelectMission, list.Count));
+	}
+
+	/// <summary>
+	/// How many of the missions are finished and wait to be claimed.
+	/// </summary>
+	public double GetCurrentNum(List<MissionInfo> list)
+	{
+		return list.FindAll((MissionInfo info) => info.MissionState == MissionState.Completing).Count;
+	}
+
+	/// <summary>
+	/// The progress shown for a mission: its value, at most its target.
+	/// </summary>
+	public double GetCurrentNum(MissionInfo info)
+	{
+		return Math.Min(info.CurValue, info.TargetValue);
+	}
+
+	/// <summary>
+	/// The groups the world's mission list shows (GetInfoList with every kind), each once.
+	/// </summary>
+	public static List<MissionGroup> GetCurGroup(int worldID)
+	{
+		List<MissionGroup> list = new List<MissionGroup>();
+		foreach (int id in new int[] { worldID, 3, 4 })
+		{
+			MissionGroup group = Singleton<MissionMgr>.GetInstance().GetGroup(id);
+			if (group != null && !list.Contains(group))
+			{
+				list.Add(group);
+			}
+		}
+		return list;
+	}
+
+	/// <summary>
+	/// The RefMission row with this id as mission data; null for an unknown id (-1: none picked).
+	/// </summary>
+	public static MissionData GetStaticData(int dataID)
+	{
+		RefMission refMission;
+		if (!RefMission.cacheMap.TryGetValue(dataID, out refMission))
+		{
+			return null;
+		}
+		MissionData data = new MissionData();
+		data.refMission = refMission;
+		return data;
+	}
+
+	/// <summary>
+	/// A random RefMission row for a fresh slot; RefMission has one pool, so the group kind and the
+	/// slot index choose nothing.
+	/// </summary>
+	public static MissionData GetRandomData(bool isGroupA, int index)
+	{
+		List<int> ids = new List<int>(RefMission.cacheMap.Keys);
+		return MissionMgr.GetStaticData(ids[UnityEngine.Random.Range(0, ids.Count)]);
 	}
 
 	public void ResetAll()

@@ -6,5 +6,8 @@ public enum MissionState
 	// Token: 0x040004CB RID: 1227
 	Doing,
 	// Token: 0x040004CC RID: 1228
-	Complete
+	Complete,
+	// The names the mission code uses: not reached yet, reached and waiting to be claimed.
+	NotComplete = Idle,
+	Completing = Doing
 }

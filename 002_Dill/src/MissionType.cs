@@ -38,5 +38,11 @@ public enum MissionType
 	// Token: 0x040004C4 RID: 1220
 	ExcavatorCount,
 	// Token: 0x040004C5 RID: 1221
-	ForkliftCount
+	ForkliftCount,
+	// No type; the kinds of mission groups (saved state is keyed by them); the strip's guide.
+	EMPTY = Null,
+	A = 700,
+	B,
+	C,
+	CollectMissionWhole = 800
 }

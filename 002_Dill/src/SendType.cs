@@ -45,5 +45,8 @@ public enum SendType
 	MgrCardAssignChange = 19003,
 	MissionValueAdd = 19007,
 	MissionComplete = 19009,
-	WorldChange = 19010
+	WorldChange = 19010,
+	RefreshPanel,
+	HideMissionGuide,
+	GuideBegin
 }

@@ -25,6 +25,42 @@ public class TopMissionPanel : MonoBehaviour
 
 	private Coroutine coDelay;
 
+	/// <summary>
+	/// Called once by its owner after AddComponent. Children: Bg (TxtTotalFill, TxtTotalReward,
+	/// ImgTotalFill, Views with one row per running mission) and Finger.
+	/// </summary>
+	public void Init()
+	{
+		bgTr = transform.Find("Bg");
+		txtTotalFill = bgTr.Find("TxtTotalFill").GetComponent<Text>();
+		txtTotalReward = bgTr.Find("TxtTotalReward").GetComponent<Text>();
+		imgTotalFill = bgTr.Find("ImgTotalFill").GetComponent<Image>();
+		fingerTr = transform.Find("Finger");
+		viewList = new List<TopMissionView>();
+		Transform views = bgTr.Find("Views");
+		for (int i = 0; i < views.childCount; i++)
+		{
+			TopMissionView view = new TopMissionView();
+			view.Init(views.GetChild(i).gameObject);
+			viewList.Add(view);
+		}
+		InitCtrl();
+		OnPreOpen();
+		OnOpen();
+	}
+
+	/// <summary>
+	/// The totals: missions claimed of all, and the reward waiting to be claimed.
+	/// </summary>
+	private void Refresh()
+	{
+		List<MissionInfo> list = MissionMgr.Instance.GetInfoList();
+		int done = list.FindAll((MissionInfo info) => info.IsComplete()).Count;
+		txtTotalFill.text = done + "/" + list.Count;
+		imgTotalFill.fillAmount = (float)done / list.Count;
+		txtTotalReward.text = StaticConstants.money + CoreUtils.formatter(MissionMgr.TotalReward);
+	}
+
 	public void InitCtrl()
 	{
 		Refresh();
@@ -82,6 +118,7 @@ public class TopMissionPanel : MonoBehaviour
 		string str = objs[0].ToString();
 		if (str == UIConst.TopMissionPanel)
 		{
+			Refresh();
 			RefreshList();
 			CheckShow();
 		}
@@ -98,7 +135,7 @@ public class TopMissionPanel : MonoBehaviour
 		{
 			return;
 		}
-		List<MissionInfo> runList = DataManager.Get<MissionDataMgr>().GetRunList();
+		List<MissionInfo> runList = MissionMgr.Instance.GetRunList();
 		// viewList must hold at least as many views as there are running missions or indexing goes
 		// out of range.
 		for (int i = 0; i < runList.Count; i++)
@@ -113,10 +150,10 @@ public class TopMissionPanel : MonoBehaviour
 
 	private void CheckComplete()
 	{
-		List<MissionInfo> runList = DataManager.Get<MissionDataMgr>().GetRunList();
+		List<MissionInfo> runList = MissionMgr.Instance.GetRunList();
 		if (runList != null && runList.Count > 0)
 		{
-			double currentNum = DataManager.Get<MissionDataMgr>().GetCurrentNum(runList);
+			double currentNum = MissionMgr.Instance.GetCurrentNum(runList);
 			if (currentNum >= 1.0)
 			{
 				MessageCenter.Send(MessageName.OnGuideBegin, MissionType.CollectMissionWhole);
@@ -130,18 +167,18 @@ public class TopMissionPanel : MonoBehaviour
 	/// </summary>
 	private void CheckShow(bool init = false)
 	{
-		if (DataManager.Get<MissionDataMgr>().showCount >= 2)
+		if (MissionMgr.Instance.MissionGuide)
 		{
 			HideGuide();
 			return;
 		}
-		List<MissionInfo> runList = DataManager.Get<MissionDataMgr>().GetRunList();
+		List<MissionInfo> runList = MissionMgr.Instance.GetRunList();
 		if (runList == null || runList.Count == 0)
 		{
 			HideGuide();
 			return;
 		}
-		double currentNum = DataManager.Get<MissionDataMgr>().GetCurrentNum(runList);
+		double currentNum = MissionMgr.Instance.GetCurrentNum(runList);
 		if (currentNum <= 0.0)
 		{
 			HideGuide();
@@ -183,7 +220,25 @@ public class TopMissionView
 
 	public MissionInfo missionInfo;
 
-	private int curDataID;
+	private int curDataID = -1;
+
+	/// <summary>
+	/// The row's children: TxtTitle, TxtReward, TxtFinish, ImgIcon, Slider (with ImgFill) and
+	/// BtnCollect (with TxtBtnReward).
+	/// </summary>
+	public void Init(GameObject _go)
+	{
+		go = _go;
+		Transform tr = go.transform;
+		txtTitle = tr.Find("TxtTitle").GetComponent<Text>();
+		txtReward = tr.Find("TxtReward").GetComponent<Text>();
+		txtFinish = tr.Find("TxtFinish").GetComponent<Text>();
+		imgIcon = tr.Find("ImgIcon").GetComponent<Image>();
+		sliderTr = tr.Find("Slider");
+		imgFill = sliderTr.Find("ImgFill").GetComponent<Image>();
+		btnCollect = tr.Find("BtnCollect").GetComponent<Button>();
+		txtBtnReward = tr.Find("BtnCollect/TxtBtnReward").GetComponent<Text>();
+	}
 
 	public void SetData(MissionInfo _info)
 	{
@@ -193,14 +248,14 @@ public class TopMissionView
 		// every call.
 		if (curDataID != _info.DataID)
 		{
-			string text = _info.Icon;
+			string text = _info.missionData.missionIcon;
 			if (string.IsNullOrEmpty(text))
 			{
 				// Falls back to a default icon when the mission has none.
 				text = "daily_icon_1";
 			}
 			imgIcon.sprite = ResourceManager.Instance.GetSprite(text);
-			int num = _info.Reward.ToInt();
+			int num = _info.Reward;
 			if (num <= 0)
 			{
 				txtReward.enabled = false;
@@ -225,9 +280,9 @@ public class TopMissionView
 
 	private void Refresh()
 	{
-		double currentNum = DataManager.Get<MissionDataMgr>().GetCurrentNum(missionInfo);
-		double complete = missionInfo.complete;
-		txtTitle.text = string.Concat(missionInfo.Mission, "<color=#7a7a7a>(" + currentNum + "/" + complete + ")</color>");
+		double currentNum = MissionMgr.Instance.GetCurrentNum(missionInfo);
+		double complete = missionInfo.TargetValue;
+		txtTitle.text = string.Concat(missionInfo.GetDesc(), "<color=#7a7a7a>(" + currentNum + "/" + complete + ")</color>");
 		// Fill is current over target, e.g. 3 of 4 gives 0.75; a zero target divides by zero.
 		imgFill.fillAmount = (float)(currentNum / complete);
 		if (currentNum >= complete)
@@ -251,6 +306,6 @@ public class TopMissionView
 
 	private void OnCollectClick()
 	{
-		DataManager.Get<MissionDataMgr>().CompleteMission(missionInfo, MissionType.CollectMissionWhole);
+		MissionMgr.Instance.MissionComplete(missionInfo);
 	}
 }

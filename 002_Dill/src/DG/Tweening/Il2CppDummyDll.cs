@@ -237,5 +237,6 @@ public enum ManagerCardSkill
 	ForkliftSpeed,
 	MissionReward,
 	BrickPrice,
-	PriceCost
+	PriceCost,
+	EMPTY = None
 }

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+/// <summary>
+/// Loads art by its Resources path.
+/// </summary>
+public class ResourceManager : Singleton<ResourceManager>
+{
+	public Sprite GetSprite(string name)
+	{
+		return Resources.Load<Sprite>(name);
+	}
+}
