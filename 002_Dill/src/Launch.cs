@@ -47,6 +47,7 @@ public class Launch : SingletonMonoBehavior<Launch>
 		OfficeMgr.Instance.Init();
 		MachineMgr.Instance.Init();
 		AutoAreaMgr.Instance.Init();
+		MissionMgr.Instance.Init();
 		LuaManager.Init();
 		GameStateMgr.Instance.Init();
 		LoadSceneMgr.Instance.Init();
