@@ -1,6 +1,5 @@
 using System.Runtime.CompilerServices;
 using Il2CppDummyDll;
-using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -15,6 +14,9 @@ public class ADRewardResultWindow : BaseWindowWrapper<ADRewardResultWindow>
 	[Address(RVA = "0x5FA37C", Offset = "0x5FA37C", VA = "0x5FA37C", Slot = "4")]
 	protected override void InitCtrl()
 	{
+		btnOK = transform.Find("BtnOK").GetComponent<Button>();
+		txtReward = transform.Find("TxtReward").GetComponent<Text>();
+		btnOK.onClick.AddListener(OnCloseClick);
 	}
 
 	[Token(Token = "0x600084E")]
@@ -48,6 +50,11 @@ public class ADRewardResultWindow : BaseWindowWrapper<ADRewardResultWindow>
 	[Address(RVA = "0x5FA628", Offset = "0x5FA628", VA = "0x5FA628")]
 	private void OnCloseClick()
 	{
+		// The aircraft's reward is credited once, then the window closes.
+		if (reward > 0)
+			ADUpMgr.Instance.CollectFlyReward();
+		reward = 0;
+		CloseWindow();
 	}
 
 	/// <summary>
@@ -58,6 +65,8 @@ public class ADRewardResultWindow : BaseWindowWrapper<ADRewardResultWindow>
 	[Address(RVA = "0x5FAA08", Offset = "0x5FAA08", VA = "0x5FAA08")]
 	public void OpenWindow(double _reward)
 	{
+		reward = _reward;
+		txtReward.text = "+" + reward.ToString("0");
 	}
 
 	[Token(Token = "0x40006F0")]

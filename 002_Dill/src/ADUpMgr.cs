@@ -1,8 +1,6 @@
-using Framework.Extends;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using BigData;
 
 /// <summary>
 /// 广告升级管理类
@@ -19,6 +17,8 @@ public class ADUpMgr : Singleton<ADUpMgr>
     private float baseSpeedUpMul; // 每个挖机镜子带来的加成
     private float curSpeedUpTime, maxSpeedUpTime; // 时间 GlobalData.GameBase.totalSpeedUpTime * 60
     private FlyRewardType curFlyType;
+    private long lastDoubleTotalDateTimestamps; // 上次全体加速的时间
+    private float curInterADTime; // 插屏广告计时
 
     public void Init()
     {
@@ -26,7 +26,7 @@ public class ADUpMgr : Singleton<ADUpMgr>
 
         #region 商业化广告信息
 
-        WeChatUtil.GetADKey("mulSpeed", out string key);
+        AdManager.Instance.GetADKey("mulSpeed", out string key);
         ADUpInfo typeInfo;
         // Builds ten speed-up and speed-cut pairs keyed by index. Random.Range with int arguments
         // excludes its upper bound, so tip ids fall in 12 to 18.
@@ -55,7 +55,7 @@ public class ADUpMgr : Singleton<ADUpMgr>
 
         }
 
-        WeChatUtil.GetADKey("fly", out key);
+        AdManager.Instance.GetADKey("fly", out key);
         typeInfo = new ADUpInfo()
         {
             useADTipID = 12 + UnityEngine.Random.Range(0, 7),
@@ -67,7 +67,7 @@ public class ADUpMgr : Singleton<ADUpMgr>
 
         infoList.Add(typeInfo);
 
-        WeChatUtil.GetADKey("prop", out key);
+        AdManager.Instance.GetADKey("prop", out key);
         typeInfo = new ADUpInfo()
         {
             useADTipID = 12 + UnityEngine.Random.Range(0, 7),
@@ -86,15 +86,14 @@ public class ADUpMgr : Singleton<ADUpMgr>
             upgradeInfo = "totalspeed",
         };
 
-        // The multiplier doubles per level. For example, upgradeAdBuy 3 gives 8, multiplied by
-        // numMax.
-        var num = 1 << GlobalConfig.degreeDesignData.asset.upgradeAdBuy;
-        typeInfo.num = (int)GlobalConfig.fusionDesignData.GetAsset(50000).numMax * num;
         infoList.Add(typeInfo);
 
-        // Per-session state is reset on AppInit, and infoList is emptied on AppClear.
-        EventCenter.AddListener(GameEvent.AppInit.ToString(), InitMsg);
-        EventCenter.AddListener(GameEvent.AppClear.ToString(), ClearMsg);
+        // The world's boosts: excavators, trucks and forklifts run faster while theirs is in use.
+        foreach (ADUpType type in new[] { ADUpType.ExcavatorUp, ADUpType.TruckUp, ADUpType.ForkliftUp })
+            infoList.Add(new ADUpInfo() { type = type, adName = "AD" + type, useTime = GlobalConfig.GetTime(GlobalData.GameBase.adUpTime), curMul = 2 });
+
+        // Per-session state is reset at boot; Clear empties infoList.
+        InitMsg();
 
         #endregion 商业化广告信息
     }
@@ -116,6 +115,8 @@ public class ADUpMgr : Singleton<ADUpMgr>
         inTotalSpeedUp = false;
         totalSpeedUpMul = 0;
         baseSpeedUpMul = GlobalData.GameBase.totalSpeedUpBase;
+        maxSpeedUpTime = GlobalData.GameBase.totalSpeedUpTime * 60;
+        curInterADTime = 0;
 
         // 计算飞天奖励
         curShowFlyTime = 0;
@@ -123,16 +124,11 @@ public class ADUpMgr : Singleton<ADUpMgr>
 
         double countPerSec;
 
-        // World 0 pays navProfit × 63. Other worlds pay offLineRewardRate times the current gold.
-        switch (GlobalData.Character.curWorldState)
+        // Every world pays offLineRewardRate times the current coins.
+        switch (MachineMgr.curWorldID)
         {
-            case 0:
-                countPerSec = ToolBigData.ChangeToInt(GlobalConfig.fusionDesignData.GetAsset(30000).navProfit) * 63;
-                flyReward = countPerSec;
-                break;
-
             default:
-                countPerSec = GlobalData.Character.curGold;
+                countPerSec = CurrencyMgr.Instance.GetCoin();
                 flyReward = countPerSec * GlobalData.GameBase.offLineRewardRate;
 
                 break;
@@ -147,6 +143,33 @@ public class ADUpMgr : Singleton<ADUpMgr>
 
     public void m_Update()
     {
+        // Boosts in use count down; one that ends tells the world.
+        foreach (ADUpInfo info in infoList)
+        {
+            if (info.Update(Time.deltaTime))
+            {
+                Send.SendMsg(SendType.ADUpUse, info);
+                Send.SendMsg(SendType.ADUpStateChange, info);
+            }
+        }
+        if (inTotalSpeedUp)
+        {
+            curSpeedUpTime -= Time.deltaTime;
+            if (curSpeedUpTime <= 0)
+            {
+                inTotalSpeedUp = false;
+                totalSpeedUpMul = 0;
+                Send.SendMsg(SendType.TotalSpeedUp, false);
+            }
+        }
+        // At each interval an interstitial is offered, unless ads are removed.
+        curInterADTime += Time.deltaTime;
+        if (curInterADTime >= GlobalData.GameBase.interADTime)
+        {
+            curInterADTime = 0;
+            if (!NoAdsMgr.Instance.IsPlus && !NoAdsMgr.Instance.CanUse())
+                UIManager.Instance.Open(Path.InterADWindow, LayerEnum.WindowLayer);
+        }
         // The fly timer runs only while no fly reward is shown. Once past its maximum, the event
         // is broadcast every frame until showFly is set.
         if (!showFly)
@@ -154,11 +177,31 @@ public class ADUpMgr : Singleton<ADUpMgr>
             curShowFlyTime += Time.deltaTime;
             if (curShowFlyTime >= maxShowFlyTime)
             {
-                EventCenter.Broadcast(GameEvent.ChangeFlyState.ToString(), false);
+                Send.SendMsg(SendType.ShowAircraft, false);
             }
         }
     }
 
+
+    /// <summary>
+    /// Grants a boost once its ad was watched (or a ticket spent): the total speed-up adds
+    /// baseSpeedUpMul to the world's speed for maxSpeedUpTime; the others run for their useTime.
+    /// </summary>
+    public void UseADUp(ADUpInfo info)
+    {
+        if (info.adType == ADUpType.TotalSpeedUp)
+        {
+            inTotalSpeedUp = true;
+            totalSpeedUpMul = baseSpeedUpMul;
+            curSpeedUpTime = maxSpeedUpTime;
+            lastDoubleTotalDateTimestamps = DateTimeOffset.Now.ToUnixTimeSeconds();
+            Send.SendMsg(SendType.TotalSpeedUp, true);
+            return;
+        }
+        info.Use();
+        Send.SendMsg(SendType.ADUpUse, info);
+        Send.SendMsg(SendType.ADUpStateChange, info);
+    }
 
     public ADUpInfo GetInfo(ADUpType type)
     {
@@ -179,26 +222,18 @@ public class ADUpMgr : Singleton<ADUpMgr>
 
     public void CollectFlyReward(bool collect = true)
     {
-        // World 0 credits the warehouse and navGold. Other worlds add to curGold. The flag time
-        // resets and the game saves either way.
-        switch (GlobalData.Character.curWorldState)
+        // The current world's coins grow by the reward. The fly timer resets and the game saves.
+        switch (MachineMgr.curWorldID)
         {
-            case 0:
-                GlobalData.AddWarehouse(2, flyReward);
-                GlobalData.Character.navGold += flyReward;
-                break;
             default:
-                GlobalData.Character.curGold += flyReward;
+                CurrencyMgr.Instance.AddCoin(flyReward);
                 break;
         }
-        GlobalData.Character.flyGetTime = 0;
+        curShowFlyTime = 0;
 
-        EventCenter.Broadcast(GameEvent.ChangeFlyState.ToString(), collect);
-        OperationCenter.Instance.Save(OperationCenter.saveFileName, true);
-        LogUtil.LogEvent("fly", new System.Collections.Generic.Dictionary<string, object>()
-        {
-            {"state",collect?"GetReward":"GetDouble" }
-        });
+        Send.SendMsg(SendType.HideAircraft, collect);
+        PlayerPrefs.Save();
+        FirebaseMgr.Instance.LogEvent("fly", "state", collect ? "GetReward" : "GetDouble");
     }
 
     #region 点击加速获取信息
@@ -211,8 +246,8 @@ public class ADUpMgr : Singleton<ADUpMgr>
     }
     public TimeSpan GetTotalSpeedUpTimeSpan()
     {
-        var currentTimestamps = OperationCenter.Instance.GetCurrentTimestamps();
-        var oldTimestamps = OperationCenter.Instance.adUpdateManager.lastDoubleTotalDateTimestamps;
+        var currentTimestamps = DateTimeOffset.Now.ToUnixTimeSeconds();
+        var oldTimestamps = lastDoubleTotalDateTimestamps;
         var timestampsDoff = currentTimestamps - oldTimestamps;
         // One-hour cooldown since the last double. For example, 600 seconds elapsed leaves 3000.
         if (timestampsDoff >= 3600)

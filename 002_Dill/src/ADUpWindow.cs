@@ -13,6 +13,13 @@ public class ADUpWindow : BaseWindowWrapper<ADUpWindow>
 	[Address(RVA = "0x5FFA74", Offset = "0x5FFA74", VA = "0x5FFA74", Slot = "4")]
 	protected override void InitCtrl()
 	{
+		btnClose = transform.Find("BtnClose").GetComponent<Button>();
+		btnAD = transform.Find("BtnAD").GetComponent<Button>();
+		imgIcon = transform.Find("ImgIcon").GetComponent<Image>();
+		txtTitle = transform.Find("TxtTitle").GetComponent<Text>();
+		txtDesc = transform.Find("TxtDesc").GetComponent<Text>();
+		btnClose.onClick.AddListener(OnCloseClick);
+		btnAD.onClick.AddListener(OnADClick);
 	}
 
 	[Token(Token = "0x6000856")]
@@ -43,12 +50,16 @@ public class ADUpWindow : BaseWindowWrapper<ADUpWindow>
 	[Address(RVA = "0x6006FC", Offset = "0x6006FC", VA = "0x6006FC")]
 	private void OnCloseClick()
 	{
+		CloseWindow();
 	}
 
 	[Token(Token = "0x600085B")]
 	[Address(RVA = "0x600834", Offset = "0x600834", VA = "0x600834")]
 	private void OnADClick()
 	{
+		// The ad gate: a ticket or a watched ad grants the boost; with neither the player is told.
+		if (!btnAD.GetComponent<ADBtnProxy>().ShowAD(SuccessAD))
+			txtDesc.text = "No ad ready, try again later";
 	}
 
 	/// <summary>
@@ -58,6 +69,8 @@ public class ADUpWindow : BaseWindowWrapper<ADUpWindow>
 	[Address(RVA = "0x600944", Offset = "0x600944", VA = "0x600944")]
 	private void SuccessAD()
 	{
+		ADUpMgr.Instance.UseADUp(adUpInfo);
+		CloseWindow();
 	}
 
 	/// <summary>
@@ -67,6 +80,9 @@ public class ADUpWindow : BaseWindowWrapper<ADUpWindow>
 	[Address(RVA = "0x5FFC94", Offset = "0x5FFC94", VA = "0x5FFC94")]
 	private void Refresh()
 	{
+		adType = adUpInfo.adName;
+		txtTitle.text = adType;
+		txtDesc.text = adUpInfo.useTime > 0 ? string.Format("Speed x{0} for {1} min", adUpInfo.curMul, adUpInfo.useTime / 60) : "All speeds up";
 	}
 
 	/// <summary>
@@ -77,6 +93,8 @@ public class ADUpWindow : BaseWindowWrapper<ADUpWindow>
 	[Address(RVA = "0x5FF988", Offset = "0x5FF988", VA = "0x5FF988")]
 	public void OpenWindow(ADUpInfo _info)
 	{
+		adUpInfo = _info;
+		Refresh();
 	}
 
 	[Token(Token = "0x40006F3")]

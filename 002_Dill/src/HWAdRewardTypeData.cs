@@ -11,18 +11,23 @@ public class HWAdRewardTypeData
 {
 	public void Show(bool show)
 	{
+		foreach (GameObject go in showList)
+			go.SetActive(show);
 	}
 
 	public void SetTitle(Text title)
 	{
+		title.text = titleStr;
 	}
 
 	public void SetDesc(Text desc)
 	{
+		desc.text = descStr;
 	}
 
 	public void SetIcon(Image imgIcon)
 	{
+		imgIcon.sprite = spIcon;
 	}
 
 	[SerializeField]

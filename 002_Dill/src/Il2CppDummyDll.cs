@@ -22,6 +22,53 @@ public class ADUpInfo
 	private float readyBoostTime;
 
 	public bool isPause;
+
+	/// <summary>
+	/// ADUpMgr's name for type.
+	/// </summary>
+	public ADUpType adType { get { return type; } set { type = value; } }
+
+	public int useADTipID;
+
+	public string adName;
+
+	public string upgradeInfo;
+
+	public bool isDetermine;
+
+	public int num;
+
+	public int progress;
+
+	public int progressMax;
+
+	/// <summary>
+	/// Starts the boost for useTime seconds at curMul.
+	/// </summary>
+	public void Use()
+	{
+		state = ADUpState.InUse;
+		curTime = 0;
+	}
+
+	/// <summary>
+	/// Counts an active boost down; true on the frame it ends.
+	/// </summary>
+	public bool Update(float deltaTime)
+	{
+		if (state != ADUpState.InUse || isPause)
+			return false;
+		curTime += deltaTime;
+		if (curTime < useTime)
+			return false;
+		state = ADUpState.Ready;
+		return true;
+	}
+
+	public float GetLeftTime()
+	{
+		return state == ADUpState.InUse ? useTime - curTime : 0;
+	}
 }
 
 public class AutoAreaInfo : BaseAreaInfo

@@ -26,12 +26,25 @@ public class InterADWindow : BaseWindowWrapper<InterADWindow> {
 
 	// RVA: 0x15D915C Offset: 0x15D915C VA: 0x15D915C Slot: 4
 	protected override void InitCtrl() {
-		
+		btnClose = transform.Find("BtnClose").GetComponent<UnityEngine.UI.Button>();
+		imgCloseFill = transform.Find("BtnClose/ImgCloseFill").GetComponent<UnityEngine.UI.Image>();
+		txtCash = transform.Find("TxtCash").GetComponent<UnityEngine.UI.Text>();
+		txtDiamond = transform.Find("TxtDiamond").GetComponent<UnityEngine.UI.Text>();
+		cashRewardTime = 60f;
+		diamondReward = 1;
+		maxTime = 3f;
+		btnClose.onClick.AddListener(OnCloseClick);
 	}
 
 	// RVA: 0x15D9334 Offset: 0x15D9334 VA: 0x15D9334 Slot: 6
 	protected override void OnPreOpen() {
-		
+		// The reward is a minute of income and a diamond; the close button unlocks after maxTime.
+		cashReward = MachineMgr.Instance.GetSecondIncome() * cashRewardTime;
+		txtCash.text = "+" + cashReward.ToString("0");
+		txtDiamond.text = "+" + diamondReward;
+		curTime = 0;
+		inCountTime = true;
+		imgCloseFill.fillAmount = 0;
 	}
 
 	// RVA: 0x15D94C4 Offset: 0x15D94C4 VA: 0x15D94C4 Slot: 7
@@ -51,22 +64,35 @@ public class InterADWindow : BaseWindowWrapper<InterADWindow> {
 
 	// RVA: 0x15D9638 Offset: 0x15D9638 VA: 0x15D9638
 	private void OnCloseClick() {
-		
+		if (inCountTime)
+			return;
+		ShowInterAD();
 	}
 
 	// RVA: 0x15D98D8 Offset: 0x15D98D8 VA: 0x15D98D8
 	private void Update() {
-		
+		if (!inCountTime)
+			return;
+		curTime += UnityEngine.Time.deltaTime;
+		imgCloseFill.fillAmount = curTime / maxTime;
+		if (curTime >= maxTime)
+			inCountTime = false;
 	}
 
 	// RVA: 0x15D97D4 Offset: 0x15D97D4 VA: 0x15D97D4
 	private void ShowInterAD() {
-		
+		// The reward comes with a shown interstitial; with none ready the window just closes.
+		if (AdManager.Instance.IsInterstitialReady())
+			AdManager.Instance.ShowInterstitial(OnInterClose);
+		else
+			CloseWindow();
 	}
 
 	// RVA: 0x15D996C Offset: 0x15D996C VA: 0x15D996C
 	private void OnInterClose() {
-		
+		CurrencyMgr.Instance.AddCoin(cashReward);
+		CurrencyMgr.Instance.AddDiamond(diamondReward);
+		CloseWindow();
 	}
 
 }

@@ -46,6 +46,9 @@ public class Launch : SingletonMonoBehavior<Launch>
 		OfficeMgr.Instance.Init();
 		MachineMgr.Instance.Init();
 		AutoAreaMgr.Instance.Init();
+		NoAdsMgr.Instance.Init();
+		DoubleRVMgr.Instance.Init();
+		ADUpMgr.Instance.Init();
 		LuaManager.Init();
 		GameStateMgr.Instance.Init();
 		LoadSceneMgr.Instance.Init();
@@ -57,6 +60,9 @@ public class Launch : SingletonMonoBehavior<Launch>
 			return;
 		PlayerMgr.Instance.OnUpdate();
 		MachineMgr.Instance.Update();
+		NoAdsMgr.Instance.m_Update();
+		DoubleRVMgr.Instance.m_Update();
+		ADUpMgr.Instance.m_Update();
 	}
 
 	private void OnApplicationQuit() {
@@ -75,6 +81,7 @@ public class Launch : SingletonMonoBehavior<Launch>
 		if (init) {
 			MachineMgr.Instance.SaveData();
 			CurrencyMgr.Instance.SaveData();
+			DoubleRVMgr.Instance.SaveData();
 		}
 		PlayerPrefs.Save();
 	}

@@ -132,12 +132,12 @@ public class MachineInfo : BaseAreaInfo
 	}
 
 	/// <summary>
-	/// Bricks per second sold at this world's BrickPrice.
+	/// Bricks per second sold at this world's BrickPrice, doubled while the double-income bank runs.
 	/// </summary>
 	public double GetSecondIncome()
 	{
 		OfficeData brickPrice = OfficeMgr.Instance.GetInfo(worldID).GetData(OfficeDataType.BrickPrice);
-		return GetSecondBrick() * (brickPrice != null ? brickPrice.GetValue() : 0);
+		return GetSecondBrick() * (brickPrice != null ? brickPrice.GetValue() : 0) * (DoubleRVMgr.Instance.inUse ? 2 : 1);
 	}
 
 	public float GetSecondBrick()

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
-using DG.Tweening;
+using Firebase.Analytics;
+using UnityEngine;
 
 public class NoAdsMgr : Singleton<NoAdsMgr>
 {
@@ -13,6 +14,7 @@ public class NoAdsMgr : Singleton<NoAdsMgr>
 		set
 		{
 			this.m_LastRemoveADTime = value;
+			PlayerPrefs.SetString(LAST_REMOVE_AD_TIME_KEY, value.ToString());
 		}
 	}
 
@@ -25,6 +27,7 @@ public class NoAdsMgr : Singleton<NoAdsMgr>
 		private set
 		{
 			this.m_RemoveADTime = value;
+			PlayerPrefs.SetString(REMOVE_AD_TIME_KEY, value.ToString());
 		}
 	}
 
@@ -37,11 +40,33 @@ public class NoAdsMgr : Singleton<NoAdsMgr>
 		set
 		{
 			this.m_ADTicketCount = value;
+			PlayerPrefs.SetInt(AD_TICKET_COUNT_KEY, value);
+		}
+	}
+
+	/// <summary>
+	/// The permanent no-ads purchase.
+	/// </summary>
+	public bool IsPlus
+	{
+		get
+		{
+			return this.m_IsPlus;
+		}
+		set
+		{
+			this.m_IsPlus = value;
+			PlayerPrefs.SetInt(REMOVE_AD_PLUS_KEY, value ? 1 : 0);
 		}
 	}
 
 	public void Init()
 	{
+		this.m_LastRemoveADTime = long.Parse(PlayerPrefs.GetString(LAST_REMOVE_AD_TIME_KEY, "0"));
+		this.m_RemoveADTime = long.Parse(PlayerPrefs.GetString(REMOVE_AD_TIME_KEY, "0"));
+		this.m_ADTicketCount = PlayerPrefs.GetInt(AD_TICKET_COUNT_KEY, 0);
+		this.m_IsPlus = PlayerPrefs.GetInt(REMOVE_AD_PLUS_KEY, 0) == 1;
+		this.curCheckTime = 0f;
 		this.InitMsg();
 	}
 
@@ -63,7 +88,7 @@ public class NoAdsMgr : Singleton<NoAdsMgr>
 	/// </summary>
 	public void m_Update()
 	{
-		this.curCheckTime += Manager.DelayTime;
+		this.curCheckTime += Time.deltaTime;
 		if (this.curCheckTime >= this.checkTime)
 		{
 			this.curCheckTime = 0f;
@@ -90,7 +115,7 @@ public class NoAdsMgr : Singleton<NoAdsMgr>
 		this.LastRemoveADTime = value;
 		// A zero or expired end time, or ADMgr.canBonus, replaces the end time; otherwise the
 		// extra span is added on top.
-		if (this.RemoveADTime == 0L || this.RemoveADTime - this.LastRemoveADTime <= 0L || ADMgr.canBonus)
+		if (this.RemoveADTime == 0L || this.RemoveADTime - this.LastRemoveADTime <= 0L || AdManager.canBonus)
 		{
 			this.RemoveADTime = value;
 		}
@@ -101,17 +126,11 @@ public class NoAdsMgr : Singleton<NoAdsMgr>
 		this.CheckLimitTime();
 		if (this.CanUse())
 		{
-			CS_API.Inst.RemoveShow(true, Singleton<ADMgr>.GetInstance().type);
+			AdManager.Instance.RemoveShow(true, AdManager.Instance.type);
 		}
-		GlobalSingleton<DHG>.GetInstance().noADTime = this.LastRemoveADTime;
-		Singleton<ADMgr>.GetInstance().HideAD();
-		Event value2 = default(Event);
-		value2.key = TrackEvents.Key.view_item_no_ads;
-		value2.AddParams(TrackEvents.ParamsKey.no_ads, new List<object>
-		{
-			2
-		});
-		Analytics.LogEvent(value2);
+		AdManager.Instance.HideAD();
+		Send.SendMsg(SendType.RemoveAD);
+		FirebaseAnalytics.LogEvent("view_item_no_ads", new Parameter("no_ads", 2));
 	}
 
 	public void CheckLimitTime()
@@ -121,33 +140,20 @@ public class NoAdsMgr : Singleton<NoAdsMgr>
 			if (!this.CanUse())
 			{
 				this.RemoveADTime = 0L;
-				GlobalSingleton<DHG>.GetInstance().noADTime = 0L;
-				if (Singleton<NewSceneMgr>.GetInstance().activeScene is NightRushMainPanel)
-				{
-					return;
-				}
-				CS_API.Inst.RemoveShow(false, 99);
+				AdManager.Instance.RemoveShow(false, 99);
+				Send.SendMsg(SendType.RemoveAD);
 			}
-		}
-		else
-		{
-			GlobalSingleton<DHG>.GetInstance().noADTime = 0L;
 		}
 	}
 
 	public bool CanUse()
 	{
-		// Expiry resets RemoveADTime to zero and restores ad display, except while
-		// NightRushMainPanel is the active scene.
+		// Expiry resets RemoveADTime to zero and restores ad display.
 		bool flag = DateTime.Now.Ticks < this.RemoveADTime;
 		if (!flag)
 		{
 			this.RemoveADTime = 0L;
-			if (Singleton<NewSceneMgr>.GetInstance().activeScene is NightRushMainPanel)
-			{
-				return flag;
-			}
-			CS_API.Inst.RemoveShow(false, 99);
+			AdManager.Instance.RemoveShow(false, 99);
 		}
 		return flag;
 	}
@@ -160,7 +166,7 @@ public class NoAdsMgr : Singleton<NoAdsMgr>
 
 	public static float GetProfit()
 	{
-		return GlobalSingleton<DHG>.GetInstance().allMailCash / (float)ADMgr.guiList.Count;
+		return (float)MachineMgr.Instance.GetSecondIncome() / (float)AdManager.guiList.Count;
 	}
 
 	private const string LAST_REMOVE_AD_TIME_KEY = "Last_Remove_AD_Time";
@@ -174,6 +180,10 @@ public class NoAdsMgr : Singleton<NoAdsMgr>
 	private const string AD_TICKET_COUNT_KEY = "AD_Ticket_Count";
 
 	private int m_ADTicketCount;
+
+	private const string REMOVE_AD_PLUS_KEY = "Remove_AD_Plus";
+
+	private bool m_IsPlus;
 
 	private float curCheckTime;
 

@@ -16,4 +16,12 @@ public static class Path
 	public const string OfficeUpgradeWindow = "UI/OfficeUpgradeWindow";
 
 	public const string AutoAreaUpgradeWindow = "UI/AutoAreaUpgradeWindow";
+
+	public const string ADUpWindow = "UI/ADUpWindow";
+
+	public const string ADRewardResultWindow = "UI/ADRewardResultWindow";
+
+	public const string DoubleRVWindow = "UI/DoubleRVWindow";
+
+	public const string InterADWindow = "UI/InterADWindow";
 }

@@ -25,7 +25,12 @@ public enum ADUpType
 {
 	ExcavatorUp,
 	TruckUp,
-	ForkliftUp
+	ForkliftUp,
+	SpeedMul,
+	SpeedCut,
+	FlyReward,
+	PropUp,
+	TotalSpeedUp
 }
 
 public enum AreaType

@@ -1,8 +1,3 @@
-using Dill.BaseData;
-using Dill.Common;
-using Dill.Data;
-using Dill.Events;
-using Dill.Unity;
 using System;
 using UnityEngine;
 using UnityEngine.UI;
@@ -38,23 +33,45 @@ namespace Dill.PlayingUI
         private TimeSpan ts;//计算内购倍数时间
 
         public void SetData(ADUpInfo _info)
-        { }
+        {
+            info = _info;
+            imgBG = go.GetComponent<Image>();
+            imgIcon = go.transform.Find("ImgIcon").GetComponent<Image>();
+            button = go.GetComponent<Button>();
+            button.onClick.RemoveAllListeners();
+            button.onClick.AddListener(OnClick);
+            imgTimeIcon = timeGo.transform.Find("ImgIcon").GetComponent<Image>();
+            txtTime = timeGo.transform.Find("TxtTime").GetComponent<Text>();
+            Refresh();
+        }
 
         public void Refresh()
-        { }
+        {
+            // The countdown shows while the boost is in use.
+            timeGo.SetActive(info.state == ADUpState.InUse);
+            RefreshTime();
+        }
 
         public void OnClick()
-        { }
+        {
+            UIManager.Instance.Open(Path.ADUpWindow, LayerEnum.WindowLayer);
+            ADUpWindow.Instance.OpenWindow(info);
+        }
 
         /// <summary>
         /// The m_ prefix keeps this name apart from Unity's Update message, which is never sent to
         /// a plain class.
         /// </summary>
         public void m_Update()
-        { }
+        {
+            Refresh();
+        }
 
         private void RefreshTime()
-        { }
+        {
+            ts = TimeSpan.FromSeconds(info.GetLeftTime());
+            txtTime.text = ts.ToString(@"mm\:ss");
+        }
 
         public void RefreshEffect()
         { }

@@ -1,8 +1,3 @@
-using Dill.BaseData;
-using Dill.Common;
-using Dill.Data;
-using Dill.Events;
-using SocialPlus;
 using UnityEngine;
 using UnityEngine.UI;
 

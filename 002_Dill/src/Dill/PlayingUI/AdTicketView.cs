@@ -1,13 +1,4 @@
-using Common;
-using Dill.BaseData;
-using Dill.Common;
-using Dill.Data;
-using Dill.Function;
-using Dill.Manager;
-using Dill.Unity;
-using SocialPlus;
 using UnityEngine;
-using static Common.AppsFlyerAdNetwork;
 
 namespace Dill.PlayingUI
 {
