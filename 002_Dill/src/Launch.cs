@@ -48,6 +48,9 @@ public class Launch : SingletonMonoBehavior<Launch>
 		MachineMgr.Instance.Init();
 		AutoAreaMgr.Instance.Init();
 		MissionMgr.Instance.Init();
+		NoAdsMgr.Instance.Init();
+		DoubleRVMgr.Instance.Init();
+		ADUpMgr.Instance.Init();
 		LuaManager.Init();
 		GameStateMgr.Instance.Init();
 		LoadSceneMgr.Instance.Init();
@@ -60,6 +63,9 @@ public class Launch : SingletonMonoBehavior<Launch>
 		PlayerMgr.Instance.OnUpdate();
 		MachineMgr.Instance.Update();
 		ResearchMgr.Instance.m_Update();
+		NoAdsMgr.Instance.m_Update();
+		DoubleRVMgr.Instance.m_Update();
+		ADUpMgr.Instance.m_Update();
 	}
 
 	private void OnApplicationQuit() {
@@ -78,6 +84,7 @@ public class Launch : SingletonMonoBehavior<Launch>
 		if (init) {
 			MachineMgr.Instance.SaveData();
 			CurrencyMgr.Instance.SaveData();
+			DoubleRVMgr.Instance.SaveData();
 		}
 		PlayerPrefs.Save();
 	}

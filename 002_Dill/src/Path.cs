@@ -18,4 +18,11 @@ public static class Path
 	public const string AutoAreaUpgradeWindow = "UI/AutoAreaUpgradeWindow";
 
 	public const string MissionWindow = "UI/MissionWindow";
+	public const string ADUpWindow = "UI/ADUpWindow";
+
+	public const string ADRewardResultWindow = "UI/ADRewardResultWindow";
+
+	public const string DoubleRVWindow = "UI/DoubleRVWindow";
+
+	public const string InterADWindow = "UI/InterADWindow";
 }

@@ -38,7 +38,6 @@ namespace UnityEngine.UI
     public class Image : MonoBehaviour
     {
         public Sprite sprite;
-
         public float fillAmount = 1f;
 
         internal override string Describe()
