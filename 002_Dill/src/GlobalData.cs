@@ -1,5 +1,5 @@
 /// <summary>
-/// The game's base design numbers (times in minutes).
+/// The game's base design numbers (times in minutes unless said otherwise).
 /// </summary>
 public static class GlobalData
 {

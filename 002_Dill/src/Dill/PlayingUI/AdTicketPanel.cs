@@ -20,6 +20,8 @@ namespace Dill.PlayingUI
         /// Public so that only the count can be refreshed without rebuilding the list.
         /// </summary>
         public void RefreshCount()
-        { }
+        {
+            txtTicketCount.text = NoAdsMgr.Instance.ADTicketCount.ToString();
+        }
     }
 }

@@ -24,6 +24,12 @@ namespace Dill.PlayingUI
         /// Callback receives only a success flag, with no failure reason.
         /// </summary>
         private void Callback(bool success)
-        { }
+        {
+            // Tickets are added only for a purchase that went through.
+            if (!success)
+                return;
+            NoAdsMgr.Instance.ADTicketCount += iapData.rewardNum;
+            Send.SendMsg(SendType.ADTicketCountChange, NoAdsMgr.Instance.ADTicketCount);
+        }
     }
 }
