@@ -90,7 +90,7 @@ public class ADUpMgr : Singleton<ADUpMgr>
 
         // The world's boosts: excavators, trucks and forklifts run faster while theirs is in use.
         foreach (ADUpType type in new[] { ADUpType.ExcavatorUp, ADUpType.TruckUp, ADUpType.ForkliftUp })
-            infoList.Add(new ADUpInfo() { type = type, adName = "AD" + type, useTime = GlobalConfig.GetTime(GlobalData.GameBase.adUpTime), curMul = 2 });
+            infoList.Add(new ADUpInfo() { type = type, adName = "AD" + type, useTime = GlobalConfig.GetTime(GlobalData.GameBase.adUpTime) });
 
         // Per-session state is reset at boot; Clear empties infoList.
         InitMsg();

@@ -82,7 +82,7 @@ public class ADUpWindow : BaseWindowWrapper<ADUpWindow>
 	{
 		adType = adUpInfo.adName;
 		txtTitle.text = adType;
-		txtDesc.text = adUpInfo.useTime > 0 ? string.Format("Speed x{0} for {1} min", adUpInfo.curMul, adUpInfo.useTime / 60) : "All speeds up";
+		txtDesc.text = adUpInfo.useTime > 0 ? string.Format("Faster for {0} min", adUpInfo.useTime / 60) : "All speeds up";
 	}
 
 	/// <summary>

@@ -43,7 +43,7 @@ public class ADUpInfo
 	public int progressMax;
 
 	/// <summary>
-	/// Starts the boost for useTime seconds at curMul.
+	/// Starts the boost for useTime seconds.
 	/// </summary>
 	public void Use()
 	{
