@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
-using TigerForge;
 using UnityEngine;
-using UnityEngine.UI;
 
 /// <summary>
 /// Tracks the daily refill of free chests; the refill time and remaining count are read back from
@@ -19,33 +17,38 @@ public class ChestMgr : Singleton<ChestMgr>
     public int m_freeCount;
 
     public long LastDate {
-        // Throws if the saved value is missing or not a number, so the key must be written before
-        // CheckTime or GetRefreshTime run.
-        get { return long.Parse(SaveDataMgr.GetSaveDataS(LAST_DATE_KEY)); }
+        // Nothing saved reads as the file-time origin, so the first CheckTime refills at once.
+        get { return long.Parse(PlayerPrefs.GetString(LAST_DATE_KEY, "0")); }
         set {
             m_lastDate = value;
-            SaveDataMgr.SetSaveData(LAST_DATE_KEY, m_lastDate.ToString());
+            PlayerPrefs.SetString(LAST_DATE_KEY, m_lastDate.ToString());
         }
     }
 
     public int FreeCount {
-        get { return int.Parse(SaveDataMgr.GetSaveDataS(FREE_CHEST_COUNT_KEY)); }
+        get { return int.Parse(PlayerPrefs.GetString(FREE_CHEST_COUNT_KEY, "-1")); }
         set {
             m_freeCount = value;
-            SaveDataMgr.SetSaveData(FREE_CHEST_COUNT_KEY, m_freeCount.ToString());
+            PlayerPrefs.SetString(FREE_CHEST_COUNT_KEY, m_freeCount.ToString());
         }
     }
 
-    public static int maxFreeCount;
+    public static int maxFreeCount = 2;
 
     public Dictionary<ChestRarity, ChestInfo> chestInfoDic;
 
     public void Init()
     {
+        Clear();
+        InitList();
+        InitMsg();
+        CheckTime();
     }
 
     public void Clear()
     {
+        ClearMsg();
+        chestInfoDic = new Dictionary<ChestRarity, ChestInfo>();
     }
 
     private void InitMsg()
@@ -58,6 +61,8 @@ public class ChestMgr : Singleton<ChestMgr>
 
     private void InitList()
     {
+        foreach (RefChest refChest in RefChest.cacheMap.Values)
+            chestInfoDic[refChest.ChestRarity] = new ChestInfo(refChest);
     }
 
     public void CheckTime()
@@ -79,7 +84,9 @@ public class ChestMgr : Singleton<ChestMgr>
     private void RefreshFreeChest()
     {
         FreeCount = maxFreeCount;
-        FightManager.Inst.shopCanvas.RefreshChestCount();
+        Dill.PlayingUI.ChestPanel chestPanel = UnityEngine.Object.FindObjectOfType<Dill.PlayingUI.ChestPanel>();
+        if (chestPanel != null)
+            chestPanel.RefreshFreeChest();
     }
 
     public void GetFreeChest()
@@ -87,24 +94,20 @@ public class ChestMgr : Singleton<ChestMgr>
         int freeCount = -1;
 
         // A negative saved count is treated as a full stock, so the first claim leaves
-        // maxFreeCount - 1.
+        // maxFreeCount - 1; a claim at zero stays at zero.
         if (FreeCount <= -1)
         {
             freeCount = maxFreeCount - 1;
         }
         else
-            freeCount = FreeCount - 1;
+            freeCount = Math.Max(FreeCount - 1, 0);
 
         FreeCount = freeCount;
     }
 
     public void AddChest(ChestRarity rarity)
     {
-        int crystalCount = RefChestInfo.Get(rarity).GetRandomCrystal();
-
-        CrystalMgr.Inst.AddCrystal(crystalCount);
-
-        ShowNormalMsg(crystalCount + "CrystalTxt".Local());
+        chestInfoDic[rarity].ChestCount++;
     }
 
     /// <summary>

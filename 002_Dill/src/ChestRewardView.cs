@@ -10,9 +10,20 @@ public class ChestRewardView {
 
     ChestRewardType rewardType;
 
+    /// <summary>
+    /// Binds the cell's children: the cell's own image is the background.
+    /// </summary>
+    public ChestRewardView(GameObject _go) {
+        go = _go;
+        imgBG = go.GetComponent<Image>();
+        imgIconBG = go.transform.Find("ImgIconBG").GetComponent<Image>();
+        imgIcon = go.transform.Find("ImgIcon").GetComponent<Image>();
+        imgRewardIcon = go.transform.Find("ImgRewardIcon").GetComponent<Image>();
+        txtReward = go.transform.Find("TxtReward").GetComponent<Text>();
+    }
+
     public void ClearData() {
         go.PopDown();
-        rewardType = ChestRewardType.None;
     }
     /// <summary>
     /// This runs after SetRewardType, which hid the star icon, so the icons are shown again here
@@ -24,48 +35,27 @@ public class ChestRewardView {
         imgIcon.go();
 
         imgBG.sprite = Resources.Load<Sprite>($"Sprite/ChestWindow/chest_cell_card");
-        imgIconBG.sprite = Resources.Load<Sprite>($"Sprite/ChestWindow/cellbg_{cardInfo.item.rarityType.ToString().ToLower()}");
-        imgIcon.sprite = Resources.Load<Sprite>($"Sprite/Manager/Item/card_look_mid_{cardInfo.id}");
+        imgIconBG.sprite = Resources.Load<Sprite>($"Sprite/ChestWindow/cellbg_{cardInfo.refCard.Rarity.ToString().ToLower()}");
+        imgIcon.sprite = Resources.Load<Sprite>($"Sprite/Manager/Item/card_look_mid_{cardInfo.refCard.Index}");
         // Card art takes a larger background, and this size stays on the reused view afterwards.
         imgIconBG.GetRectTransform().sizeDelta = new Vector2(190, 210);
         imgRewardIcon.sprite = Resources.Load<Sprite>("Sprite/ChestWindow/icon_chest_star");
         txtReward.text = $"X{count.ToString("F0")}";
     }
-    /// <summary>
-    /// None hides the cell and its icons and returns before any sprite or text is set.
-    /// </summary>
     public void SetRewardType(ChestRewardType _type, double count) {
         rewardType = _type;
         Debug.Log(rewardType);
-        if (rewardType != ChestRewardType.None) {
-            go.PopUp();
-        } else {
-            go.PopDown();
-            imgRewardIcon.gone();
-            imgIconBG.gone();
-            imgIcon.gone();
-            return;
-        }
+        go.PopUp();
 
         // The sprite is looked up by the enum name, so the atlas must hold a sprite named after
         // each reward type.
-        imgIcon.sprite = SpriteAtlasManager.GetChestSprite($"{rewardType.ToString()}");
+        imgIcon.sprite = ResourceManager.Instance.GetSprite($"{rewardType.ToString()}");
         imgRewardIcon.gone();
         switch (rewardType) {
-            case ChestRewardType.GoldCoin:
+            case ChestRewardType.Cash:
                 txtReward.text = $"X{count.ToString("F0")}";
                 break;
-            case ChestRewardType.ManagerMaterial:
-                txtReward.text = $"X{count.ToString("F0")}";
-                break;
-            case ChestRewardType.UnlockManager:
-                // This shows a fixed amount no matter what count is passed.
-                txtReward.text = $"X5";
-                break;
-            case ChestRewardType.Diamond:
-                txtReward.text = $"X{count.ToString("F0")}";
-                break;
-            case ChestRewardType.ResearchPoint:
+            case ChestRewardType.Manager:
                 txtReward.text = $"X{count.ToString("F0")}";
                 break;
         }

@@ -27,6 +27,7 @@ public class ChestWindow : BaseWindowWrapper<ChestWindow> {
     [SerializeField] Animator animChest;
 
     int showCount;
+    RefChest curChest;
     List<ChestRewardData> rewardList;
     bool canClose;
 
@@ -41,29 +42,27 @@ public class ChestWindow : BaseWindowWrapper<ChestWindow> {
         // to show them.
         for (int i = 0; i < 9; i++) {
             ChestRewardView view = new ChestRewardView(viewParent.InstantiateToTr(viewPrefab));
-            view.SetRewardType(ChestRewardType.None, 0);
+            view.ClearData();
             viewList.Add(view);
         }
 
         expProgress = 1;
     }
     protected override void OnPreOpen() {
-        // Clearing this lets OnOpen close the window when OpenWindow was not called before
-        // opening.
+        // Clearing this lets OnOpen close the window when the opener passed no chest and
+        // rewards (Open's args after path and layer).
         rewardList = null;
         txtTip.gameObject.PopDown();
-        Param.param.MAIN_UI.RefreshMainMenuButtonShowStatus();
+        if (mArgs.Length > 3) {
+            OpenWindow((RefChest)mArgs[2], (List<ChestRewardData>)mArgs[3]);
+        }
     }
     protected override void OnOpen() {
         if (rewardList == null) {
             Close();
+        } else {
+            UpgradeMgr(0, 0);
         }
-    }
-    protected override void InitMsg() {
-        messageGroup.Add(MessageConstString.UPGRADE_MANAGER, UpgradeMgr);
-    }
-    protected override void ClearMsg() {
-        messageGroup.Remove(MessageConstString.UPGRADE_MANAGER);
     }
     void OnCloseClick() {
         if (canClose) {
@@ -72,8 +71,6 @@ public class ChestWindow : BaseWindowWrapper<ChestWindow> {
     }
 
     void RefreshList() {
-        RefChest refChest = GameData.data.currChest;
-
         for (int i = 0; i < 9; i++) {
             if (i < showCount) {
                 // A single reward is centred slightly higher than the grid's first row.
@@ -89,13 +86,10 @@ public class ChestWindow : BaseWindowWrapper<ChestWindow> {
                         viewList[i].go.GetRectTransform().anchoredPosition = new Vector2(0, -20 - (i / 2) * 200);
                     }
                 }
-                viewList[i].SetRewardType(rewardList[i].chestRewardType, rewardList[i].count);
-                switch (rewardList[i].chestRewardType) {
-                    case ChestRewardType.ManagerCard:
-                        viewList[i].SetMgr(GameData.data.hasManagerCardInfos[rewardList[i].index], rewardList[i].count);
-                        break;
-                    case ChestRewardType.UnlockManager:
-                        viewList[i].SetMgr(GameData.data.hasManagerCardInfos[rewardList[i].index], rewardList[i].count);
+                viewList[i].SetRewardType(rewardList[i].rewardType, rewardList[i].rewardCount);
+                switch (rewardList[i].rewardType) {
+                    case ChestRewardType.Manager:
+                        viewList[i].SetMgr(ManagerCardMgr.Instance.GetCardInfo(rewardList[i].rewardID), rewardList[i].rewardCount);
                         break;
                 }
                 viewList[i].go.PopUp();
@@ -103,48 +97,17 @@ public class ChestWindow : BaseWindowWrapper<ChestWindow> {
                 viewList[i].go.PopDown();
             }
         }
-
-        // The starting level comes from the first entry, so this assumes rewardList is non-empty
-        // whenever showCount is above zero.
-        lastLv = rewardList[0].lastLv;
-        foreach (var v in rewardList) {
-            switch (v.chestRewardType) {
-                case ChestRewardType.ManagerCard:
-                    AddMgrUpdateMessageToQueue(v.index);
-                    break;
-            }
-        }
-        upgradeLv = refChest.Lv;
-
-        // Each call advances the bar by only 0.01. When it fills, the level steps up, and the bar
-        // restarts from zero only while levels remain below the chest's current level.
-        if (refChest.ExpPercent(lastLv) < 1 && expProgress < 1) {
-            expProgress += 0.01f;
-            if (expProgress >= 1) {
-                expProgress = 1;
-                lastLv++;
-                if (lastLv < upgradeLv) {
-                    expProgress = 0;
-                }
-            }
-            imgFill.fillAmount = expProgress;
-        }
-
-        txtLv.text = $"等级/Level {refChest.Lv}";
-        txtExp.text = $"{refChest.Exp} / {refChest.ChestExp(refChest.Lv)}";
     }
     void RefreshInfo() {
-        RefChest refChest = GameData.data.currChest;
+        RefChest refChest = curChest;
 
-        imgChest.sprite = Resources.Load<Sprite>($"Sprite/Chest/Chest{DataConfig.GetChestID(GameData.data.currChest.Lv)}");
+        imgChest.sprite = Resources.Load<Sprite>($"Sprite/Chest/{refChest.IconStr}");
     }
 
     /// <summary>
-    /// Each upgrade message is removed from the queue as it is handled. Repeated messages are
-    /// folded into one pending UpgradeAnim call 0.1 seconds later.
+    /// Repeated calls are folded into one pending UpgradeAnim call 0.1 seconds later.
     /// </summary>
     void UpgradeMgr(int mgrID, double count) {
-        currMsgQueue.Dequeue();
         animChest.SetTrigger("Upgrade");
 
         if (!IsInvoking("UpgradeAnim")) {
@@ -152,28 +115,20 @@ public class ChestWindow : BaseWindowWrapper<ChestWindow> {
         }
     }
     /// <summary>
-    /// The final layout and the Open animation only run once no upgrade messages remain. Until then
-    /// the window cannot be closed.
+    /// The final layout and the Open animation. Until then the window cannot be closed.
     /// </summary>
     void UpgradeAnim() {
-        if (!HasMgrUpgradeMessage()) {
-            RefreshList();
-            RefreshInfo();
-            if (GameData.data.currChest.IsLvChestMaxLv()) {
-                tip.gameObject.PopUp();
-                txtTip.gameObject.PopUp();
-            }
-            canClose = true;
-            animChest.SetTrigger("Open");
-            imgReward.sprite = Resources.Load<Sprite>($"Sprite/MergeGame/Chests/chest_rew_{GameData.data.currChest.regularity.ToString().ToLower()}");
-            txtReward.text = $"可获得 {GameData.data.currChest.regularity.ToString().ToLower()} 遗物";
-        }
+        RefreshList();
+        RefreshInfo();
+        canClose = true;
+        animChest.SetTrigger("Open");
     }
 
     /// <summary>
     /// A null list gives showCount 0, and OnOpen then closes the window.
     /// </summary>
     public void OpenWindow(RefChest refChest, List<ChestRewardData> list) {
+        curChest = refChest;
         rewardList = list;
         showCount = list != null ? list.Count : 0;
     }

@@ -241,11 +241,11 @@ public class BaseAreaInfo
 	}
 
 	/// <summary>
-	/// Neutral (1) until the manager cards join the build.
+	/// The effect of the cards assigned to that type in the current world; 1 with none.
 	/// </summary>
 	public static float GetSkillEffect(ManagerCardType type, ManagerCardSkill skill)
 	{
-		return 1f;
+		return ManagerCardMgr.Instance.GetSkillEffect(type, skill);
 	}
 
 	/// <summary>
@@ -319,4 +319,53 @@ public class ChestInfo
 	private const string CHEST_COUNT_KEY = "{0}_ChestCount";
 
 	private int m_chestCount;
+
+	/// <summary>
+	/// Chests of this kind owned and not opened yet, saved under the chest's index.
+	/// </summary>
+	public int ChestCount
+	{
+		get { return m_chestCount; }
+		set
+		{
+			m_chestCount = value;
+			UnityEngine.PlayerPrefs.SetInt(string.Format(CHEST_COUNT_KEY, refChest.Index), value);
+		}
+	}
+
+	public ChestInfo(RefChest _refChest)
+	{
+		refChest = _refChest;
+		m_chestCount = UnityEngine.PlayerPrefs.GetInt(string.Format(CHEST_COUNT_KEY, refChest.Index), 0);
+	}
+
+	/// <summary>
+	/// CashRewardTime seconds of the current world's income.
+	/// </summary>
+	public double GetCash()
+	{
+		return refChest.CashRewardTime * MachineMgr.Instance.GetSecondIncome();
+	}
+
+	/// <summary>
+	/// Gives the chest's rewards: its cash, and MgrCount cards of the chest's rarity (Legendary
+	/// draws Epic) sharing CardCount pieces; a card got for the first time is unlocked.
+	/// </summary>
+	public List<ChestRewardData> Open()
+	{
+		List<ChestRewardData> rewardList = new List<ChestRewardData>();
+		double cash = GetCash();
+		CurrencyMgr.Instance.AddCoin(cash);
+		rewardList.Add(new ChestRewardData { rewardType = ChestRewardType.Cash, rewardCount = cash });
+		Dictionary<ManagerCardRarity, int> countDic = new Dictionary<ManagerCardRarity, int>();
+		countDic[(ManagerCardRarity)Math.Min((int)refChest.ChestRarity, (int)ManagerCardRarity.Epic)] = refChest.MgrCount;
+		foreach (int index in ManagerCardMgr.Instance.GetChestManagerCardList(countDic))
+		{
+			ManagerCardInfo cardInfo = ManagerCardMgr.Instance.GetCardInfo(index);
+			ManagerCardMgr.Instance.GetCard(cardInfo, true);
+			cardInfo.AddPiece(refChest.CardCount / refChest.MgrCount);
+			rewardList.Add(new ChestRewardData { rewardType = ChestRewardType.Manager, rewardID = index, rewardCount = refChest.CardCount / refChest.MgrCount });
+		}
+		return rewardList;
+	}
 }

@@ -42,6 +42,8 @@ public class Launch : SingletonMonoBehavior<Launch>
 		ScoreMgr.Instance.Init();
 		SettingMgr.Instance.Init();
 		CurrencyMgr.Instance.Init();
+		ManagerCardMgr.Instance.Init();
+		ChestMgr.Instance.Init();
 		SandMgr.Instance.Init();
 		OfficeMgr.Instance.Init();
 		MachineMgr.Instance.Init();

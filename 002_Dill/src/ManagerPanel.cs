@@ -28,6 +28,13 @@ public class ManagerPanel : MonoBehaviour {
 	// RVA: 0x73640C Offset: 0x73640C VA: 0x73640C
 	public void Init(ManagerCardType _type) {
 		type = _type;
+		viewPrefab = transform.Find("View");
+		ExtraMgrTr = transform.Find("ExtraMgr");
+		btnExtraMgr = ExtraMgrTr.Find("BtnExtra").GetComponent<Button>();
+		imgExtraBtn = btnExtraMgr.GetComponent<Image>();
+		shadowExtraBtn = btnExtraMgr.GetComponent<Shadow>();
+		txtCost = btnExtraMgr.transform.Find("TxtCost").GetComponent<Text>();
+		btnExtraMgr.onClick.AddListener(OnExtraClick);
 		viewList = new List<ManagerPanelView>();
 	}
 
@@ -66,17 +73,39 @@ public class ManagerPanel : MonoBehaviour {
 
 	// RVA: 0x73DBD0 Offset: 0x73DBD0 VA: 0x73DBD0
 	private void OnExtraClick() {
-		
+		if (!canUnlock)
+			return;
+		CurrencyMgr.Instance.AddCoin(-mgrCardGroup.GetPosCost());
+		mgrCardGroup.AddPos();
+		Refresh();
 	}
 
 	// RVA: 0x73D2B0 Offset: 0x73D2B0 VA: 0x73D2B0
 	private void Refresh() {
-		
+		// One view a slot, made from viewPrefab the first time (Slot0, Slot1 …), then the buy button.
+		for (int i = 0; i < mgrCardGroup.mgrPosList.Count; i++) {
+			if (i >= viewList.Count) {
+				Transform tr = Instantiate(viewPrefab, transform);
+				tr.name = "Slot" + i;
+				tr.gameObject.SetActive(true);
+				viewList.Add(new ManagerPanelView(tr.gameObject));
+			}
+			viewList[i].go.SetActive(true);
+			viewList[i].SetPosInfo(mgrCardGroup.mgrPosList[i]);
+		}
+		for (int i = mgrCardGroup.mgrPosList.Count; i < viewList.Count; i++)
+			viewList[i].ClearData();
+		ExtraMgrTr.gameObject.SetActive(!mgrCardGroup.IsMaxPos());
+		ExtraMgrTr.SetAsLastSibling();
+		canUnlock = mgrCardGroup.CanAddPos();
+		btnExtraMgr.interactable = canUnlock;
+		txtCost.text = mgrCardGroup.GetPosCost().ToString("F0");
 	}
 
 	// RVA: 0x73D8D0 Offset: 0x73D8D0 VA: 0x73D8D0
 	private void RefreshMgr() {
-		
+		foreach (ManagerPanelView view in viewList)
+			view.RefreshMgr();
 	}
 
 }

@@ -16,4 +16,6 @@ public static class Path
 	public const string OfficeUpgradeWindow = "UI/OfficeUpgradeWindow";
 
 	public const string AutoAreaUpgradeWindow = "UI/AutoAreaUpgradeWindow";
+
+	public const string ChestWindow = "UI/ChestWindow";
 }

@@ -1,0 +1,13 @@
+using UnityEngine.UI;
+
+/// <summary>
+/// Puts the text of a key into a label. The game ships no translation table, so a key shows as
+/// itself.
+/// </summary>
+public class LocalizationManager : Singleton<LocalizationManager>
+{
+	public void SetLanguage(Text text, string key)
+	{
+		text.text = key;
+	}
+}
