@@ -92,10 +92,15 @@ namespace Security.Tests
             Assert.True(Click(Shop + "Free/BtnOpen"));
             Assert.Equal(0, ChestMgr.Instance.FreeCount);
             Assert.Equal(4, Pieces(ManagerCardRarity.Common));
+            Click(Window + "/BtnClose");
             Assert.False(Click(Shop + "Free/BtnOpen"));
             Assert.Equal(0, ChestMgr.Instance.FreeCount);
             Assert.Equal(4, Pieces(ManagerCardRarity.Common));
             Assert.NotNull(GameObject.Find(Shop + "Free/TimeLock"));
+            // No ad is ready, so the ad button opens nothing.
+            Assert.True(Click(Shop + "Free/BtnAD"));
+            Assert.Null(GameObject.Find(Window));
+            Assert.Equal(4, Pieces(ManagerCardRarity.Common));
 
             // The free chests come back 24 h after the last refill; the open shop's countdown sees it.
             ChestMgr.Instance.LastDate = DateTime.Now.AddHours(-25).ToFileTime();
@@ -168,6 +173,47 @@ namespace Security.Tests
             Assert.Equal(0, max.Piece);
             Assert.Equal("Max Lv 2", Text(Machine + "Managers/Slot0/TxtLv"));
             Assert.Equal("ForkliftCapacity: 6.93", ForkliftCapacity());
+        }
+
+        [Fact]
+        public void A_claim_at_zero_leaves_no_free_chest_and_the_count_survives_a_restart()
+        {
+            string save = Game.Boot();
+            ChestMgr.Instance.FreeCount = 0;
+            ChestMgr.Instance.GetFreeChest();
+            Assert.Equal(0, ChestMgr.Instance.FreeCount);
+            ChestMgr.Instance.GetFreeChest();
+            Assert.Equal(0, ChestMgr.Instance.FreeCount);
+            Engine.Quit();
+            Game.Boot(save);
+            Assert.Equal(0, ChestMgr.Instance.FreeCount);
+        }
+
+        [Fact]
+        public void Extra_slots_cost_coins_stop_at_four_and_are_kept()
+        {
+            string save = Game.Boot();
+            OpenManagers();
+            Assert.Equal("1000", Text(Machine + "Managers/ExtraMgr/BtnExtra/TxtCost"));
+            Assert.False(GameObject.Find(Machine + "Managers/ExtraMgr/BtnExtra").GetComponent<Button>().interactable);
+            CurrencyMgr.Instance.AddCoin(111000);
+            OpenManagers();
+            Click(Machine + "Managers/ExtraMgr/BtnExtra");
+            Assert.NotNull(GameObject.Find(Machine + "Managers/Slot1/AddMgr"));
+            Assert.Equal(110000, CurrencyMgr.Instance.GetCoin());
+            Assert.Equal("10000", Text(Machine + "Managers/ExtraMgr/BtnExtra/TxtCost"));
+            Click(Machine + "Managers/ExtraMgr/BtnExtra");
+            Click(Machine + "Managers/ExtraMgr/BtnExtra");
+            Assert.Equal(0, CurrencyMgr.Instance.GetCoin());
+            Assert.Null(GameObject.Find(Machine + "Managers/ExtraMgr"));
+
+            Engine.Quit();
+            Game.Boot(save);
+            OpenManagers();
+            Assert.NotNull(GameObject.Find(Machine + "Managers/Slot3"));
+            Assert.Null(GameObject.Find(Machine + "Managers/ExtraMgr"));
+            // Slots are per world and area: the sand window still has one.
+            Assert.Equal(1, ManagerCardMgr.Instance.GetGroup(ManagerCardType.Sand).mgrPosList.Count);
         }
     }
 }
