@@ -43,6 +43,8 @@ public class Launch : SingletonMonoBehavior<Launch>
 		SettingMgr.Instance.Init();
 		CurrencyMgr.Instance.Init();
 		ResearchMgr.Instance.Init();
+		ManagerCardMgr.Instance.Init();
+		ChestMgr.Instance.Init();
 		SandMgr.Instance.Init();
 		OfficeMgr.Instance.Init();
 		MachineMgr.Instance.Init();

@@ -25,4 +25,5 @@ public static class Path
 	public const string DoubleRVWindow = "UI/DoubleRVWindow";
 
 	public const string InterADWindow = "UI/InterADWindow";
+	public const string ChestWindow = "UI/ChestWindow";
 }

@@ -1,8 +1,11 @@
-// Stand-in for UnityEngine.SerializeField: marks a field the editor saves; nothing to do here.
+// Stand-in for Unity's SerializeField attribute: marks a private field set from the prefab file
+// (the prefab loader sets any field the file names).
+using System;
+
 namespace UnityEngine
 {
-    [System.AttributeUsage(System.AttributeTargets.Field)]
-    public class SerializeField : System.Attribute
+    [AttributeUsage(AttributeTargets.Field)]
+    public class SerializeField : Attribute
     {
     }
 }
