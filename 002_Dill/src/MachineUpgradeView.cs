@@ -36,7 +36,7 @@ public class MachineUpgradeView : UpgradeView {
 
 	// RVA: 0x735E50 Offset: 0x735E50 VA: 0x735E50 Slot: 8
 	public override void OnResearchClick() {
-		// No research window is in the build; ResearchLimit is false, so the button stays hidden.
+		UIManager.Instance.Open(Path.ResearchWindow, LayerEnum.WindowLayer, ResearchMgr.Instance.GetLockInfoWithSkill(data.worldID, ResearchArea.Factory, data.GetLimitType()));
 	}
 
 	// RVA: 0x735FB4 Offset: 0x735FB4 VA: 0x735FB4 Slot: 7

@@ -16,4 +16,9 @@ public static class Path
 	public const string OfficeUpgradeWindow = "UI/OfficeUpgradeWindow";
 
 	public const string AutoAreaUpgradeWindow = "UI/AutoAreaUpgradeWindow";
+
+	/// <summary>
+	/// No research window class is in the build: the research card view is the window.
+	/// </summary>
+	public const string ResearchWindow = "UI/ResearchInfoView";
 }

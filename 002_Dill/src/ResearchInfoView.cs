@@ -1,13 +1,15 @@
 using System;
+using System.Linq;
 using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
 /// Card in the research centre. Init must run before SetData, since SetData and Update use the
-/// components found there.
+/// components found there. No research window class is in the build: the card is the window
+/// (Path.ResearchWindow) and its content.
 /// </summary>
-public class ResearchInfoView : MonoBehaviour
+public class ResearchInfoView : BaseWindow
 {
     private GameObject go;
 
@@ -28,7 +30,7 @@ public class ResearchInfoView : MonoBehaviour
     private bool isUnlock;
 
     /// <summary>
-    /// Set on SetData from info.isWaitingResearch; while true the card shows the dark background,
+    /// Set on SetData from info's Researching state; while true the card shows the dark background,
     /// the countdown and a fill bar that Update keeps advancing.
     /// </summary>
     private bool inResearch; //加载进来时已经在研发了，所以要进来时刷新一次
@@ -68,27 +70,27 @@ public class ResearchInfoView : MonoBehaviour
 
         info = _info;
 
-        //是否解锁
-        isUnlock = info.isUnlock;
-        imgIcon.sprite = ResourceManager.Instance.LoadSprite(_info.iconPath);
-        inResearch = info.isWaitingResearch;
+        //是否解锁 (the card is open once its conditions are met)
+        isUnlock = info.state != ResearchState.Lock;
+        imgIcon.sprite = ResourceManager.Instance.LoadSprite(_info.refResearch.IconStr);
+        inResearch = info.state == ResearchState.Researching;
 
         imgBg.sprite = ResourceManager.Instance.LoadSprite("UI-ResearchCenter/" + (inResearch ? "rearch_bg_4" : "rearch_bg_3"));
         
         shadowBg.effectColor = new Color(1f, 1f, 1f, inResearch ? 0.35f : 0.67f);
         // Text turns white only for unlocked research that is not running; locked or running cards
         // use the dark grey.
-        txtTop.color = info.isUnlock && inResearch == false ? Color.white : Utils.ColorHexToRGBA("373B3A");
-        txtButtom.color = info.isUnlock && inResearch == false ? Color.white : Utils.ColorHexToRGBA("373B3A");
-        imgIcon.color = info.isUnlock && inResearch == false ? Color.white : Color.white;
+        txtTop.color = isUnlock && inResearch == false ? Color.white : Utils.ColorHexToRGBA("373B3A");
+        txtButtom.color = isUnlock && inResearch == false ? Color.white : Utils.ColorHexToRGBA("373B3A");
+        imgIcon.color = isUnlock && inResearch == false ? Color.white : Color.white;
         
         imgLock.color = isUnlock && inResearch == false ? new Color(1f, 1f, 1f, 1) : new Color(0.22f, 0.22f, 0.22f, 0.89f);
 
-        if (_info.lvlNull)
+        if (string.IsNullOrEmpty(_info.refResearch.Title2))
         {
-            txtTop.text = ResearchCenter.GetConfigByBusId(info.busId).windowTitle1;
-            imgLock.sprite = ResourceManager.Instance.LoadSprite("UI-ResearchCenter/" + ResearchCenter.GetConfigByBusId(info.busId).iconName2);
-            imgTip.enabled = (info.unlockCondition == ResearchCenter.UnlockCondition.UpgradeConveyor);
+            txtTop.text = info.refResearch.Title;
+            imgLock.sprite = ResourceManager.Instance.LoadSprite("UI-ResearchCenter/" + info.refResearch.IconStr);
+            imgTip.enabled = (info.state == ResearchState.CanUnlock);
             if (inResearch)
             {
                 txtButtom.text = "Researching...";
@@ -104,26 +106,28 @@ public class ResearchInfoView : MonoBehaviour
             // imgLock.enabled as it was.
             imgTip.enabled = imgLock.enabled = true;
             
-            txtTop.text = ResearchCenter.GetConfigByBusId(info.busId).windowTitle1;
-            if (info.isUnlock && false == inResearch)
+            txtTop.text = info.refResearch.Title;
+            if (isUnlock && false == inResearch)
             {
-                txtButtom.text = ResearchCenter.GetConfigByBusId(info.busId).windowTitle2Lvl;
-                imgLock.sprite = ResourceManager.Instance.LoadSprite("UI-ResearchCenter/" + ResearchCenter.GetConfigByBusId(info.busId).iconName2Lvl);
+                txtButtom.text = info.refResearch.Title2;
+                imgLock.sprite = ResourceManager.Instance.LoadSprite("UI-ResearchCenter/" + info.refResearch.IconStr);
             }
             else
             {
-                txtButtom.text = ResearchCenter.GetConfigByBusId(info.busId).windowTitle2;
-                imgLock.sprite = ResourceManager.Instance.LoadSprite("UI-ResearchCenter/" + ResearchCenter.GetConfigByBusId(info.busId).iconName2);
+                txtButtom.text = info.refResearch.Desc;
+                imgLock.sprite = ResourceManager.Instance.LoadSprite("UI-ResearchCenter/" + info.refResearch.IconStr);
             }
         }
         
         // The timer only appears while research runs on an unlocked card.
-        timeTr.gameObject.SetActive(_info.isUnlock && inResearch);
+        timeTr.gameObject.SetActive(isUnlock && inResearch);
         if (inResearch)
         {
+            // The bar runs over the research's time, from the part already done.
+            maxCheckTime = info.refResearch.Time;
+            curCheckTime = maxCheckTime * info.GetTimeProgress();
             RefreshTime();
-            // The bar stops growing once curCheckTime reaches maxCheckTime; with both at zero the
-            // check returns at once and the fill is not touched.
+            // The bar stops growing once curCheckTime reaches maxCheckTime.
             if (!(curCheckTime < maxCheckTime)) return;
             curCheckTime += Time.deltaTime;
             progress = curCheckTime / maxCheckTime;
@@ -137,20 +141,21 @@ public class ResearchInfoView : MonoBehaviour
     {
         if (!inResearch)
         {
-            if (LogManager.Instance != null)
+            if (FirebaseMgr.Instance != null)
             {
-                LogManager.Instance.SendLog(RocketMiningData.Instance.busDate, "9", "8.3", (100*info.busId).ToString());
+                FirebaseMgr.Instance.LogEvent("9", "8.3", (100*info.refResearch.Index).ToString());
             }
         }
-        // Clicking a card that is not unlocked only shows a message and never opens the research
-        // window.
+        // Clicking a card that is not unlocked only shows a message. No research info window is
+        // in the build: an open card starts its research, or skips the running one for diamonds.
         if (isUnlock)
         {
-            UIManager.Instance.OpenUI<ResearchInfoWindow>(info);
+            if (inResearch) info.Skip(); else info.StartResearch();
+            SetData(info);
         }
         else
         {
-            UIManager.Instance.OpenMessageBox(Language.Instance.GetForId("UnlockCondition_1"));
+            Debug.Log("UnlockCondition_1");
         }
     }
 
@@ -176,7 +181,7 @@ public class ResearchInfoView : MonoBehaviour
                 // Same cap as in SetData: once curCheckTime reaches maxCheckTime this frame ends
                 // here and the tip and lock fades below are skipped.
                 if (!(curCheckTime < maxCheckTime)) return;
-                curCheckTime += Time.fixedDeltaTime;
+                curCheckTime += Time.deltaTime;
                 progress = curCheckTime / maxCheckTime;
                 imgFill.fillAmount = progress;
             }
@@ -201,7 +206,7 @@ public class ResearchInfoView : MonoBehaviour
         else
         {
             //隐藏
-            canUnlock = ResearchCenter.Instance.CheckCanUnlock(info.busId);
+            canUnlock = info.state == ResearchState.CanUnlock;
             if (!canUnlock)
             {
                 if (showTip)
@@ -228,7 +233,7 @@ public class ResearchInfoView : MonoBehaviour
         {
             // TimeSpan.Hours wraps at 24, so 90000 seconds shows as 01:00:00; negative seconds are
             // clamped to 00:00:00.
-            ts = new TimeSpan(0, 0, info.timeSecond);
+            ts = new TimeSpan(0, 0, (int)info.GetNeedTime());
             if (ts < TimeSpan.Zero)
             {
                 ts = TimeSpan.Zero;
@@ -260,5 +265,36 @@ public class ResearchInfoView : MonoBehaviour
         {
             isUnlock = true;
         }
+    }
+
+    protected override void InitCtrl()
+    {
+        Init(gameObject);
+    }
+
+    /// <summary>
+    /// Shows the research it is opened for (an upgrade row's research button passes it); from the
+    /// HUD, the current world's running research, else its first research not unlocked yet.
+    /// </summary>
+    protected override void OnOpen()
+    {
+        ResearchGroup group = ResearchMgr.Instance.GetGroup(MachineMgr.curWorldID);
+        ResearchInfo _info = mArgs.Length > 2 ? mArgs[2] as ResearchInfo : null;
+        SetData(_info ?? group.curResearch ?? RefResearch.cacheMap.Keys.Select(group.GetInfo).FirstOrDefault(i => !i.IsUnlock));
+    }
+
+    protected override void InitMsg()
+    {
+        Send.RegisterMsg(SendType.ResearchUnlock, ResearchUnlock);
+    }
+
+    protected override void ClearMsg()
+    {
+        Send.UnregisterMsg(SendType.ResearchUnlock, ResearchUnlock);
+    }
+
+    private void ResearchUnlock(object[] objs)
+    {
+        SetData(info);
     }
 }

@@ -40,7 +40,7 @@ public class SandUpgradeView : UpgradeView
 
     public override void OnResearchClick()
     {
-        // No research window is in the build; ResearchLimit is false, so the button stays hidden.
+        UIManager.Instance.Open(Path.ResearchWindow, LayerEnum.WindowLayer, ResearchMgr.Instance.GetLockInfoWithSkill(data.worldID, ResearchArea.Sand, data.GetLimitType()));
     }
 
     public override void OnFreeClick()

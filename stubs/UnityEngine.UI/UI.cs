@@ -1,6 +1,7 @@
 // Stand-in for Unity's UI components: a click on a Button fires onClick when it is interactable;
 // an Image is a blank placeholder that only shows or hides with its object; a Text shows its text.
 // Layout (VerticalLayoutGroup) and looks (Shadow) keep their values and draw nothing.
+// Images, texts and shadows keep the sprite, colors and fill set on them.
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
 
@@ -37,6 +38,10 @@ namespace UnityEngine.UI
 
     public class Image : MonoBehaviour
     {
+        public Sprite sprite;
+        public Color color = Color.white;
+        public float fillAmount = 1f;
+
         internal override string Describe()
         {
             return "[image]";
@@ -46,6 +51,7 @@ namespace UnityEngine.UI
     public class Text : MonoBehaviour
     {
         public string text = "";
+        public Color color = Color.white;
 
         internal override string Describe()
         {
@@ -60,5 +66,6 @@ namespace UnityEngine.UI
 
     public class Shadow : MonoBehaviour
     {
+        public Color effectColor;
     }
 }

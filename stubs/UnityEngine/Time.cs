@@ -4,6 +4,7 @@ namespace UnityEngine
     public static class Time
     {
         public static float timeScale = 1f;
+        public static float fixedDeltaTime = 0.02f;
         public static float time { get; private set; }
         public static float deltaTime { get; private set; }
         public static float unscaledTime { get; private set; }

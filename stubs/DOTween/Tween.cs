@@ -1,0 +1,14 @@
+// Stand-in for DOTween's tween (DG.Tweening): a running tween calls onComplete when it ends.
+namespace DG.Tweening
+{
+    public delegate void TweenCallback();
+
+    public class Tween
+    {
+        public TweenCallback onComplete;
+    }
+
+    public class Tweener : Tween
+    {
+    }
+}
