@@ -11,6 +11,7 @@ public class TestLink : MonoBehaviour
     void Start()
     {
         Debug.LogError("sadads");
+        link.Init();
     }
 
     void Update()

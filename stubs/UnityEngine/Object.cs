@@ -490,6 +490,35 @@ namespace UnityEngine
             set { localRotation = Quaternion.Euler(value); }
         }
 
+        public Vector3 forward
+        {
+            get { return Rotate(localEulerAngles, Vector3.forward, false); }
+        }
+
+        /// <summary>A world direction in this transform's own frame: its rotation undone.</summary>
+        public Vector3 InverseTransformDirection(Vector3 direction)
+        {
+            return Rotate(localEulerAngles, direction, true);
+        }
+
+        /// <summary>Turns v by the euler angles e in Unity's order (z, x, then y), or back.</summary>
+        private static Vector3 Rotate(Vector3 e, Vector3 v, bool inverse)
+        {
+            float s = inverse ? -1f : 1f;
+            Func<float, float, float, (float, float)> turn = (deg, a, b) =>
+            {
+                double r = deg * s * Math.PI / 180.0;
+                return ((float)(a * Math.Cos(r) - b * Math.Sin(r)), (float)(a * Math.Sin(r) + b * Math.Cos(r)));
+            };
+            foreach (int axis in inverse ? new[] { 1, 0, 2 } : new[] { 2, 0, 1 })
+            {
+                if (axis == 2) (v.x, v.y) = turn(e.z, v.x, v.y);
+                else if (axis == 0) (v.y, v.z) = turn(e.x, v.y, v.z);
+                else (v.z, v.x) = turn(e.y, v.z, v.x);
+            }
+            return v;
+        }
+
         public void SetParent(Transform p)
         {
             SetParent(p, true);

@@ -7,5 +7,29 @@ namespace UnityEngine
         public Vector2 anchoredPosition;
 
         public Vector2 sizeDelta;
+
+        /// <summary>The rectangle, centred on the pivot, of size sizeDelta.</summary>
+        public Rect rect
+        {
+            get { return new Rect(-sizeDelta.x / 2, -sizeDelta.y / 2, sizeDelta.x, sizeDelta.y); }
+        }
+
+        public Vector3 localPosition
+        {
+            get { return transform.localPosition; }
+            set { transform.localPosition = value; }
+        }
+
+        public Vector3 localEulerAngles
+        {
+            get { return transform.localEulerAngles; }
+            set { transform.localEulerAngles = value; }
+        }
+
+        public Vector3 localScale
+        {
+            get { return transform.localScale; }
+            set { transform.localScale = value; }
+        }
     }
 }
