@@ -274,13 +274,14 @@ public class ResearchInfoView : BaseWindow
 
     /// <summary>
     /// Shows the research it is opened for (an upgrade row's research button passes it); from the
-    /// HUD, the current world's running research, else its first research not unlocked yet.
+    /// HUD, the current world's running research, else its first research not unlocked yet (the
+    /// first of all once every one is).
     /// </summary>
     protected override void OnOpen()
     {
         ResearchGroup group = ResearchMgr.Instance.GetGroup(MachineMgr.curWorldID);
         ResearchInfo _info = mArgs.Length > 2 ? mArgs[2] as ResearchInfo : null;
-        SetData(_info ?? group.curResearch ?? RefResearch.cacheMap.Keys.Select(group.GetInfo).FirstOrDefault(i => !i.IsUnlock));
+        SetData(_info ?? group.curResearch ?? RefResearch.cacheMap.Keys.Select(group.GetInfo).OrderBy(i => i.IsUnlock).FirstOrDefault());
     }
 
     protected override void InitMsg()

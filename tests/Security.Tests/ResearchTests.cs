@@ -108,5 +108,32 @@ namespace Security.Tests
             Assert.True(Info(1).IsUnlock);
             Assert.Equal("Forklift load |  | -", Shown());
         }
+
+        [Fact]
+        public void A_locked_or_unaffordable_research_does_not_start_and_a_running_one_goes_on_after_a_restart()
+        {
+            string save = Game.Boot();
+            Open(Path.ResearchWindow);
+            Click(Card);
+            Assert.Equal(ResearchState.CanUnlock, Info(1).state);
+            CurrencyMgr.Instance.AddCoin(1000);
+            Open(Path.ResearchWindow, Info(2));
+            Assert.Contains("UnlockCondition_1", Game.Logs(() => Click(Card)));
+            Assert.Equal(ResearchState.Lock, Info(2).state);
+            Assert.Equal(1000, CurrencyMgr.Instance.GetCoin());
+
+            Info(1).StartResearch();
+            Engine.Quit();
+            Game.Boot(save);
+            Assert.Equal(900, CurrencyMgr.Instance.GetCoin());
+            Assert.Equal(ResearchState.Researching, Info(1).state);
+            Info(3).StartResearch();
+            Assert.Equal(ResearchState.CanUnlock, Info(3).state);
+            Engine.Run(91f);
+            Assert.True(Info(1).IsUnlock);
+            Info(3).StartResearch();
+            Assert.Equal(ResearchState.Researching, Info(3).state);
+            Assert.Equal(800, CurrencyMgr.Instance.GetCoin());
+        }
     }
 }
