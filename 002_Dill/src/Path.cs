@@ -26,4 +26,8 @@ public static class Path
 
 	public const string InterADWindow = "UI/InterADWindow";
 	public const string ChestWindow = "UI/ChestWindow";
+	/// <summary>
+	/// No research window class is in the build: the research card view is the window.
+	/// </summary>
+	public const string ResearchWindow = "UI/ResearchInfoView";
 }

@@ -9,4 +9,12 @@ public class ResourceManager : Singleton<ResourceManager>
 	{
 		return Resources.Load<Sprite>(name);
 	}
+
+	/// <summary>
+	/// The sprite at Resources/&lt;path&gt;.
+	/// </summary>
+	public Sprite LoadSprite(string path)
+	{
+		return Resources.Load<Sprite>(path);
+	}
 }

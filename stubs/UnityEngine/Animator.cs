@@ -1,4 +1,4 @@
-// Stand-in for Unity's Animator: keeps the last trigger set; no animation plays.
+// Stand-in for Unity's Animator: it keeps whether it is on, its speed and the last trigger set; no animation plays.
 namespace UnityEngine
 {
     public class Animator : Behaviour
@@ -9,5 +9,7 @@ namespace UnityEngine
         {
             lastTrigger = name;
         }
+
+        public float speed = 1f;
     }
 }
