@@ -27,6 +27,8 @@ public partial class MissionMgr : Singleton<MissionMgr>
 	/// </summary>
 	public void Init()
 	{
+		// Missions start in the world the game is in.
+		this.curWorldID = MachineMgr.curWorldID;
 		this.InitList();
 		this.InitCurMission();
 		this.InitMsg();
@@ -124,6 +126,8 @@ public partial class MissionMgr : Singleton<MissionMgr>
 
 	private void InitMsg()
 	{
+		// A second Init (a restart) listens once, not twice.
+		this.ClearMsg();
 		MgrAction.GetInstance().AddMsgListener(19007, new HandlerMessage(this.MissionValueAdd));
 		MgrAction.GetInstance().AddMsgListener(19003, new HandlerMessage(this.MgrCardAssignChange));
 		MgrAction.GetInstance().AddMsgListener(19010, new HandlerMessage(this.WorldChange));
