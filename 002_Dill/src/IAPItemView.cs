@@ -26,25 +26,20 @@ public class IAPItemView
     
     private void OnBuyClick()
     {
-        IAPController.Instance.OnBuy(iapRewardType, Callback);
+        IAPManager.Instance.OnBuy(iapData.id, Callback);
     }
     
     /// <summary>
-    /// Failed purchases end here silently. Only success logs, plays the pop sound and broadcasts
-    /// System_IAP_Success carrying the reward type.
+    /// Failed purchases end here silently. Only success logs and broadcasts PurchaseSuccess
+    /// carrying the reward type.
     /// </summary>
     private void Callback(bool success)
     {
         if (success == false)
             return;
         
-        TDLogManager.Instance.AdsLog("buy");
-        AudioManager.Instance.PlayAudio(AudioType.POP);
+        FirebaseMgr.Instance.LogEvent("ads", "type", "buy");
         
-        var args = MessageEventArgs.Get<MessageEventArgs>();
-        args.MessageID = MessageEventDefine.System_IAP_Success;
-        args.Value = iapRewardType;
-        
-        AppFacade.Dispatch(this, args);
+        Send.SendMsg(SendType.PurchaseSuccess, iapRewardType);
     }
 }

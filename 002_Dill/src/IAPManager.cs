@@ -3,8 +3,6 @@ using UnityEngine.Purchasing;
 using Firebase.Analytics;
 using System.Collections.Generic;
 using System.Linq;
-using UnityEngine.Purchasing.Security;
-using NPCManager.VFX;
 using Newtonsoft.Json;
 
 public class IAPManager : Singleton<IAPManager>, IStoreListener
@@ -35,6 +33,8 @@ public class IAPManager : Singleton<IAPManager>, IStoreListener
         module = StandardPurchasingModule.Instance();
         module.useFakeStoreUIMode = environment == "true" ? FakeStoreUIMode.Default : FakeStoreUIMode.StandardUser;
         builder = ConfigurationBuilder.Instance(module);
+        foreach (IAPData data in IAPList)
+            builder.AddProduct(data.id, data.productType);
         UnityPurchasing.Initialize(this, builder);
     }
 
@@ -52,11 +52,12 @@ public class IAPManager : Singleton<IAPManager>, IStoreListener
 
     private void AddIAPData()
     {
+        IAPList = JsonConvert.DeserializeObject<List<IAPData>>(Resources.Load<TextAsset>("Config/IAPData").text);
     }
 
     public void OnInitialized(IStoreController controller, IExtensionProvider extensions)
     {
-        DebugCore.LogColor("IAP INIT SUCCESS", "green");
+        Debug.Log("IAP INIT SUCCESS");
         // Store reference to externally available Store subsystems
         this.controller = controller;
         this.extensions = extensions;
@@ -78,13 +79,14 @@ public class IAPManager : Singleton<IAPManager>, IStoreListener
     public void OnInitializeFailed(InitializationFailureReason error)
     {
         // Purchasing set-up has not succeeded. Check error for reason. Consider sharing this reason with the user.
-        DebugCore.LogColor("IAP INIT FAIL", "red");
+        Debug.Log("IAP INIT FAIL");
     }
 
     public PurchaseProcessingResult ProcessPurchase(PurchaseEventArgs e)
     {
         Debug.Log("ProcessPurchase");
         PurchaseSuccess(e);
+        Send.SendMsg(SendType.PurchaseSuccess, e.purchasedProduct.definition.id);
         return PurchaseProcessingResult.Complete;
     }
 
@@ -104,13 +106,13 @@ public class IAPManager : Singleton<IAPManager>, IStoreListener
          );
         Analytics.LogPurchase(new PurchaseLog()
         {
-            user_id = PlayerData.instance.PlayerID,
+            user_id = FirebaseAnalytics.userId,
             platform = Application.platform.ToString(),
             iap_product_id = e.purchasedProduct.definition.id,
             is_first = "true",
             price_value = e.purchasedProduct.definition.payout.quantity.ToString(),
             price_type = e.purchasedProduct.definition.payout.subtype,
-            level = GameFlowOld.Gameplay.Instance.level.levelIndex.ToString(),
+            level = MachineMgr.curWorldID.ToString(),
             created_at = System.DateTime.Now.ToString(),
             updated_at = System.DateTime.Now.ToString(),
             reason = "',"
@@ -126,13 +128,13 @@ public class IAPManager : Singleton<IAPManager>, IStoreListener
         });
         FirebaseAnalytics.LogEvent("purchase_log", new Parameter[]
          {
-            new Parameter("user_id", PlayerData.instance.PlayerID),
+            new Parameter("user_id", FirebaseAnalytics.userId),
             new Parameter("platform", Application.platform.ToString()),
             new Parameter("iap_product_id", e.purchasedProduct.definition.id),
             new Parameter("is_first", "true"),
             new Parameter("price_value", e.purchasedProduct.definition.payout.quantity.ToString()),
             new Parameter("price_type", e.purchasedProduct.definition.payout.subtype),
-            new Parameter("level", GameFlowOld.Gameplay.Instance.level.levelIndex.ToString()),
+            new Parameter("level", MachineMgr.curWorldID.ToString()),
             new Parameter("created_at", System.DateTime.Now.ToString()),
             new Parameter("updated_at", System.DateTime.Now.ToString()),
             new Parameter("reason", "', "
@@ -159,6 +161,7 @@ public class IAPManager : Singleton<IAPManager>, IStoreListener
         }));
         string productId = item.definition.id;
         IAPData data = GetIAPData(productId);
+        Send.SendMsg(SendType.PurchaseFail, productId);
     }
 
     public bool IsInitialized()
@@ -170,7 +173,7 @@ public class IAPManager : Singleton<IAPManager>, IStoreListener
     public IAPData GetIAPData(string productId)
     {
         if (IAPList == null) return null;
-        return IAPList.FirstOrDefault(x => x.IAPId == productId);
+        return IAPList.FirstOrDefault(x => x.id == productId);
     }
 
     /// <summary>
@@ -180,7 +183,23 @@ public class IAPManager : Singleton<IAPManager>, IStoreListener
     public void Purchase(string productId)
     {
         Debug.Log("Purchase productId: " + productId);
+        // A store that never initialised answers as a failed purchase.
+        if (!IsInitialized())
+        {
+            Send.SendMsg(SendType.PurchaseFail, productId);
+            return;
+        }
         controller.InitiatePurchase(productId, "");
+    }
+
+    /// <summary>
+    /// Buys the product while the wait window shows; the window hands the store's answer to callback.
+    /// </summary>
+    public void OnBuy(string productId, System.Action<bool> callback)
+    {
+        UIManager.Instance.Open(Path.IAPWaitWindow, LayerEnum.WindowLayer);
+        IAPWaitWindow.Instance.ShowWindow(callback);
+        Purchase(productId);
     }
 
     /// <summary>

@@ -49,6 +49,7 @@ public class Launch : SingletonMonoBehavior<Launch>
 		AutoAreaMgr.Instance.Init();
 		MissionMgr.Instance.Init();
 		NoAdsMgr.Instance.Init();
+		IAPManager.Instance.Init();
 		DoubleRVMgr.Instance.Init();
 		ADUpMgr.Instance.Init();
 		LuaManager.Init();

@@ -14,16 +14,61 @@ public class NoAdPlusWindow : BaseWindowWrapper<NoAdPlusWindow>
     private float curCheckTime; // 0x4C
     private float checkTime; // 0x50
     // Methods
-    protected override void InitCtrl() { }
-    protected override void OnPreOpen() { }
+    protected override void InitCtrl()
+    {
+        btnClose = transform.Find("BtnClose").GetComponent<UnityEngine.UI.Button>();
+        btnBuy = transform.Find("BtnBuy").GetComponent<UnityEngine.UI.Button>();
+        txtCost = transform.Find("BtnBuy/TxtCost").GetComponent<UnityEngine.UI.Text>();
+        activatedTr = transform.Find("Activated");
+        limitTime = transform.Find("LimitTime");
+        txtLimitTime = transform.Find("LimitTime/TxtLimitTime").GetComponent<UnityEngine.UI.Text>();
+        checkTime = 1f;
+        btnClose.onClick.AddListener(OnCloseClick);
+        btnBuy.onClick.AddListener(OnBuyClick);
+    }
+    protected override void OnPreOpen()
+    {
+        iapData = IAPManager.Instance.IAPList.Find(x => x.rewardType == IAPRewardType.NoAdsPlus);
+        txtCost.text = "$" + iapData.price;
+        RefreshBtn();
+    }
     protected override void OnOpen() { }
-    protected override void OnClose() { }
+    protected override void OnClose() { closeCount++; }
     protected override void InitMsg() { }
     protected override void ClearMsg() { }
-    private void OnCloseClick() { }
-    private void OnBuyClick() { }
-    private void CallBack(bool success) { }
-    private void Update() { }
-    private void RefreshBtn() { }
-    private void RefreshLimitTime() { }
+    private void OnCloseClick() { CloseWindow(); }
+    private void OnBuyClick() { IAPManager.Instance.OnBuy(iapData.id, CallBack); }
+    /// <summary>
+    /// Plus is granted only for a purchase that went through.
+    /// </summary>
+    private void CallBack(bool success)
+    {
+        if (!success)
+            return;
+        NoAdsMgr.Instance.IsPlus = true;
+        Send.SendMsg(SendType.RemoveAD);
+        RefreshBtn();
+    }
+    private void Update()
+    {
+        curCheckTime += UnityEngine.Time.deltaTime;
+        if (curCheckTime >= checkTime)
+        {
+            curCheckTime = 0f;
+            RefreshLimitTime();
+        }
+    }
+    private void RefreshBtn()
+    {
+        removeADType = NoAdsMgr.Instance.IsPlus ? RemoveADType.Plus : NoAdsMgr.Instance.CanUse() ? RemoveADType.Limit : RemoveADType.None;
+        activatedTr.gameObject.SetActive(removeADType == RemoveADType.Plus);
+        btnBuy.gameObject.SetActive(removeADType != RemoveADType.Plus);
+        RefreshLimitTime();
+    }
+    private void RefreshLimitTime()
+    {
+        limitTime.gameObject.SetActive(removeADType == RemoveADType.Limit);
+        if (removeADType == RemoveADType.Limit)
+            txtLimitTime.text = System.TimeSpan.FromTicks(System.Math.Max(0L, NoAdsMgr.Instance.GetLimitTime())).ToString(@"d\.hh\:mm\:ss");
+    }
 }

@@ -25,4 +25,9 @@ public static class Path
 	public const string DoubleRVWindow = "UI/DoubleRVWindow";
 
 	public const string InterADWindow = "UI/InterADWindow";
+
+	public const string ShopWindow = "UI/ShopWindow";
+	public const string NoAdWindow = "UI/NoAdWindow";
+	public const string NoAdPlusWindow = "UI/NoAdPlusWindow";
+	public const string IAPWaitWindow = "UI/IAPWaitWindow";
 }

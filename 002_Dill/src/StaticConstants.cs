@@ -4,4 +4,9 @@
 public static class StaticConstants
 {
 	public const string money = "$";
+
+	/// <summary>
+	/// Opens the colour of a diamond amount; the amount's text closes it.
+	/// </summary>
+	public const string diamondColor = "<color=#4FC3F7>";
 }

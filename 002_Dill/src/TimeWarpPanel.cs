@@ -1,14 +1,22 @@
 using System.Collections.Generic;
-using Assets.Scripts.Data;
-using DG.Tweening;
+using Newtonsoft.Json;
 using UnityEngine;
 using UnityEngine.UI;
 
 public class TimeWarpPanel : ShopGroupPanel
 {
+	/// <summary>
+	/// One row a time warp of Resources/Config/TimeWarp.
+	/// </summary>
 	public override void Init()
 	{
+		List<ShopItemInfo> infos = JsonConvert.DeserializeObject<List<ShopItemInfo>>(Resources.Load<TextAsset>("Config/TimeWarp").text);
+		viewList = new List<GroupItemView>();
+		foreach (ShopItemInfo info in infos)
+			viewList.Add(new TimeWarpView());
 		base.Init();
+		for (int i = 0; i < infos.Count; i++)
+			viewList[i].SetData(infos[i]);
 		RefreshList();
 	}
 
@@ -36,8 +44,8 @@ public class TimeWarpView : GroupItemView
 		// must hold only an opening tag.
 		txtCost.text = StaticConstants.diamondColor + info.cost.ToString() + "</color>";
 		// The button is enabled only while the player can afford the cost; the float cost is
-		// truncated to int here and in ReduceDiamond.
-		button.interactable = DataManager.Get<JewelryDataMgr>().CheckDiamond((int)info.cost);
+		// truncated to int here and where the diamonds are taken.
+		button.interactable = CurrencyMgr.Instance.Diamond >= (int)info.cost;
 	}
 
 	public override void OnClick()
@@ -47,28 +55,18 @@ public class TimeWarpView : GroupItemView
 
 	private void GetAward()
 	{
-		List<ItemAward> awards = new List<ItemAward>
-		{
-			new ItemAward
-			{
-				ItemType = EJewelryType.CoinBonus,
-				value = info.time * DataManager.Get<StaticDataMgr>().staticData.profitAccelerateNum
-			}
-		};
-		CoreUtils.uiManager.ShowUI(UIConst.AwardOpenPanel, false, awards, 3f, 3);
-		DataManager.Get<JewelryDataMgr>().CoinBonus(awards[0].value);
+		// info.time seconds of the current income, at once.
+		double value = info.time * MachineMgr.Instance.GetSecondIncome();
+		CurrencyMgr.Instance.AddCoin(value);
 		// The analytics call is wrapped so a logging failure cannot stop the diamond deduction
 		// below.
 		try
 		{
-			FireBaseManager.Instance.LogEvt("Shop", string.Format("锁钻{0};{1}", DataManager.Get<JewelryDataMgr>().jewelryInfo.GetDiamond(), DataManager.Get<StaticDataMgr>().staticData.fastSkill));
+			FirebaseMgr.Instance.LogEvent("Shop", "item", string.Format("锁钻{0};{1}", CurrencyMgr.Instance.Diamond, info.time));
 		}
 		catch
 		{
 		}
-		DataManager.Get<JewelryDataMgr>().ReduceDiamond((int)info.cost, Reason.PurchaseSpeedUp);
-		// Schedules the airplane mission 180 seconds before the skipped time runs out; if time is
-		// below 180 the delay is negative.
-		DOVirtual.DelayedCall(info.time - 180f, MissionKit.ExcAirplaneMission);
+		CurrencyMgr.Instance.AddDiamond(-(int)info.cost);
 	}
 }

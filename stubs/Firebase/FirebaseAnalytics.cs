@@ -17,6 +17,14 @@ namespace Firebase.Analytics
 
     public static class FirebaseAnalytics
     {
+        public const string EventEcommercePurchase = "purchase";
+        public const string ParameterTransactionID = "transaction_id";
+        public const string ParameterValue = "value";
+        public const string ParameterCurrency = "currency";
+        public const string ParameterItemID = "item_id";
+        public const string ParameterPrice = "price";
+        public const string ParameterQuantity = "quantity";
+
         public static readonly List<string> events = new List<string>();
         public static readonly Dictionary<string, string> userProperties = new Dictionary<string, string>();
         public static string userId;

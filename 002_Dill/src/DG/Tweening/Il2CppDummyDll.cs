@@ -176,6 +176,7 @@ public class IAPData
 	public IAPRewardType rewardType;
 	public int rewardNum;
 	public string iconStr;
+	public string price;
 }
 
 public enum IAPRewardType

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -10,11 +11,27 @@ namespace Dill.PlayingUI
     {
         private Text txtTicketCount;
 
+        /// <summary>
+        /// One row a ticket pack.
+        /// </summary>
         public override void Init()
-        { }
+        {
+            txtTicketCount = transform.Find("TxtTicketCount").GetComponent<Text>();
+            viewList = new List<GroupItemView>();
+            foreach (IAPData data in IAPManager.Instance.IAPList.FindAll(x => x.rewardType == IAPRewardType.AdTicket))
+            {
+                AdTicketView view = new AdTicketView();
+                view.SetIAPData(data);
+                viewList.Add(view);
+            }
+            base.Init();
+        }
 
         public override void RefreshList()
-        { }
+        {
+            base.RefreshList();
+            RefreshCount();
+        }
 
         /// <summary>
         /// Public so that only the count can be refreshed without rebuilding the list.

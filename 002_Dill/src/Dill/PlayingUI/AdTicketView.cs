@@ -9,16 +9,26 @@ namespace Dill.PlayingUI
     {
         private IAPData iapData;
         public override void Init(GameObject _go)
-        { }
+        {
+            base.Init(_go);
+        }
 
         public void SetIAPData(IAPData _iapData)
-        { }
+        {
+            iapData = _iapData;
+        }
 
         public override void Refresh()
-        { }
+        {
+            txtTitle.text = iapData.desc;
+            txtMul.text = "x" + iapData.rewardNum;
+            txtCost.text = "$" + iapData.price;
+        }
 
         public override void OnClick()
-        { }
+        {
+            IAPManager.Instance.OnBuy(iapData.id, Callback);
+        }
 
         /// <summary>
         /// Callback receives only a success flag, with no failure reason.
