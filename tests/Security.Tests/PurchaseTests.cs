@@ -46,7 +46,7 @@ namespace Security.Tests
         }
 
         [Fact]
-        public void Buying_no_ads_grants_nothing_unpaid_and_its_days_once_paid()
+        public void Buying_no_ads_grants_nothing_unpaid_and_its_days_or_plus_once_paid()
         {
             string save = Game.Boot();
             Open(Path.NoAdWindow);
@@ -67,9 +67,21 @@ namespace Security.Tests
             Engine.Run(GlobalData.GameBase.interADTime + 1);
             Assert.Null(GameObject.Find(Root + "InterADWindow"));
 
+            Open(Path.NoAdPlusWindow);
+            Assert.NotNull(GameObject.Find(Root + "NoAdPlusWindow/LimitTime"));
+            Click("NoAdPlusWindow/BtnBuy");
+            Engine.Run(2.5f);
+            Assert.False(NoAdsMgr.Instance.IsPlus);
+            PayNext();
+            Click("NoAdPlusWindow/BtnBuy");
+            Engine.Run(2.5f);
+            Assert.NotNull(GameObject.Find(Root + "NoAdPlusWindow/Activated"));
+            Assert.Null(GameObject.Find(Root + "NoAdPlusWindow/BtnBuy"));
+
             Engine.Quit();
             Game.Boot(save);
             Assert.True(NoAdsMgr.Instance.CanUse());
+            Assert.True(NoAdsMgr.Instance.IsPlus);
         }
 
         [Fact]
@@ -99,10 +111,14 @@ namespace Security.Tests
             Click(ShopRow("AdTicketPanel", 0));
             Engine.Run(3);
             Assert.Equal(5, NoAdsMgr.Instance.ADTicketCount);
+            PayNext();
+            Click(ShopRow("IAPPanel", 2));
+            Engine.Run(3);
             Engine.Quit();
             Game.Boot(save);
             Assert.Equal(diamonds + 100, CurrencyMgr.Instance.Diamond);
             Assert.Equal(5, NoAdsMgr.Instance.ADTicketCount);
+            Assert.Equal(1, PlayerPrefs.GetInt(IAPRewardType.OfflineManager.ToString(), 0));
         }
 
         [Fact]
