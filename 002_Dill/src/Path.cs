@@ -30,4 +30,9 @@ public static class Path
 	/// No research window class is in the build: the research card view is the window.
 	/// </summary>
 	public const string ResearchWindow = "UI/ResearchInfoView";
+
+	public const string ShopWindow = "UI/ShopWindow";
+	public const string NoAdWindow = "UI/NoAdWindow";
+	public const string NoAdPlusWindow = "UI/NoAdPlusWindow";
+	public const string IAPWaitWindow = "UI/IAPWaitWindow";
 }
