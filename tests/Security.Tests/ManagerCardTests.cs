@@ -9,17 +9,14 @@ namespace Security.Tests
 {
     public class ManagerCardTests
     {
-        private const string Shop = "UIRoot/WindowLayer/ChestPanel/ItemParent/";
+        private const string Shop = "UIRoot/WindowLayer/ShopWindow/ChestPanel/ItemParent/";
         private const string Window = "UIRoot/WindowLayer/ChestWindow";
         private const string Machine = "UIRoot/WindowLayer/MachineUpgradeWindow/";
 
-        /// <summary>The chest section as the shop will show it: made under the window layer, then Init and RefreshList.</summary>
+        /// <summary>The shop window, whose chest section lists the chests.</summary>
         private static void OpenShop()
         {
-            GameObject go = UnityEngine.Object.Instantiate(Resources.Load<GameObject>("UI/ChestPanel"), GameObject.Find("UIRoot/WindowLayer").transform);
-            go.name = "ChestPanel";
-            go.GetComponent<ChestPanel>().Init();
-            go.GetComponent<ChestPanel>().RefreshList();
+            UIManager.Instance.Open(Path.ShopWindow, LayerEnum.WindowLayer);
             Engine.Step();
         }
 
