@@ -19,6 +19,11 @@ public class ArrowProxy : MonoBehaviour
     this.rotArrow = this.mrArrow.gameObject.GetComponent<RotateProxy>();
   }
 
+  public void HideArrow()
+  {
+    this.ShowArrow(false);
+  }
+
   public void ShowArrow(bool show)
   {
     this.mrArrow.gameObject.SetActive(show);

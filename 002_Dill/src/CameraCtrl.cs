@@ -20,6 +20,7 @@ public class CameraCtrl : SingletonMonoBehavior<CameraCtrl>
     private const float CAMERA_ORTHSIZE_SPEED = 0.5f;
     private const float CAMERA_CHANGE_TIME = 0.25f;
     public bool inDrag;
+    public bool m_updateCamera;
     private Vector3 cameraDir;
     private Tweener tweener;
     private Transform targetTr;
@@ -36,6 +37,13 @@ public class CameraCtrl : SingletonMonoBehavior<CameraCtrl>
         transform.rotation = Quaternion.Euler(39f, 180f, 0f);
         smoothTime = 0.4f;
         lastPos = Vector3.zero;
+        // A drag of 100 pixels pans 2 units.
+        moveMul = 0.02f;
+    }
+
+    private void OnDestroy()
+    {
+        Clear();
     }
 
     public void Clear()
@@ -50,19 +58,30 @@ public class CameraCtrl : SingletonMonoBehavior<CameraCtrl>
     private void InitMsg()
     {
         MsgType.CtrlDown.AddListener(OnCtrlDown);
+        MsgType.CtrlDrag.AddListener(OnCtrlDrag);
+        MsgType.CtrlUp.AddListener(OnCtrlUp);
     }
 
     private void ClearMsg()
     {
         MsgType.CtrlDown.RemoveListener(OnCtrlDown);
+        MsgType.CtrlDrag.RemoveListener(OnCtrlDrag);
+        MsgType.CtrlUp.RemoveListener(OnCtrlUp);
     }
 
     private void OnCtrlUp(object[] _objs)
     {
+        inDrag = false;
     }
 
+    /// <summary>
+    /// A finger down stops the glide and any follow, so the drag starts from where the camera is.
+    /// </summary>
     private void OnCtrlDown(object[] _objs)
     {
+        inDrag = false;
+        velocity = Vector3.zero;
+        targetTr = null;
     }
 
     /// <summary>
@@ -102,6 +121,8 @@ public class CameraCtrl : SingletonMonoBehavior<CameraCtrl>
 
     private void Update()
     {
+        ScaleViewPC();
+        ScaleViewMobile();
         if (lastPos != transform.position)
         {
             // Runs only when the camera has moved. Billboards are copied to an array first so the
@@ -164,10 +185,11 @@ public class CameraCtrl : SingletonMonoBehavior<CameraCtrl>
             else
             {
                 // The velocity decays by 11% each frame before SmoothDamp, which damps overshoot
-                // after a drag.
+                // after a drag. The target is targetPos itself: adding the velocity to it feeds the
+                // velocity back and the camera runs away.
                 velocity.x += (0 - velocity.x) * 0.11f;
                 velocity.z += (0 - velocity.z) * 0.11f;
-                transform.position = Vector3.SmoothDamp(transform.position, targetPos + velocity, ref velocity, smoothTime);
+                transform.position = Vector3.SmoothDamp(transform.position, targetPos, ref velocity, smoothTime);
             }
         }
         else
@@ -177,7 +199,7 @@ public class CameraCtrl : SingletonMonoBehavior<CameraCtrl>
             targetPos.z = Mathf.Clamp(targetPos.z, LIMIT_POS_LEFT + targetOffset.x, LIMIT_POS_RIGHT + targetOffset.x);
             velocity.x += (0 - velocity.x) * 0.11f;
             velocity.z += (0 - velocity.z) * 0.11f;
-            transform.position = Vector3.SmoothDamp(transform.position, targetPos + velocity, ref velocity, smoothTime);
+            transform.position = Vector3.SmoothDamp(transform.position, targetPos, ref velocity, smoothTime);
             // Velocity under 0.05 snaps to zero so the camera comes to rest.
             if (Mathf.Abs(velocity.x) < 0.05f)
             {
@@ -294,12 +316,11 @@ public class CameraCtrl : SingletonMonoBehavior<CameraCtrl>
         float cameraAngle = 39f;
         cameraDir = new Vector3(0, Mathf.Cos(cameraAngle * Mathf.Deg2Rad), -Mathf.Sin(cameraAngle * Mathf.Deg2Rad));
         float orthSize = m_camera.orthographicSize;
-        // A scroll of 0 returns early, so num is at least 2 for any nonzero scroll within -0.5 to
-        // 0.5, and larger scrolls push the size to its limits. For example, a scroll of 0.1 gives
-        // Lerp(4.5, 2, 0.6) = 3.
+        // The scroll maps to a size: -0.5 or less gives the largest (4.5), 0.5 or more the smallest
+        // (2). For example, a scroll of 0.1 gives Lerp(4.5, 2, 0.6) = 3.
         float num = Mathf.Lerp(CAMERA_MAX_ORTHSIZE, CAMERA_MIN_ORTHSIZE, Mathf.Clamp(Input.GetAxis("Mouse ScrollWheel"),
             -1f, 1f) + 0.5f);
-        orthSize += num;
+        orthSize = num;
         orthSize = Mathf.Clamp(orthSize, CAMERA_MIN_ORTHSIZE, CAMERA_MAX_ORTHSIZE);
         num = orthSize - m_camera.orthographicSize;
         m_camera.orthographicSize = orthSize;
@@ -309,6 +330,21 @@ public class CameraCtrl : SingletonMonoBehavior<CameraCtrl>
         CameraCtrl.Instance.targetPos += offset;
     }
 
+    /// <summary>
+    /// Two fingers pinch: moving apart zooms in (a smaller size), 100 pixels for one unit.
+    /// </summary>
     private void ScaleViewMobile()
-    { }
+    {
+        if (Input.touchCount < 2)
+        {
+            return;
+        }
+
+        lastTouch1 = Input.GetTouch(0);
+        lastTouch2 = Input.GetTouch(1);
+        float lastDis = ((lastTouch1.position - lastTouch1.deltaPosition) - (lastTouch2.position - lastTouch2.deltaPosition)).magnitude;
+        float dis = (lastTouch1.position - lastTouch2.position).magnitude;
+        m_camera.orthographicSize = Mathf.Clamp(m_camera.orthographicSize - (dis - lastDis) * 0.01f,
+            CAMERA_MIN_ORTHSIZE, CAMERA_MAX_ORTHSIZE);
+    }
 }

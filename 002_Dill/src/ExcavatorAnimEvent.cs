@@ -9,6 +9,6 @@ public class ExcavatorAnimEvent : MonoBehaviour
 
     public void AnimEvent(int value)
     {
-
+        eventAction?.Invoke(value);
     }
 }

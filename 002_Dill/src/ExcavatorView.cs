@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Diagnostics.Tracing;
 using DG.Tweening;
 using UnityEngine;
-using UnityEngine.AI;
 
 public partial class ExcavatorView : MonoBehaviour
 {
@@ -46,6 +45,11 @@ public partial class ExcavatorView : MonoBehaviour
     public ParticleSystem psUnLoadSand;
     public PointData minSandData;
     public PointData maxSandData;
+    public Vector3 offset; // 卡车停靠偏移
+    public bool MoveWheelMode;
+    public ExcavatorData excavatorData;
+    public TruckView trucker;
+    public int truckModel;
     /// <summary>
     /// Starts from the shared pile and sand count in SandMgr, then sets the dump point from index
     /// before building the first path.
@@ -68,20 +72,32 @@ public partial class ExcavatorView : MonoBehaviour
         SetMovePath();
 
         psSpawn?.gameObject.SetActive(false);
+
+        // The model's animation events (digs) come through ExcavatorAnimEvent.
+        animEvent = GetComponentInChildren<ExcavatorAnimEvent>();
+        animEvent.eventAction = AnimEvent;
+        RefreshData();
     }
 
     public virtual void Recycle()
     {
         progress = 0;
         gameObject.SetActive(false);
-        // Unlike Init, this has no null check on psSpawn.
-        psSpawn.gameObject.SetActive(false);
+        psSpawn?.gameObject.SetActive(false);
         ctrlView.Recycle(this);
     }
 
+    /// <summary>
+    /// Capacity and dig speed come from the sand area's levels; a faster excavator also pours into
+    /// a truck faster (3 seconds at speed 1).
+    /// </summary>
     public virtual void RefreshData()
     {
-
+        SandInfo info = SandMgr.Instance.GetInfo(ctrlView.worldID);
+        maxSandCount = info.GetData(SandDataType.ExcavatorCapacity).GetValue();
+        accMul = info.GetData(SandDataType.ExcavatorSpeed).GetValue();
+        m_anim.speed = accMul;
+        maxUnloadTime = 3f / accMul;
     }
     /// <summary>
     /// 设置沙量
@@ -90,9 +106,9 @@ public partial class ExcavatorView : MonoBehaviour
     public void SetSand(float _progress)
     {
         imgFill.fillAmount = _progress;
-        // Sand on the bucket is hidden once the amount taken reaches GameController.repairs and
-        // shown below it.
-        if (curGetPileSand >= GameController.Instance.repairs)
+        // Sand on the bucket is hidden once the amount taken reaches the capacity and shown below
+        // it.
+        if (curGetPileSand >= maxSandCount)
         {
             trSand.gameObject.SetActive(false);
         }
@@ -104,7 +120,7 @@ public partial class ExcavatorView : MonoBehaviour
     }
     public bool IsFull()
     {
-        bool isFull = false;
+        bool isFull = curGetPileSand >= maxSandCount;
 
         return isFull;
     }
@@ -186,14 +202,14 @@ public partial class ExcavatorView : MonoBehaviour
         switch (unload_state)
         {
             case ExcavatorUnLoadState.Idle:
-                if (curGetPileSand < GameController.Instance.repairs)
+                if (curGetPileSand < maxSandCount)
                 {
                     if (!animWorking)
                     {
                         ChangeUnloadState(ExcavatorUnLoadState.Move);
                     }
                 }
-                else if (curGetPileSand >= GameController.Instance.repairs)
+                else if (curGetPileSand >= maxSandCount)
                 {
                     if (!animWorking)
                     {
@@ -203,7 +219,7 @@ public partial class ExcavatorView : MonoBehaviour
                 }
                 break;
             case ExcavatorUnLoadState.Move:
-                if (curGetPileSand < GameController.Instance.repairs)
+                if (curGetPileSand < maxSandCount)
                 {
                     // Follows the path while farther than 5 units from the pile; closer than that
                     // it eases in and heads back.
@@ -239,7 +255,7 @@ public partial class ExcavatorView : MonoBehaviour
                         SetMoveToIdle();
                     }
                 }
-                else if (curGetPileSand >= GameController.Instance.repairs)
+                else if (curGetPileSand >= maxSandCount)
                 {
                     SetMoveToIdle();
                 }
@@ -283,6 +299,16 @@ public partial class ExcavatorView : MonoBehaviour
     #endregion
     #region 折线动画算法
     Vector3 defaultPegPointPos;
+
+    /// <summary>
+    /// The point at progress 0..1 along the polyline path.
+    /// </summary>
+    private Vector3 GetPoint(float _progress, List<Vector3> path)
+    {
+        float f = Mathf.Clamp01(_progress) * (path.Count - 1);
+        int i = Mathf.Min((int)f, path.Count - 2);
+        return Vector3.Lerp(path[i], path[i + 1], f - i);
+    }
     private void SetCurDumpPos(Vector3 pos)
     {
         // The dump point depends only on index, not on pos: index 0 gives (4.8, 0, -4.1), index 1
@@ -306,6 +332,12 @@ public partial class ExcavatorView : MonoBehaviour
             case ExcavatorUnLoadState.Idle:
                 curTime = 0;
                 progress = 0f;
+                // At its place it digs until full.
+                if (!IsFull())
+                {
+                    curAnimWorking(true);
+                    m_anim.Play("Dig");
+                }
                 break;
             case ExcavatorUnLoadState.Move:
                 progress = 0f;
@@ -319,15 +351,21 @@ public partial class ExcavatorView : MonoBehaviour
                 break;
         }
     }
+    /// <summary>
+    /// A full excavator waits for a truck and pours everything into it.
+    /// </summary>
     public bool CanUnload()
     {
-        bool isCanGet = false;
+        bool isCanGet = IsFull();
         return isCanGet;
     }
 
     public int Unload()
     {
-        int outCount = 0;
+        int outCount = curGetPileSand;
+        curGetPileSand = 0;
+        curSandCount = 0;
+        PlayPsUnload();
 
         return outCount;
     }
@@ -346,7 +384,7 @@ public partial class ExcavatorView : MonoBehaviour
 
     public virtual void SetUnloadProgress(float _progress)
     {
-
+        imgFill.fillAmount = _progress;
     }
 
     public SandPileView GetCurPile()
@@ -366,8 +404,7 @@ public partial class ExcavatorView : MonoBehaviour
         defaultPos.z += 1.5f;
         lastPoses = new Vector3[2] { transform.position, defaultPos };
         pathList = new List<Vector3>(lastPoses);
-        // The state becomes Move, not MoveToIdle, so Update's Move branch drives this path.
-        ChangeUnloadState(ExcavatorUnLoadState.Move);
+        ChangeUnloadState(ExcavatorUnLoadState.MoveToIdle);
     }
     #endregion
     #region  加速
@@ -396,9 +433,15 @@ public partial class ExcavatorView : MonoBehaviour
 
     #region 动画
     private ParticleSystem psSpawn;
+    /// <summary>
+    /// A dig keyframe of the model's animation: one bucket of sand, until full.
+    /// </summary>
     private void AnimEvent(int value)
     {
-
+        curGetPileSand = Mathf.Min(curGetPileSand + value, (int)maxSandCount);
+        SetUnloadProgress(curGetPileSand / maxSandCount);
+        if (IsFull())
+            curAnimWorking(false);
     }
     private void OnMouseDown()
     {

@@ -8,5 +8,17 @@ public partial class GameStateMgr
 	private void SwitchSceneState(GameState state)
 	{
 		Debug.Log("GameState: " + preState + " -> " + state);
+		if (state == GameState.Main)
+		{
+			// The Main scene's world starts: controllers, models, then the battle.
+			CameraCtrl.Instance.Init();
+			WorldCtrl.Instance.Init();
+			TruckCtrl.Instance.Init();
+			WorldCtrl.Instance.SpawnModel();
+			TruckCtrl.Instance.SpawnModel();
+			OperationCenter.Instance.waterShipCtrl.Init();
+			WorldCtrl.Instance.StartBattle();
+			TruckCtrl.Instance.StartBattle();
+		}
 	}
 }

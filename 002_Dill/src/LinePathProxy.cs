@@ -1,4 +1,5 @@
 using UnityEngine;
+using static RoundUtil;
 
 public partial class LinePathProxy : MonoBehaviour
 {

@@ -2,6 +2,12 @@ using System.Collections.Generic;
 
 public class OfficeInfo : BaseAreaInfo
 {
+	/// <summary>
+	/// The office look the truck layout shows: its type and the fill colour of its radial bars.
+	/// </summary>
+	public int type;
+	public UnityEngine.Color fillcolor = UnityEngine.Color.white;
+
 	public override string GetSaveKey(string key)
 	{
 		return string.Format(key, worldID + "_Office");

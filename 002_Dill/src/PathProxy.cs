@@ -1,5 +1,6 @@
 using Dreamteck.Splines;
 using UnityEngine;
+using static RoundUtil;
 
 public partial class PathProxy : MonoBehaviour
 {
@@ -9,16 +10,37 @@ public partial class PathProxy : MonoBehaviour
     public float totalLength;
     
     public PointData curPoint;
+
+    public float Length
+    {
+        get { return totalLength; }
+    }
+
+    /// <summary>
+    /// The distance along the path of the last point sampled.
+    /// </summary>
+    public float splineProgress;
+
+    public PointData startPos
+    {
+        get { return GetPoint(0); }
+    }
+
+    public PointData endPos
+    {
+        get { return GetPoint(1); }
+    }
     
     /// <summary>
     /// GetPoint's middle branch aims Dir from curPoint.Pos, so Init must run before other GetPoint
-    /// calls.
+    /// calls; Init itself starts from the path's first point.
     /// </summary>
     public void Init()
     {
         totalLength = m_spline.CalculateLength();
         totalLength = RoundUp(totalLength, 1);
         
+        curPoint = GetPoint(0);
         curPoint = GetPoint(0.005f);
     }
     
@@ -57,7 +79,7 @@ public partial class PathProxy : MonoBehaviour
         }
 
         point.Distance = totalLength * progress;
-
+        splineProgress = point.Distance;
 
         return point;
     }

@@ -1,10 +1,19 @@
 using System.Collections;
 using UnityEngine;
 
-public partial class PropellerView
+public partial class PropellerView : MonoBehaviour
 {
     private Transform baseModel = null;
     private Transform runModel = null;
+
+    /// <summary>
+    /// The two models are the children "Base" (at rest) and "Run" (blurred).
+    /// </summary>
+    public void Init()
+    {
+        baseModel = transform.Find("Base");
+        runModel = transform.Find("Run");
+    }
     
     private bool run;
     private Coroutine coDelay;

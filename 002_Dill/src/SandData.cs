@@ -11,6 +11,14 @@ public class SandData:BaseDataInfo
 	public RefSand refSand;
 	public RefSandLvCost refSandLvCost;
 
+	/// <summary>
+	/// The level under the world views' name.
+	/// </summary>
+	public int level
+	{
+		get { return Lv; }
+	}
+
 	public override void Init (int _worldID, string _key, int defaultLv)
 	{
 		base.Init(_worldID, _key, defaultLv);

@@ -14,6 +14,7 @@ public partial class SandLayerView
     public float digProgress;
     private Tweener tweener;
     private float offsetX;
+    private const string shader_UnderLine_AlphaModify = "_UnderLine_AlphaModify";
     
     public void Recycle()
     {
@@ -52,6 +53,16 @@ public partial class SandLayerView
         });
     }
     
+    /// <summary>
+    /// Shrinks the layer's width to what digging has left of it; true once it is dug away.
+    /// </summary>
+    public bool ScaleAnim(float _progress)
+    {
+        digProgress = _progress;
+        tweener = sandTr.DOScaleX(Mathf.Max(0, 1 - _progress), 0.2f);
+        return _progress >= 1;
+    }
+
     /// <summary>
     /// 计算土层宽度
     /// </summary>

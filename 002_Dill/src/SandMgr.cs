@@ -16,6 +16,19 @@ public class SandMgr : Singleton<SandMgr>
     public bool excavatorSpeedUp;
 
     /// <summary>
+    /// The excavators' names for this manager and its pile state: the pile to dig, the sand
+    /// count last written back, the piles already claimed.
+    /// </summary>
+    public static SandMgr Ins
+    {
+        get { return Instance; }
+    }
+
+    public SandPileView mSandPileView;
+    public float curSandCount;
+    public List<SandPileView> copySandPileLst = new List<SandPileView>();
+
+    /// <summary>
     /// One SandInfo per world of RefWorld; a second Init starts again from the saved levels.
     /// </summary>
     public void Init()
@@ -36,6 +49,7 @@ public class SandMgr : Singleton<SandMgr>
         ClearMsg();
         infoDic = new Dictionary<int, SandInfo>();
         excavatorSpeedUp = false;
+        copySandPileLst = new List<SandPileView>();
     }
 
     private void InitMsg()

@@ -12,10 +12,15 @@ public class TruckCtrl : SingletonMonoBehavior<TruckCtrl>
 
     public void Init()
     {
+        InitMsg();
     }
 
+    /// <summary>
+    /// Lays out this world's trucks (the view builds them from the truck prefab).
+    /// </summary>
     public void SpawnModel()
     {
+        ctrlView.Init();
     }
 
     /// <summary>
@@ -59,6 +64,7 @@ public class TruckCtrl : SingletonMonoBehavior<TruckCtrl>
         MsgCenter.AddMsg(MsgConst.UpgradeOfficeEffect, OfficeUpgradeEffect);
         MsgCenter.AddMsg(MsgConst.ResearchUnlock, ResearchUnlock);
         MsgCenter.AddMsg(MsgConst.TotalSpeedUp, TotalSpeedUp);
+        MsgCenter.AddMsg(MsgConst.SandUpgrade, OfficeUpgrade);
     }
 
     private void ClearMsg()
@@ -70,6 +76,7 @@ public class TruckCtrl : SingletonMonoBehavior<TruckCtrl>
         MsgCenter.RemoveMsg(MsgConst.UpgradeOfficeEffect, OfficeUpgradeEffect);
         MsgCenter.RemoveMsg(MsgConst.ResearchUnlock, ResearchUnlock);
         MsgCenter.RemoveMsg(MsgConst.TotalSpeedUp, TotalSpeedUp);
+        MsgCenter.RemoveMsg(MsgConst.SandUpgrade, OfficeUpgrade);
     }
 
     private void OfficeUpgrade(params object[] objs)
@@ -88,15 +95,16 @@ public class TruckCtrl : SingletonMonoBehavior<TruckCtrl>
     }
 
     /// <summary>
-    /// Reads the old value at objs[1] and the new one at objs[2]. The truck layout is rebuilt only
+    /// Reads the old value at objs[1] and the new one at objs[2] (doubles, after the currency type
+    /// at objs[0]). The truck layout is rebuilt only
     /// when gold crosses between below 1 and at least 1, e.g. 0→5 or 5→0, and not for 5→8.
     /// </summary>
     private void GoldChange(params object[] objs)
     {
         if (null != ctrlView)
         {
-            long old = (long)objs[1];
-            long _new = (long)objs[2];
+            double old = (double)objs[1];
+            double _new = (double)objs[2];
             if (old < 1)
             {
                 if (_new > 0)
@@ -138,6 +146,10 @@ public class TruckCtrl : SingletonMonoBehavior<TruckCtrl>
 
     void Update()
     {
+        if (ctrlView != null)
+        {
+            ctrlView.m_Update();
+        }
     }
 
     /// <summary>

@@ -6,13 +6,38 @@ using System.Linq;
 
 /// <summary>
 /// 卡车表现
+/// 货车生成地点
 /// </summary>
-public partial class TruckCtrlView : MonoBehaviour
+public partial class TruckCtrlView : MonoBehaviour, IComponent
 {
+    /// <summary>
+    /// Set in Init, so the last controller to run Init becomes Instance.
+    /// </summary>
+    public static TruckCtrlView Instance;
+    // Each controller (trucks, water ships) has its own spawn point.
+    public GameObject spawnPos;
+    public GameObject truckMode1, truckMode2, truckMode3; // 货车预制体
+    public string truckPath = "View/Maps/TruckView"; // 货车预制体路径
+    public Transform trSP1, trSP2, trSP3;
+    protected ContainerView containerView; //管理者
+    // The truck list of the spawn part is the view list.
+    public List<TruckView> truckList { get { return viewList; } set { viewList = value; } } // 货车列表
+    public TruckGroup truckData; // 货车数据
+    // The excavators the trucks load at.
+    public SandCtrlView sandCtrl;
+    protected Vector3[] fp;
+    protected List<PointData> sandParticlePath, loopPath;
+    protected List<PointData> fxParticlePoint = new List<PointData>();
+    protected PointData startPoint, currData, lastData;
+    protected Transform loopParent, fxParent;
+    public OfficeInfo info0, info50, info100, info150, info200, info250, info300;
+    private Opening opening = new Opening();
+
     public int worldID;
-    public List<TruckView> viewList;
+    // Empty until Init, so a view unloaded before its Init recycles nothing.
+    public List<TruckView> viewList = new List<TruckView>();
     public Dictionary<TruckPathType, PathProxy> pathDic;
-    private List<TruckView> waitList;
+    private List<TruckView> waitList = new List<TruckView>();
     private float curCheckTime;
     private float checkTime = 1f;
     private HelicopterProxy helicopter;
@@ -27,10 +52,26 @@ public partial class TruckCtrlView : MonoBehaviour
     /// </summary>
     public virtual void Init()
     {
+        Instance = this;
+        spawnPos = transform.Find("SpawnPos").gameObject;
+        spawnPos.SetActive(false);
+
+        // The container is expected three levels above this object.
+        containerView = transform.parent.parent.parent.gameObject.GetComponent<ContainerView>();
+        if (truckMode1 == null)
+            truckMode1 = Resources.Load<GameObject>(truckPath);
+
         viewList = new List<TruckView>();
         pathDic = new Dictionary<TruckPathType, PathProxy>();
+        // Each path child is named after its TruckPathType.
+        foreach (PathProxy path in GetComponentsInChildren<PathProxy>(true))
+        {
+            path.Init();
+            pathDic[(TruckPathType)System.Enum.Parse(typeof(TruckPathType), path.name)] = path;
+        }
         waitList = new List<TruckView>();
         helicopter = GetComponentInChildren<HelicopterProxy>();
+        helicopter.Init();
         m_arrow = GetComponentInChildren<ArrowProxy>();
         var dicType = TrackAnchorMgr.INS.OfficeConfigMgr.GetModel(ModelMgr.Instance.GetOfficeData(worldID).Lv)
             .TypeID;
@@ -38,13 +79,18 @@ public partial class TruckCtrlView : MonoBehaviour
         // Office type 50 or above shows the helicopter.
         ShowHelicopter(dicType >= 50);
 
-        RefreshTruck();
+        RefreshTruck(true);
 
         MsgCenter.SendMsg(MsgConst.LayoutRebuildOfficeTabel, 0);
+
+        EventCenter.AddListener(GameEvent.WorldChange.ToString(), WorldChange);
     }
 
-    public void Recycle()
+    public virtual void Recycle()
     {
+        EventCenter.RemoveListener(GameEvent.WorldChange.ToString(), WorldChange);
+        UIManager.Instance.ShowUI(UIType.SceneMask, false);
+
         foreach (var truckView in viewList)
         {
             truckView.Recycle();
@@ -52,16 +98,13 @@ public partial class TruckCtrlView : MonoBehaviour
 
         viewList.Clear();
         waitList.Clear();
-        helicopter.HideArrowText();
-        if (null != TruckStation.Instance)
-        {
-            TruckStation.Instance.RemoveTruckCtrl(this);
-        }
+        helicopter?.HideArrowText();
     }
 
     public void StartBattle()
     {
         curCheckTime = checkTime;
+        opening.SetCompleted();
         if (null != m_arrow)
         {
             m_arrow.HideArrow();
@@ -75,6 +118,118 @@ public partial class TruckCtrlView : MonoBehaviour
     /// </summary>
     public virtual void RefreshTruck(bool init = false)
     {
+        if (truckList == null)
+        {
+            truckList = new List<TruckView>();
+            return;
+        }
+
+        OperationCenter.Instance.truckCount = truckList.Count;
+        int reserveID = 0;
+        // The loop runs over truckModel but indexes truckList, so truckList must hold at least as
+        // many entries.
+        int truckDataLength = truckData.truckModel.Length;
+
+        // World state 1 selects the second start-position list.
+        if (GlobalData.Character.curWorldState == 1)
+            reserveID = 1;
+
+        for (int i = 0; i < truckDataLength; i++)
+        {
+            TruckView tempTruckView = truckList[i];
+            int tMode = truckData.truckModel[i] - 1;
+
+            // 卡车的模型创建位置坐标大小等赋值
+            tempTruckView.transform.root.localPosition = GameSpawnData.hideVec;
+            tempTruckView.gameObject.SetActive((bool)init);
+
+            // Three trucks share each start position through integer division. Indices 0 to 2 use
+            // entry 0, and 3 to 5 use entry 1.
+            tempTruckView.transform.localPosition = GlobalData.GameBase.loopPathList[reserveID][i / 3].position;
+
+            // Model ids are 1-based, and each model gets its own scale.
+            if (tMode == 0)
+            {
+                tempTruckView.transform.localScale = Vector3.one * 0.8f;
+            }
+            else if (tMode == 1)
+            {
+                tempTruckView.transform.localScale = Vector3.one / 40f;
+            }
+            else if (tMode == 2)
+            {
+                tempTruckView.transform.localScale = Vector3.one * 2f;
+            }
+
+            // Each truck gets its own layer bit for its ray mask. i = 0 gives layer 2, so the mask
+            // is 4.
+            tempTruckView.rayMask = 1 << (i + 2);
+            tempTruckView.Init();
+
+        }
+
+        fp = new Vector3[3];
+        fp[0] = Vector3.up * .5f;
+        fp[1] = Vector3.up * .25f + Vector3.back * .25f;
+        fp[2] = Vector3.back * .5f;
+
+        sandParticlePath = new List<PointData>(truckDataLength);
+        loopPath = new List<PointData>(60);
+
+        for (int i = 0; i < truckDataLength; i++)
+        {
+            sandParticlePath.Add(containerView.truckContainer.truckList[i].truckBox.Find("pos1").GetComponent<PointData>());
+        }
+        startPoint = transform.Find("StartPoint").GetComponent<PointData>();
+        
+        // One point object on layer 11 is created for each configured path point, under
+        // loopParent.
+        for (int i = 0; i < GlobalData.GameBase.pathPoint.Count; i++)
+        {
+            var obj = new GameObject();
+            obj.layer = 11;
+            obj.transform.SetParent(loopParent);
+            obj.transform.localPosition = GlobalData.GameBase.pathPoint[i].position;
+            var pointData = currData = obj.AddComponent<PointData>();
+            currData.originPoint = GlobalData.GameBase.pathPoint[i];
+
+            // Only the first created point is linked to startPoint, because lastData is set on the
+            // first pass.
+            if(lastData == null)
+            {
+                startPoint.nextData = lastData = currData;
+                currData.lastData = startPoint;
+                SetPointData();
+            }
+
+            loopPath.Add(pointData);
+
+            // Points with an fx value also get a marker on layer 9 under a shared fxParent.
+            if (GlobalData.GameBase.pathPoint[i].fx > 0)
+            {
+                if (fxParent == null)
+                    fxParent = new GameObject("fxParent").transform;
+
+                var objfxPPoint = new GameObject();
+                objfxPPoint.layer = 9;
+                objfxPPoint.transform.SetParent(fxParent);
+                objfxPPoint.transform.localPosition = pointData.transform.position;
+
+                fxParticlePoint.Add(objfxPPoint.AddComponent<PointData>());
+            }
+        }
+        // An extra marker 99 units below the spawn point is always appended last.
+        var btmPoint = new GameObject();
+        btmPoint.transform.SetParent(fxParent);
+        btmPoint.transform.ResetChildPosRot(spawnPos.transform);
+        btmPoint.transform.localPosition += new Vector3(0, -99f, 0);
+        fxParticlePoint.Add(btmPoint.AddComponent<PointData>());
+
+        Debug.LogError("LoopPath.Count:" + loopPath.Count);
+        GlobalData.WorldBase = GlobalConfig.worldDataBase.GetAsset(GlobalData.Character.worldLv);
+
+        EventCenter.Broadcast(GameEvent.GetRankListInfo.ToString());
+
         var total = ConveyorCtrl.INS.GetMachineTotalSpeed(worldID);
 
         var maxCount = TrackAnchorMgr.INS.BuildingDataMgr.GetModel(worldID).MaxTruckCount;
@@ -428,10 +583,10 @@ public partial class TruckCtrlView : MonoBehaviour
             // otherwise.
             pr.maskableGraphic.color = curOfficeInfo == null || curOfficeInfo.type < 50 ? info0.fillcolor : info50.fillcolor;
         }
-        // New trucks are cloned from the first child, so child 0 must stay the truck template.
+        // New trucks are cloned from the truck prefab (truckMode1).
         while (viewList.Count < count)
         {
-            var truck = GameObject.Instantiate(transform.GetChild(0),transform);
+            var truck = GameObject.Instantiate(truckMode1.transform,transform);
             var com = truck.GetComponent<TruckView>();
             if (null == com)
             {
@@ -467,6 +622,12 @@ public partial class TruckCtrlView : MonoBehaviour
 
     public void m_Update()
     {
+        // Waiting trucks are checked once every checkTime seconds.
+        curCheckTime -= Time.deltaTime;
+        if (curCheckTime > 0)
+            return;
+        curCheckTime = checkTime;
+        CheckCanUseExcavator();
     }
 
     public PathProxy GetSpline(TruckPathType _type)
@@ -503,6 +664,8 @@ public partial class TruckCtrlView : MonoBehaviour
     public void ShowHelicopter( bool show )
     {
         helicopter.gameObject.SetActive(show);
+        if (show)
+            helicopter.Show();
     }
 
     public TruckView GetTruck( int index = 0 )
@@ -521,21 +684,128 @@ public partial class TruckCtrlView : MonoBehaviour
     }
 
    /// <summary>
-   /// Opens the ranking panel only after the opening is complete, and only if it is not already
-   /// open.
+   /// Opens the Sand upgrade window, only after the opening (the battle start) is complete.
    /// </summary>
    private void OnMouseUpAsButton()
     {
         if (opening.completed)
         {
-            if (UIRoot.Instance.UIManager.GetUIPanel<FlyRanking>() == null)
-            {
-                UIRoot.Instance.UIManager.Show<FlyRanking>(5);
-            }
+            UIManager.Instance.Open(Path.SandUpgradeWindow, LayerEnum.WindowLayer);
         }
     }
 
     public void RefreshResearchView()
     {
+        foreach (var truckView in viewList)
+        {
+            truckView.RefreshResearchView();
+        }
+    }
+
+    public virtual void Spawn(float offset)
+    {
+        OperationCenter.Instance.truckCount = truckList.Count;
+        for (int i = 0; i < truckList.Count; i++)
+        {
+            truckList[i].gameObject.SetActive(true);
+            var truckView = truckList[i];
+            truckView.Spawn(offset);
+        }
+
+        SetPointData();
+        GlobalData.WorldBase = GlobalConfig.worldDataBase.GetAsset(GlobalData.Character.worldLv);
+    }
+
+    #region 卡车切换
+    private void WorldChange(params object[] objs)
+    {
+        RefreshTruck(true);
+        RefreshGrassMat();
+    }
+    #endregion 卡车切换
+
+    /// <summary>
+    /// Places the first truckCount trucks on consecutive points, starting at startPoint, and counts
+    /// the trucks on each point. truckList must hold at least truckCount entries.
+    /// </summary>
+    protected void SetPointData()
+    {
+        for (int i = 0; i < GlobalData.GameBase.truckCount; i++)
+        {
+            var truckView = truckList[i];
+
+            if (i == 0)
+            {
+                currData = startPoint;
+            }
+            else
+            {
+                currData = currData.nextData;
+            }
+
+            truckView.transform.localPosition = currData.pos;
+            truckView.transform.localRotation = currData.rot;
+            currData.curPointTruckNums++;
+        }
+    }
+
+    /// <summary>
+    /// Applies grass material 1 to 6 by index 0 to 5. Any other index leaves the renderers
+    /// unchanged and logs.
+    /// </summary>
+    private void RefreshGrassMat()
+    {
+        TruckMakeMeganTrans mmtrans;
+        Material nextMat;
+        foreach (var item in truckList)
+        {
+            mmtrans = item.gameObject.GetComponentInChildren<TruckMakeMeganTrans>();
+            if (mmtrans == null)
+                continue;
+
+            nextMat = null;
+            switch (GlobalData.Character.curGrassLawn)
+            {
+                case 0:
+                    nextMat = mmtrans.grassMat1;
+                    break;
+
+                case 1:
+                    nextMat = mmtrans.grassMat2;
+                    break;
+
+                case 2:
+                    nextMat = mmtrans.grassMat3;
+                    break;
+
+                case 3:
+                    nextMat = mmtrans.grassMat4;
+                    break;
+
+                case 4:
+                    nextMat = mmtrans.grassMat5;
+                    break;
+
+                case 5:
+                    nextMat = mmtrans.grassMat6;
+                    break;
+            }
+            if (nextMat != null)
+            {
+                if (mmtrans != null)
+                {
+                    for (int i = 0; i < mmtrans.Renderss.Length; i++)
+                    {
+                        mmtrans.Renderss[i].sharedMaterial = nextMat;
+                    }
+                }
+
+            }
+
+            if (nextMat == null)
+            {
+                ToTool.log(("grass list err"));
+            }
+        }
     }
 }

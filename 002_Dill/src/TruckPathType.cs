@@ -4,5 +4,15 @@ public enum TruckPathType
 	// Token: 0x0400037B RID: 891
 	Transport,
 	// Token: 0x0400037C RID: 892
-	Exit
+	Exit,
+	// The office path pieces TruckCtrlView lays out by truck count.
+	ToMiddle,
+	MiddletoRight,
+	RightMiddle,
+	MiddletoLeft,
+	MiddletoLefttop,
+	LefttoLeftDown,
+	RighttoRightDown,
+	MiddletoRighttop,
+	LeftMiddle
 }

@@ -16,5 +16,20 @@ public enum TruckState
 	// Token: 0x040003B9 RID: 953
 	Unloading,
 	// Token: 0x040003BA RID: 954
-	Exit
+	Exit,
+	// The states the movement bodies use: drive the loop (FreeWalk), drive to the excavator
+	// (ToDrift), load there (Drift), turn away from it (DriftToExcavator); the rest name legs of
+	// the office paths.
+	FreeWalk,
+	ToDrift,
+	Drift,
+	DriftToExcavator,
+	LtoM,
+	MtoR,
+	RtoM,
+	MtoL,
+	MtoLtop,
+	LtopToL,
+	RtopToR,
+	RtoRtop
 }

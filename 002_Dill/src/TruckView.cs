@@ -9,7 +9,8 @@ public partial class TruckView : MonoBehaviour
 {
     /// <summary>
     /// Selects which per-frame routine Update runs: FreeWalk calls Move, ToDrift and
-    /// DriftToExcavator call MoveInPath, and Drift calls Loading.
+    /// DriftToExcavator call MoveInPath, Drift calls Loading, and Transport and Exit call
+    /// MoveOnPath.
     /// </summary>
     public TruckState m_state;
     public Transform truckBox; // 货箱
@@ -17,7 +18,7 @@ public partial class TruckView : MonoBehaviour
     public PointData minSandData, maxSandData; // 砂石起始点与目标点
     protected List<RotateProxy> wheelList;
     private float curDis; // 行驶距离
-    protected float progress; // 进度
+    public float progress; // 进度
     protected PointData curPoint; // 当前位置数据
     private float speed; // 当前速度
     public ExcavatorView targetExcavator; // 目标挖机
@@ -44,6 +45,13 @@ public partial class TruckView : MonoBehaviour
     private bool isRayHit; // 射线是否命中
     private float curRayTime;
     private float checkRayTime; // 射线检测间隔
+
+    public TruckCtrlView ctrlView; // 所属的卡车管理
+    protected PointData IsEx = new PointData(); // 路径起点
+    private readonly Queue<int> opQueSand = new Queue<int>(); // 待装的砂石
+    private bool isOwnerTransform;
+    public bool isLoad2;
+    private float pathDis; // 运输/离开路径上的距离
 
     /// <summary>
     /// Collects the wheel rotators, the research render proxies and the sand mesh, and hides the
@@ -161,9 +169,40 @@ public partial class TruckView : MonoBehaviour
         ClearSand();
         opQueSand.Clear();
         isRayHit = false;
-        transform.ResetChildPosRot(TruckCtrlView.spawnPos.transform);
+        transform.ResetChildPosRot(ctrlView.spawnPos.transform);
         SetWheel(true);
-        SetBezier();
+        SetTargetExcavator(ctrlView.sandCtrl.GetExcavator(ctrlView.viewList.IndexOf(this)));
+        m_state = TruckState.ToDrift;
+    }
+
+    /// <summary>
+    /// Takes the truck into a new layout: its controller, its model parts, its speed, and a fresh
+    /// start at the spawn point.
+    /// </summary>
+    public void Reset()
+    {
+        ctrlView = GetComponentInParent<TruckCtrlView>();
+        Init();
+        RefreshData();
+        Spawn(0);
+    }
+
+    /// <summary>
+    /// While loading, the sand the excavator pours is queued and then added to the load; the
+    /// loading time is the excavator's unload time.
+    /// </summary>
+    protected void Update_SandOp()
+    {
+        if (m_state == TruckState.Drift && targetExcavator.CanUnload())
+        {
+            maxLoadingTime = targetExcavator.maxUnloadTime;
+            opQueSand.Enqueue(targetExcavator.Unload());
+        }
+
+        while (opQueSand.Count > 0)
+        {
+            curSandCount += opQueSand.Dequeue();
+        }
     }
 
     private void Update()
@@ -181,6 +220,10 @@ public partial class TruckView : MonoBehaviour
                 break;
             case TruckState.DriftToExcavator:
                 MoveInPath();
+                break;
+            case TruckState.Transport:
+            case TruckState.Exit:
+                MoveOnPath();
                 break;
 
         }
@@ -262,7 +305,7 @@ public partial class TruckView : MonoBehaviour
 
         if (resetDis)
         {
-            curDis = GlobalData.GameBase.truckSpeedBase * Time.deltaTime * speed;
+            curDis = GlobalData.GameBase.truckSpeedBase * Time.deltaTime * SpeedTimeScale.GetSpeed(this);
             curPoint.passDis += curDis;
         }
         else
@@ -281,7 +324,25 @@ public partial class TruckView : MonoBehaviour
         // always follows the curve.
         transform.position = curPoint.GetPonitForMove(curPoint.passDis, out float offset);
         transform.eulerAngles = -curPoint.GetPonitRotForMove(curPoint.passDis);
-        
+
+        // The end of the path ends this leg.
+        if (curPoint.passDis >= curPoint.length)
+            NextState();
+    }
+
+    /// <summary>
+    /// 在运输/离开路径上移动: Transport follows the controller's Transport path to the machine,
+    /// Exit its Exit path back; the end of the path ends the leg.
+    /// </summary>
+    public void MoveOnPath()
+    {
+        PathProxy path = ctrlView.GetSpline(m_state == TruckState.Transport ? TruckPathType.Transport : TruckPathType.Exit);
+        pathDis += GlobalData.GameBase.truckSpeedBase * Time.deltaTime * SpeedTimeScale.GetSpeed(this);
+        PointData point = path.GetPoint(pathDis, out progress);
+        transform.position = path.transform.position + point.Pos;
+        transform.rotation = point.Rot;
+        if (progress >= 1)
+            NextState();
     }
     /// <summary>
     /// 在下一个状态的衔接
@@ -289,7 +350,8 @@ public partial class TruckView : MonoBehaviour
     public void NextState()
     {
         // Handles the transition out of the current state. Drift starts the turn and the trail
-        // swap, and the other states pause tweens.
+        // swap, DriftToExcavator sets off on the transport path, Transport unloads at the machine
+        // and leaves by the exit path, and Exit starts the round again from the spawn point.
         switch (m_state)
         {
             case TruckState.ToDrift:
@@ -309,7 +371,7 @@ public partial class TruckView : MonoBehaviour
                 trail2 = BasePoolManager.Spawn(PoolManagerType.DriftTrail, PoolClip.OneSecond, trails.parent).transform;
                 trail2.ResetChildPosRot(trails);                
 
-                tweenerMove.Play();
+                tweenerMove?.Play();
                 trails.SetParent(null);
                 trail2.Find("0").gameObject.SetActive(false);
                 trail2.Find("1").gameObject.SetActive(false);
@@ -318,6 +380,22 @@ public partial class TruckView : MonoBehaviour
             case TruckState.DriftToExcavator:
                 if (DOTween.IsTweening(gameObject))
                     DOTween.Pause(gameObject);
+                pathDis = 0;
+                SetWheel(true);
+                m_state = TruckState.Transport;
+                break;
+            case TruckState.Transport:
+                // 卸载砂石: the load goes into the machine's stock.
+                MachineMgr.Instance.GetInfo(ctrlView.worldID).AddSand(curSandCount);
+                lastSandCount = 0;
+                curSandCount = 0;
+                ShowBox(false);
+                ClearSand();
+                pathDis = 0;
+                m_state = TruckState.Exit;
+                break;
+            case TruckState.Exit:
+                Spawn(0);
                 break;
         }
     }
@@ -370,6 +448,7 @@ public partial class TruckView : MonoBehaviour
     /// </summary>
     public void ShowBox(bool show)
     {
+        truckBox.gameObject.SetActive(show);
     }
 
     /// <summary>
@@ -406,7 +485,7 @@ public partial class TruckView : MonoBehaviour
     /// </summary>
     public void SetSand(float progress)
     {
-        ClearSand();
+        trSand.SetActive(true);
         // Position follows progress directly.
         trSand.position = Vector3.Lerp(minSandData.pos, maxSandData.pos, progress);
         // Rotation lags by 0.35, and Quaternion.Lerp clamps its parameter, so the rotation stays
@@ -424,8 +503,8 @@ public partial class TruckView : MonoBehaviour
         Vector3 c;
         Vector3 b;
 
-        // Every sibling excavator under the parent is visited in turn. The last child overwrites
-        // targetExcavator, bezierPath and curPoint, so only that one takes effect.
+        // The curve is built to the target excavator; each pass over its siblings builds the same
+        // curve.
         Transform excavatorParent = targetExcavator.transform.parent;
         int parentChildCount = excavatorParent.childCount;
         ExcavatorView ex;
@@ -433,7 +512,7 @@ public partial class TruckView : MonoBehaviour
 
         for (int j = 0; j < parentChildCount; j++)
         {
-            ex = excavatorParent.GetChild(j).GetChild(0).GetComponent<ExcavatorView>();
+            ex = targetExcavator;
             targetExcavator = ex;
             c = ex.transform.localPosition + ex.GetComponent<ExcavatorView>().offset;
             ah0 = targetExcavator.transform.forward;

@@ -25,4 +25,27 @@ public class UIManager : SingletonMonoBehavior<UIManager>
 		}
 		window.Open(new object[] { path, layer }.Concat(args).ToArray());
 	}
+
+	/// <summary>
+	/// Layers of the UI root that effects draw in; each is a child of the root of the same name.
+	/// </summary>
+	public enum ELayerOrder
+	{
+		FlyIconLayer
+	}
+
+	public AtlasHelper _AtlasHelper = new AtlasHelper();
+
+	/// <summary>
+	/// Shows or hides a screen-wide UI piece: the root's child of the type's name.
+	/// </summary>
+	public void ShowUI(UIType type, bool show)
+	{
+		transform.Find(type.ToString())?.gameObject.SetActive(show);
+	}
+
+	public Transform GetLayerTransform(ELayerOrder layer)
+	{
+		return transform.Find(layer.ToString());
+	}
 }

@@ -9,7 +9,16 @@ public class WaterShipCtrlView : TruckCtrlView
 {
     public override void Init()
     {
+        sandCtrl.Spawn(this, 0);
         base.Init();
+    }
+
+    /// <summary>
+    /// No TruckCtrl recycles the water ships, so they are recycled with their view.
+    /// </summary>
+    private void OnDestroy()
+    {
+        Recycle();
     }
 
 
@@ -19,6 +28,8 @@ public class WaterShipCtrlView : TruckCtrlView
     /// </summary>
     public override void RefreshTruck(bool init = false)
     {
+        // The ships themselves are laid out as the trucks are.
+        base.RefreshTruck(init);
         if (truckList == null)
         {
             truckList = new List<TruckView>();

@@ -7,6 +7,9 @@ using UnityEngine;
 /// </summary>
 public partial class WaterShipView : TruckView
 {
+    public int flowIndex; // 挖机流量
+    private Transform checkTarget;
+
     /// <summary>
     /// Unlike the base class, the box is shown and wheels are found as "wheel0" to "wheel9" with no
     /// skipped index. No research proxies are collected.
@@ -78,6 +81,10 @@ public partial class WaterShipView : TruckView
                 break;
             case TruckState.DriftToExcavator:
                 MoveInPath();
+                break;
+            case TruckState.Transport:
+            case TruckState.Exit:
+                MoveOnPath();
                 break;
         }
         Update_SandOp();

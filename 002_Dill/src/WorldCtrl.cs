@@ -54,6 +54,8 @@ public class WorldCtrl : SingletonMonoBehavior<WorldCtrl>
     /// </summary>
     private void WorldChange(params object[] objs)
     {
+        SpawnModel();
+        ShowGoldStatue();
     }
 
     /// <summary>
@@ -110,10 +112,10 @@ public class WorldCtrl : SingletonMonoBehavior<WorldCtrl>
             OperationCenter.Instance.exCamera.transform.forward = Vector3.forward;
         }
 
-        // Records levels for sand types 1 to 5 at battle start. Until then, RefreshUnlockUI does
-        // nothing.
+        // Records levels for sand items 1 to 4 (RefSand Index) at battle start. Until then,
+        // RefreshUnlockUI does nothing.
         typeLvDic = new Dictionary<SandDataType, int>();
-        for (int i = 1; i < 6; i++)
+        for (int i = 1; i < 5; i++)
         {
             SandData sandData = GlobalData.GetSandData(i);
             typeLvDic.Add((SandDataType)i, sandData.level);

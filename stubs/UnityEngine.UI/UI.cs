@@ -37,6 +37,10 @@ namespace UnityEngine.UI
 
     public class Image : MonoBehaviour
     {
+        public Sprite sprite;
+        public float fillAmount = 1f;
+        public Color color = Color.white;
+
         internal override string Describe()
         {
             return "[image]";

@@ -55,6 +55,7 @@ namespace UnityEngine
         public static void LogError(object message) { Application.Log(message, LogType.Error); }
         public static void LogError(object message, Object context) { LogError(message); }
         public static void LogErrorFormat(string format, params object[] args) { LogError(string.Format(format, args)); }
+        public static void DrawRay(Vector3 start, Vector3 dir, Color color, float duration) { }
         public static void LogException(Exception e) { Application.Log(e, LogType.Exception); }
     }
 }

@@ -32,9 +32,11 @@ namespace UnityEngine
             public float repeat;
         }
 
-        /// <summary>Starts a fresh engine: no objects, time at zero, PlayerPrefs read from dataPath.</summary>
+        /// <summary>Starts a fresh engine: no objects (those of a previous start get OnDestroy), time at zero, PlayerPrefs read from dataPath.</summary>
         public static void Start(string dataPath, string resourcesPath = null)
         {
+            // What a previous start left is destroyed, as at the end of an application.
+            foreach (GameObject root in roots.ToArray()) root.DestroyNow();
             roots.Clear();
             awoken.Clear();
             started.Clear();
@@ -47,6 +49,8 @@ namespace UnityEngine
             Directory.CreateDirectory(dataPath);
             Resources.root = resourcesPath ?? Path.Combine(AppContext.BaseDirectory, "Resources");
             PlayerPrefs.Load();
+            DG.Tweening.DOTween.Clear();
+            Input.EndFrame();
         }
 
         /// <summary>Builds the scene file Resources/Scenes/&lt;name&gt;.scene.json now.</summary>
@@ -78,10 +82,12 @@ namespace UnityEngine
                 foreach (AsyncOperation op in operations.ToArray()) op.Update();
                 foreach (MonoBehaviour b in Live().ToArray()) if (b.isActiveAndEnabled) EnsureStarted(b);
                 foreach (MonoBehaviour b in Live().ToArray()) if (b.isActiveAndEnabled) Call(b, "Update");
+                DG.Tweening.DOTween.Step(Time.deltaTime);
                 foreach (MonoBehaviour b in Live().ToArray())
                     foreach (Coroutine co in b.coroutines.ToArray()) if (b.isActiveAndEnabled) co.Step();
                 foreach (Timer t in timers.ToArray()) RunTimer(t);
                 foreach (MonoBehaviour b in Live().ToArray()) if (b.isActiveAndEnabled) Call(b, "LateUpdate");
+                Input.EndFrame();
             }
         }
 

@@ -50,6 +50,30 @@ namespace UnityEngine
         public static float Distance(Vector3 a, Vector3 b) { return (a - b).magnitude; }
         public static Vector3 Lerp(Vector3 a, Vector3 b, float t) { t = Mathf.Clamp01(t); return a + (b - a) * t; }
 
+        public static Vector3 back { get { return new Vector3(0, 0, -1); } }
+        public static float Dot(Vector3 a, Vector3 b) { return a.x * b.x + a.y * b.y + a.z * b.z; }
+        public static Vector3 Cross(Vector3 a, Vector3 b) { return new Vector3(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x); }
+        public void Normalize() { this = normalized; }
+
+        /// <summary>A critically damped spring toward target, reaching it in about smoothTime (no overshoot).</summary>
+        public static Vector3 SmoothDamp(Vector3 current, Vector3 target, ref Vector3 currentVelocity, float smoothTime)
+        {
+            smoothTime = Math.Max(0.0001f, smoothTime);
+            float omega = 2f / smoothTime, x = omega * Time.deltaTime;
+            float exp = 1f / (1f + x + 0.48f * x * x + 0.235f * x * x * x);
+            Vector3 change = current - target;
+            Vector3 temp = (currentVelocity + change * omega) * Time.deltaTime;
+            currentVelocity = (currentVelocity - temp * omega) * exp;
+            Vector3 output = target + (change + temp) * exp;
+            // No overshoot: past the target it stops there.
+            if (Dot(target - current, output - target) > 0)
+            {
+                output = target;
+                currentVelocity = zero;
+            }
+            return output;
+        }
+
         public static Vector3 MoveTowards(Vector3 current, Vector3 target, float maxDelta)
         {
             Vector3 d = target - current;
@@ -73,6 +97,26 @@ namespace UnityEngine
 
         public static Quaternion Euler(Vector3 e) { Quaternion q = identity; q.m_euler = e; return q; }
         public static Quaternion Euler(float x, float y, float z) { return Euler(new Vector3(x, y, z)); }
+
+        public static Quaternion Lerp(Quaternion a, Quaternion b, float t) { return Euler(Vector3.Lerp(a.m_euler, b.m_euler, t)); }
+
+        /// <summary>Yaw about y and pitch about x that turn +z toward forward.</summary>
+        public static Quaternion LookRotation(Vector3 forward)
+        {
+            float yaw = (float)(Math.Atan2(forward.x, forward.z) * 180.0 / Math.PI);
+            float pitch = (float)(-Math.Atan2(forward.y, Math.Sqrt(forward.x * forward.x + forward.z * forward.z)) * 180.0 / Math.PI);
+            return Euler(pitch, yaw, 0f);
+        }
+
+        /// <summary>The rotated +z axis.</summary>
+        public Vector3 forward
+        {
+            get
+            {
+                double yaw = m_euler.y * Math.PI / 180.0, pitch = m_euler.x * Math.PI / 180.0;
+                return new Vector3((float)(Math.Sin(yaw) * Math.Cos(pitch)), (float)-Math.Sin(pitch), (float)(Math.Cos(yaw) * Math.Cos(pitch)));
+            }
+        }
     }
 
     public struct Color
@@ -92,6 +136,7 @@ namespace UnityEngine
     public static class Mathf
     {
         public const float PI = (float)Math.PI;
+        public const float Deg2Rad = PI / 180f;
         public static float Clamp01(float v) { return v < 0 ? 0 : v > 1 ? 1 : v; }
         public static float Clamp(float v, float min, float max) { return v < min ? min : v > max ? max : v; }
         public static int Clamp(int v, int min, int max) { return v < min ? min : v > max ? max : v; }

@@ -130,6 +130,7 @@ namespace UnityEngine
         internal readonly List<Component> components = new List<Component>();
         internal bool keepOnLoad;
         internal bool isAsset;
+        internal bool destroying;
         private bool m_active = true;
         public string tag = "Untagged";
         public int layer;
@@ -284,9 +285,16 @@ namespace UnityEngine
             return Engine.SceneObjects().FirstOrDefault(g => g.name == name && g.activeInHierarchy);
         }
 
+        private static void MarkDestroying(GameObject go)
+        {
+            go.destroying = true;
+            foreach (Transform child in go.transform.children) MarkDestroying(child.gameObject);
+        }
+
         internal void DestroyNow()
         {
             if (destroyed) return;
+            MarkDestroying(this);
             if (activeInHierarchy) Engine.Deactivate(this, true);
             foreach (Transform child in transform.children.ToArray()) child.gameObject.DestroyNow();
             if (transform.parent != null) transform.parent.children.Remove(transform);
@@ -490,6 +498,22 @@ namespace UnityEngine
             set { localRotation = Quaternion.Euler(value); }
         }
 
+        public Vector3 forward
+        {
+            get { return rotation.forward; }
+            set { rotation = Quaternion.LookRotation(value); }
+        }
+
+        public void Translate(Vector3 translation, Space relativeTo = Space.Self)
+        {
+            position += translation;
+        }
+
+        public void Rotate(Vector3 eulers)
+        {
+            localEulerAngles += eulers;
+        }
+
         public void SetParent(Transform p)
         {
             SetParent(p, true);
@@ -498,6 +522,8 @@ namespace UnityEngine
         public void SetParent(Transform p, bool worldPositionStays)
         {
             if (p == m_parent) return;
+            // As in Unity, an object being destroyed keeps its place.
+            if (gameObject.destroying) return;
             bool was = gameObject.activeInHierarchy;
             if (m_parent != null) m_parent.children.Remove(this);
             else Engine.RemoveRoot(gameObject);

@@ -8,6 +8,7 @@ namespace Security.Tests
         [Fact]
         public void A_registered_callback_gets_the_arguments_until_it_is_unregistered()
         {
+            UnityEngine.Engine.Start(Game.NewSave()); // no game's listeners on the bus
             List<object[]> got = new List<object[]>();
             BroadcastCallBack callback = objs => got.Add(objs);
             BroadcastCallBack other = objs => got.Add(null);

@@ -123,7 +123,12 @@ public enum ExcavatorUnLoadState
 	None,
 	WaitTruck,
 	WaitUnload,
-	UnLoading
+	UnLoading,
+	// The excavator's move states: digging at its place (Idle), driving its path (Move), going
+	// to its waiting point once full (MoveToIdle).
+	Idle,
+	Move,
+	MoveToIdle
 }
 
 public enum FlyRewardType

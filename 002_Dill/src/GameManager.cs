@@ -1,0 +1,8 @@
+/// <summary>
+/// Whether the game is on its way into a battle from another world (not in this build: one world
+/// is entered at start).
+/// </summary>
+public class GameManager : Singleton<GameManager>
+{
+    public bool isToBattle;
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Marks a scene component of the game's own (no members).
+/// </summary>
+public interface IComponent
+{
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// What an unlock panel offers.
+/// </summary>
+public enum UpgradeType
+{
+    Goods
+}

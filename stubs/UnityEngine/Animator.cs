@@ -1,0 +1,68 @@
+// Stand-in for UnityEngine.Animator: plays named states taken from the prefab file
+// ("states": [{ "name", "length", "loop", "events": [{ "time", "function", "intParameter" }] }]),
+// advancing by Time.deltaTime × speed each frame, and fires a state's animation events at their
+// time by sending the function to the components of its object, as Unity does. Nothing is drawn.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public class Animator : MonoBehaviour
+    {
+        public class State
+        {
+            public string name;
+            public float length = 1f;
+            public bool loop;
+            public List<AnimationEvent> events = new List<AnimationEvent>();
+        }
+
+        public class AnimationEvent
+        {
+            public float time;
+            public string functionName;
+            public int intParameter;
+        }
+
+        public List<State> states = new List<State>();
+        public float speed = 1f;
+        private State current;
+        private float time;
+
+        public void Play(string stateName)
+        {
+            current = states.Find(s => s.name == stateName);
+            time = 0f;
+        }
+
+        public bool IsPlaying(string stateName)
+        {
+            return current != null && current.name == stateName;
+        }
+
+        private void Update()
+        {
+            if (current == null)
+                return;
+            State state = current;
+            float from = time;
+            time += Time.deltaTime * speed;
+            while (true)
+            {
+                float to = state.loop ? Math.Min(time, state.length) : time;
+                foreach (AnimationEvent e in state.events)
+                    if (e.time > from && e.time <= to && current == state)
+                        SendMessage(e.functionName, e.intParameter);
+                if (!state.loop || time < state.length || current != state)
+                    break;
+                time -= state.length;
+                from = 0f;
+            }
+        }
+
+        internal override string Describe()
+        {
+            return current != null ? "[anim " + current.name + "]" : null;
+        }
+    }
+}

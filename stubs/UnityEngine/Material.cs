@@ -1,0 +1,24 @@
+// Stand-in for UnityEngine.Material: a blank placeholder (art is not drawn); float properties are kept.
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public class Material : Object
+    {
+        private readonly Dictionary<string, float> floats = new Dictionary<string, float>();
+
+        public Material(Material source)
+        {
+        }
+
+        public void SetFloat(string name, float value)
+        {
+            floats[name] = value;
+        }
+
+        public float GetFloat(string name)
+        {
+            return floats.TryGetValue(name, out float v) ? v : 0f;
+        }
+    }
+}

@@ -1,0 +1,7 @@
+// Stand-in for UnityEngine.MeshRenderer: draws nothing (see Renderer).
+namespace UnityEngine
+{
+    public class MeshRenderer : Renderer
+    {
+    }
+}
