@@ -3,6 +3,9 @@
 //   click <object path>   tap an object (a UI button fires its onClick)
 //   wait <seconds>        run the frame loop for that much game time
 //   show                  print the live objects and what they show
+//   drag <dx> <dy>        one finger moves that many pixels (one frame)
+//   pinch <pixels>        two fingers move that much further apart (one frame)
+//   scroll <amount>       the mouse wheel turns (one frame)
 //   quit                  quit the application (OnApplicationQuit) and exit
 // Saves go to the folder given as the first argument, else to ./save.
 using System;
@@ -34,16 +37,36 @@ public static class Program
                 case "show":
                     Console.Write(Engine.Describe());
                     break;
+                case "drag":
+                    string[] d = arg.Split(' ');
+                    Input.SetTouches(new Touch { deltaPosition = new Vector2(Number(d[0]), Number(d[1])) });
+                    Engine.Step();
+                    break;
+                case "pinch":
+                    float p = Number(arg) / 2;
+                    Input.SetTouches(new Touch { fingerId = 0, position = new Vector2(-100 - p, 0), deltaPosition = new Vector2(-p, 0) },
+                        new Touch { fingerId = 1, position = new Vector2(100 + p, 0), deltaPosition = new Vector2(p, 0) });
+                    Engine.Step();
+                    break;
+                case "scroll":
+                    Input.SetAxis("Mouse ScrollWheel", Number(arg));
+                    Engine.Step();
+                    break;
                 case "quit":
                     Engine.Quit();
                     return;
                 case "":
                     break;
                 default:
-                    Console.WriteLine("commands: click <path>, wait <seconds>, show, quit");
+                    Console.WriteLine("commands: click <path>, wait <seconds>, show, drag <dx> <dy>, pinch <pixels>, scroll <amount>, quit");
                     break;
             }
         }
         Engine.Quit();
+    }
+
+    private static float Number(string text)
+    {
+        return float.Parse(text, System.Globalization.CultureInfo.InvariantCulture);
     }
 }

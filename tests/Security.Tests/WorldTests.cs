@@ -35,5 +35,95 @@ namespace Security.Tests
             Assert.True(HauledAtLevel(SandDataType.TruckCount, 5) > hauled);
             Assert.True(HauledAtLevel(SandDataType.ExcavatorSpeed, 10) > hauled);
         }
+
+        [Fact]
+        public void Water_ships_haul_sand_to_their_machine_the_same_way()
+        {
+            Game.Boot();
+            Assert.NotNull(GameObject.Find("World/GameModel/WaterArea/Harbour").GetComponentInChildren<WaterShipView>());
+            int hauled = Hauled(2, 30);
+            Assert.True(hauled > 0);
+            Assert.Equal(0, hauled % 10);
+        }
+
+        [Fact]
+        public void A_drag_pans_the_camera_and_zoom_sets_its_size_within_the_limits()
+        {
+            Game.Boot();
+            Transform rig = GameObject.Find("CameraRig").transform;
+            Camera camera = rig.GetComponentInChildren<Camera>();
+            Engine.Run(3);
+            Vector3 start = rig.position;
+            Input.SetTouches(new Touch { deltaPosition = new Vector2(0, 100) }); // 100 px up: 2 units toward -x
+            Engine.Run(3);
+            Assert.Equal(start.x - 2, rig.position.x, 1);
+            Input.SetTouches(new Touch { deltaPosition = new Vector2(-100000, 100000) }); // far past the corner
+            Engine.Run(3);
+            Assert.Equal(-28f, rig.position.x, 1);
+            Assert.Equal(-12f, rig.position.z, 1);
+
+            Input.SetAxis("Mouse ScrollWheel", 0.1f);
+            Engine.Step();
+            Assert.Equal(3f, camera.orthographicSize, 3);
+            Input.SetAxis("Mouse ScrollWheel", 5f);
+            Engine.Step();
+            Assert.Equal(2f, camera.orthographicSize, 3);
+            Input.SetTouches(new Touch { position = new Vector2(-300, 0), deltaPosition = new Vector2(100, 0) },
+                new Touch { position = new Vector2(300, 0), deltaPosition = new Vector2(-100, 0) }); // 200 px closer: 2 units out
+            Engine.Step();
+            Assert.Equal(4f, camera.orthographicSize, 3);
+            Input.SetAxis("Mouse ScrollWheel", -5f);
+            Engine.Step();
+            Assert.Equal(4.5f, camera.orthographicSize, 3);
+        }
+
+        [Fact]
+        public void The_helicopter_appears_and_a_tap_gives_its_reward_once()
+        {
+            Game.Boot();
+            GameObject helicopter = GameObject.Find("World/GameModel/TruckArea/Office/Helicopter");
+            Assert.True(helicopter.activeInHierarchy);
+            Engine.Run(1); // it lands
+            double reward = MachineMgr.Instance.GetSecondIncome() * 60;
+            Assert.True(reward > 0);
+            Engine.Click(helicopter);
+            Assert.Equal(reward, CurrencyMgr.Instance.GetCoin());
+            Engine.Run(2);
+            Engine.Click(helicopter);
+            Engine.Run(5);
+            Assert.Equal(reward, CurrencyMgr.Instance.GetCoin());
+        }
+
+        [Fact]
+        public void Flying_coins_credit_the_gain_once_and_a_gain_of_0_credits_nothing()
+        {
+            Game.Boot();
+            Transform layer = GameObject.Find("UIRoot/FlyIconLayer").transform;
+            int landed = ActionManager.Instance.moneyFallCount;
+            GainCoinCtrl.Instance.ShowFlyEffect(250, Vector3.zero, new Vector3(0, 500, 0));
+            Assert.Equal(250, CurrencyMgr.Instance.GetCoin());
+            Assert.Equal(15, layer.childCount);
+            Engine.Run(8); // all land and go back to the pool
+            Assert.Equal(250, CurrencyMgr.Instance.GetCoin());
+            Assert.Equal(landed + 15, ActionManager.Instance.moneyFallCount);
+            GainCoinCtrl.Instance.ShowFlyEffect(100, Vector3.zero, Vector3.zero, 1);
+            Engine.Run(2);
+            Assert.Equal(350, CurrencyMgr.Instance.GetCoin());
+            GainCoinCtrl.Instance.ShowFlyEffect(0, Vector3.zero, Vector3.zero);
+            Engine.Run(2);
+            Assert.Equal(350, CurrencyMgr.Instance.GetCoin());
+            Assert.Equal(15, layer.childCount);
+            Assert.DoesNotContain(layer.GetComponentsInChildren<UnityEngine.UI.Image>(), i => i.gameObject.activeSelf);
+        }
+
+        [Fact]
+        public void A_tap_on_the_truck_area_opens_the_sand_upgrade_window()
+        {
+            Game.Boot();
+            Assert.Null(GameObject.Find("UIRoot/WindowLayer/SandUpgradeWindow"));
+            Assert.True(Engine.Click(GameObject.Find("World/GameModel/TruckArea/Office")));
+            Engine.Step();
+            Assert.NotNull(GameObject.Find("UIRoot/WindowLayer/SandUpgradeWindow"));
+        }
     }
 }
