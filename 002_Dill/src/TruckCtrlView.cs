@@ -112,9 +112,12 @@ public partial class TruckCtrlView : MonoBehaviour, IComponent
     }
 
     /// <summary>
-    /// The truck count is the machine's total speed truncated to an int, e.g. 3.9 gives 3. Each
-    /// count picks a fixed set of active paths and rebuilds their spline nodes. MaxTruckCount is
-    /// read but not used as a limit.
+    /// The spawn part comes first: it places the loop-path trucks and builds the loop path (the
+    /// first call with no list only creates an empty list and returns, so there are no trucks
+    /// to place yet).
+    /// The truck count is the sand area's TruckCount (ConveyorCtrl.GetMachineTotalSpeed) truncated
+    /// to an int, e.g. 3.9 gives 3. Each count picks a fixed set of active paths and rebuilds
+    /// their spline nodes. MaxTruckCount is read but not used as a limit.
     /// </summary>
     public virtual void RefreshTruck(bool init = false)
     {

@@ -299,7 +299,7 @@ public partial class TruckView : MonoBehaviour
     /// </summary>
     public void MoveInPath(bool resetDis = true)
     {
-        // Here the speed field acts as a multiplier on the base speed. When resetDis is false,
+        // The truck's SpeedTimeScale factor multiplies the base speed. When resetDis is false,
         // curDis stays 0 and the truck does not advance.
         curDis = 0;
 
