@@ -321,8 +321,8 @@ public partial class ExcavatorView : MonoBehaviour
     #region 新折现
 
     /// <summary>
-    /// Entering any state resets progress to 0; Move and MoveToIdle also restore rigSpeed and clear
-    /// the working flag.
+    /// Entering any state resets progress to 0; Idle starts digging while not full; Move and
+    /// MoveToIdle also restore rigSpeed and clear the working flag.
     /// </summary>
     public void ChangeUnloadState(ExcavatorUnLoadState _state)
     {
