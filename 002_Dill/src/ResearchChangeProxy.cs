@@ -7,6 +7,8 @@ public class ResearchChangeProxy: MonoBehaviour
     public SkinnedMeshRenderer skmr;
     public Material baseM;
     public List<Material> materials;
+    public int index;
+    public Vector3 sphere;
 
     /// <summary>
     /// Keeps a copy of the starting material so Refresh(false) can restore it.
@@ -33,5 +35,20 @@ public class ResearchChangeProxy: MonoBehaviour
     public void Refresh(int step)
     {
         mr.material = new Material(materials[step]);
+    }
+
+    public void SetSphereVector(Vector3 pos)
+    {
+        sphere = pos;
+    }
+
+    public void SetRender(Material material, Mesh mesh)
+    {
+        mr.sharedMaterial = material;
+    }
+
+    public void ResetRender()
+    {
+        mr.sharedMaterial = baseM;
     }
 }

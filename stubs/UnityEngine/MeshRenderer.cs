@@ -1,8 +1,7 @@
-// Stand-in for Unity's MeshRenderer: it keeps the material set on it; nothing is drawn.
+// Stand-in for UnityEngine.MeshRenderer: draws nothing (see Renderer).
 namespace UnityEngine
 {
-    public class MeshRenderer : Component
+    public class MeshRenderer : Renderer
     {
-        public Material material;
     }
 }

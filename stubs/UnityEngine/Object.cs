@@ -130,6 +130,7 @@ namespace UnityEngine
         internal readonly List<Component> components = new List<Component>();
         internal bool keepOnLoad;
         internal bool isAsset;
+        internal bool destroying;
         private bool m_active = true;
         public string tag = "Untagged";
         public int layer;
@@ -284,9 +285,16 @@ namespace UnityEngine
             return Engine.SceneObjects().FirstOrDefault(g => g.name == name && g.activeInHierarchy);
         }
 
+        private static void MarkDestroying(GameObject go)
+        {
+            go.destroying = true;
+            foreach (Transform child in go.transform.children) MarkDestroying(child.gameObject);
+        }
+
         internal void DestroyNow()
         {
             if (destroyed) return;
+            MarkDestroying(this);
             if (activeInHierarchy) Engine.Deactivate(this, true);
             foreach (Transform child in transform.children.ToArray()) child.gameObject.DestroyNow();
             if (transform.parent != null) transform.parent.children.Remove(transform);
@@ -492,17 +500,28 @@ namespace UnityEngine
 
         public Vector3 forward
         {
-            get { return Rotate(localEulerAngles, Vector3.forward, false); }
+            get { return rotation.forward; }
+            set { rotation = Quaternion.LookRotation(value); }
+        }
+
+        public void Translate(Vector3 translation, Space relativeTo = Space.Self)
+        {
+            position += translation;
+        }
+
+        public void Rotate(Vector3 eulers)
+        {
+            localEulerAngles += eulers;
         }
 
         /// <summary>A world direction in this transform's own frame: its rotation undone.</summary>
         public Vector3 InverseTransformDirection(Vector3 direction)
         {
-            return Rotate(localEulerAngles, direction, true);
+            return Turn(localEulerAngles, direction, true);
         }
 
         /// <summary>Turns v by the euler angles e in Unity's order (z, x, then y), or back.</summary>
-        private static Vector3 Rotate(Vector3 e, Vector3 v, bool inverse)
+        private static Vector3 Turn(Vector3 e, Vector3 v, bool inverse)
         {
             float s = inverse ? -1f : 1f;
             Func<float, float, float, (float, float)> turn = (deg, a, b) =>
@@ -527,6 +546,8 @@ namespace UnityEngine
         public void SetParent(Transform p, bool worldPositionStays)
         {
             if (p == m_parent) return;
+            // As in Unity, an object being destroyed keeps its place.
+            if (gameObject.destroying) return;
             bool was = gameObject.activeInHierarchy;
             if (m_parent != null) m_parent.children.Remove(this);
             else Engine.RemoveRoot(gameObject);
