@@ -19,6 +19,7 @@ public partial class GameStateMgr
 			OperationCenter.Instance.waterShipCtrl.Init();
 			WorldCtrl.Instance.StartBattle();
 			TruckCtrl.Instance.StartBattle();
+			RandomRewardCtrl.Instance.Init();
 		}
 	}
 }

@@ -42,6 +42,11 @@ namespace UnityEngine.UI
         public Color color = Color.white;
         public float fillAmount = 1f;
 
+        /// <summary>Sizes the image to its sprite: nothing is laid out here.</summary>
+        public void SetNativeSize()
+        {
+        }
+
         internal override string Describe()
         {
             return "[image]";

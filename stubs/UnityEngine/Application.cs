@@ -43,6 +43,16 @@ namespace UnityEngine
         {
             Engine.Quit();
         }
+
+        public delegate void AdvertisingIdentifierCallback(string advertisingId, bool trackingEnabled, string errorMsg);
+
+        /// <summary>No device: answers on the next frame as one whose user has not authorised
+        /// tracking (a zero identifier, tracking off, no error).</summary>
+        public static bool RequestAdvertisingIdentifierAsync(AdvertisingIdentifierCallback delegateMethod)
+        {
+            Engine.After(0f, () => delegateMethod("00000000-0000-0000-0000-000000000000", false, ""));
+            return true;
+        }
     }
 
     public static class Debug

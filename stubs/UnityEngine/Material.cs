@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Material: a blank placeholder (art is not drawn); float properties are
+// Stand-in for UnityEngine.Material: a blank placeholder (art is not drawn); float and vector properties are
 // kept, and a copy keeps the source's name.
 using System.Collections.Generic;
 
@@ -7,6 +7,11 @@ namespace UnityEngine
     public class Material : Object
     {
         private readonly Dictionary<string, float> floats = new Dictionary<string, float>();
+        private readonly Dictionary<string, Vector4> vectors = new Dictionary<string, Vector4>();
+
+        public Material()
+        {
+        }
 
         public Material(Material source)
         {
@@ -21,6 +26,16 @@ namespace UnityEngine
         public float GetFloat(string name)
         {
             return floats.TryGetValue(name, out float v) ? v : 0f;
+        }
+
+        public void SetVector(string name, Vector4 value)
+        {
+            vectors[name] = value;
+        }
+
+        public Vector4 GetVector(string name)
+        {
+            return vectors.TryGetValue(name, out Vector4 v) ? v : default(Vector4);
         }
     }
 }

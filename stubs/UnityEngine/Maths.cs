@@ -101,7 +101,16 @@ namespace UnityEngine
         private Vector3 m_euler;
         public Vector3 eulerAngles { get { return m_euler; } set { this = Euler(value); } }
 
-        public static Quaternion Euler(Vector3 e) { Quaternion q = identity; q.m_euler = e; return q; }
+        /// <summary>Unity's order: z, then x, then y.</summary>
+        public static Quaternion Euler(Vector3 e)
+        {
+            double hx = e.x * Math.PI / 360.0, hy = e.y * Math.PI / 360.0, hz = e.z * Math.PI / 360.0;
+            double cx = Math.Cos(hx), sx = Math.Sin(hx), cy = Math.Cos(hy), sy = Math.Sin(hy), cz = Math.Cos(hz), sz = Math.Sin(hz);
+            Quaternion q = new Quaternion((float)(cz * cy * sx + cx * sy * sz), (float)(cz * cx * sy - cy * sx * sz),
+                (float)(cx * cy * sz - cz * sx * sy), (float)(cx * cy * cz + sx * sy * sz));
+            q.m_euler = e;
+            return q;
+        }
         public static Quaternion Euler(float x, float y, float z) { return Euler(new Vector3(x, y, z)); }
 
         public static Quaternion Lerp(Quaternion a, Quaternion b, float t) { return Euler(Vector3.Lerp(a.m_euler, b.m_euler, t)); }
