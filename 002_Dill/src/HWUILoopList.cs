@@ -29,46 +29,134 @@ public class HWUILoopList : MonoBehaviour
 
     public void Init()
     {
+        scrollRect = GetComponent<ScrollRect>();
+        srSize = new Vector2(scrollRect.viewport.rect.width, scrollRect.viewport.rect.height);
+        dragAction = ScrollRectDrag;
     }
 
+    /// <summary>
+    /// Every row object goes back to the pool and the cells are destroyed.
+    /// </summary>
     public void Clear()
     {
+        foreach (HWUILoopListCellView cell in cellList)
+        {
+            if (cell.child != null)
+            {
+                prefabList.Add(cell.child);
+                cell.Clear();
+            }
+            Destroy(cell.cell.gameObject);
+        }
+        cellList.Clear();
+        scrollRect.content.sizeDelta = Vector2.zero;
     }
 
+    /// <summary>
+    /// updateAction(cell, child) fills a row object that comes to stand in a cell.
+    /// </summary>
     public void InitMsg(Action<Transform, Transform> _updateAction)
     {
+        updateAction = _updateAction;
+        scrollRect.onValueChanged.AddListener(dragAction.Invoke);
     }
 
     public void ClearMsg()
     {
+        updateAction = null;
+        scrollRect.onValueChanged.RemoveListener(dragAction.Invoke);
     }
 
     private void ScrollRectDrag(Vector2 pos)
     {
+        RefreshList(false);
     }
 
+    /// <summary>
+    /// Whether the cell is within the viewport, widened by offsetRange of its size on each side.
+    /// Cells hang from the top-left of the content.
+    /// </summary>
     public bool InRange(HWUILoopListCellView cell)
     {
-        return default(bool);
+        RectTransform rt = cell.cell.GetComponent<RectTransform>();
+        Vector2 pos = scrollRect.content.anchoredPosition + rt.anchoredPosition;
+        Vector2 range = srSize * offsetRange;
+        return pos.y - rt.sizeDelta.y < range.y && pos.y > -srSize.y - range.y
+            && pos.x + rt.sizeDelta.x > -range.x && pos.x < srSize.x + range.x;
     }
 
     /// <summary>
     /// This parameter shadows the prefab field, so inside this method prefab means the argument.
     /// </summary>
+    /// <summary>
+    /// An empty cell the size of the prefab, after the last one; the content grows to hold it.
+    /// </summary>
     public Transform AddCell(Transform prefab)
     {
-        return default(Transform);
+        RectTransform content = scrollRect.content;
+        Vector2 size = prefab.GetComponent<RectTransform>().sizeDelta;
+        RectTransform rt = new GameObject(prefab.name).AddComponent<RectTransform>();
+        rt.transform.SetParent(content.transform, false);
+        rt.sizeDelta = size;
+        if (scrollRect.vertical)
+        {
+            rt.anchoredPosition = new Vector2(0, -content.sizeDelta.y);
+            content.sizeDelta = new Vector2(Mathf.Max(content.sizeDelta.x, size.x), content.sizeDelta.y + size.y);
+        }
+        else
+        {
+            rt.anchoredPosition = new Vector2(content.sizeDelta.x, 0);
+            content.sizeDelta = new Vector2(content.sizeDelta.x + size.x, Mathf.Max(content.sizeDelta.y, size.y));
+        }
+        cellList.Add(new HWUILoopListCellView { cell = rt.transform });
+        return rt.transform;
     }
 
     public void SetCell(Transform cell)
     {
+        SetCell(cellList.Find(c => c.cell == cell));
     }
 
+    /// <summary>
+    /// A cell in range takes a row object from the pool (or a new one) and has it filled; one
+    /// out of range gives its row object back. refreshData refills rows already in place.
+    /// </summary>
     public void SetCell(HWUILoopListCellView cell, bool refreshData = true)
     {
+        if (!InRange(cell))
+        {
+            if (cell.child != null)
+            {
+                prefabList.Add(cell.child);
+                cell.Clear();
+            }
+            return;
+        }
+        if (cell.child == null)
+        {
+            Transform child;
+            if (prefabList.Count > 0)
+            {
+                child = prefabList[prefabList.Count - 1];
+                prefabList.RemoveAt(prefabList.Count - 1);
+            }
+            else
+            {
+                child = Instantiate(prefab);
+            }
+            cell.SetChild(child);
+        }
+        else if (!refreshData)
+        {
+            return;
+        }
+        if (updateAction != null)
+            updateAction(cell.cell, cell.child);
     }
 
     public void RefreshList(bool refreshData = true)
     {
+        foreach (HWUILoopListCellView cell in cellList)
+            SetCell(cell, refreshData);
     }
 }

@@ -1,4 +1,5 @@
-// Stand-in for Unity's EventSystems: the pointer-click handler that Engine.Click calls.
+// Stand-in for Unity's EventSystems: the pointer-click handler that Engine.Click calls, and the
+// drag handler (a test's drag).
 namespace UnityEngine.EventSystems
 {
     public class BaseEventData
@@ -8,6 +9,7 @@ namespace UnityEngine.EventSystems
     public class PointerEventData : BaseEventData
     {
         public Vector2 position;
+        public Vector2 delta;
     }
 
     public interface IEventSystemHandler
@@ -17,5 +19,10 @@ namespace UnityEngine.EventSystems
     public interface IPointerClickHandler : IEventSystemHandler
     {
         void OnPointerClick(PointerEventData eventData);
+    }
+
+    public interface IDragHandler : IEventSystemHandler
+    {
+        void OnDrag(PointerEventData eventData);
     }
 }

@@ -1,9 +1,11 @@
+using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using LorraVia.Bundles.Internal.IdfaAuthorization;
 using LorraVia.Bundles.Internal.PrivacyHelpers;
 using TMPro;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
 
@@ -35,6 +37,53 @@ namespace Security.Tests
             Engine.Run(30); // the other's 30 s show time
             Assert.False(rewards[1].activeInHierarchy);
             Assert.Equal(diamonds + 10, CurrencyMgr.Instance.Diamond);
+        }
+
+        [Fact]
+        public void The_loop_list_scrolls_a_long_list_with_a_few_rows_each_showing_its_item()
+        {
+            Engine.Start(Game.NewSave());
+            GameObject view = new GameObject("List");
+            ScrollRect sr = view.AddComponent<ScrollRect>();
+            sr.viewport = new GameObject("Viewport").AddComponent<RectTransform>();
+            sr.viewport.sizeDelta = new Vector2(100, 300);
+            sr.content = new GameObject("Content").AddComponent<RectTransform>();
+            GameObject row = new GameObject("Row");
+            row.AddComponent<RectTransform>().sizeDelta = new Vector2(100, 100);
+            row.AddComponent<Text>();
+            HWUILoopList list = view.AddComponent<HWUILoopList>();
+            list.prefab = row.transform;
+            list.Init();
+            Dictionary<Transform, int> items = new Dictionary<Transform, int>();
+            list.InitMsg((cell, child) => child.GetComponent<Text>().text = "Item " + items[cell]);
+            for (int i = 0; i < 20; i++)
+                items[list.AddCell(row.transform)] = i;
+            list.RefreshList();
+            int[] Shown() => items.Keys.Where(c => c.childCount > 0).Select(c => items[c]).ToArray();
+            Assert.Equal(new[] { 0, 1, 2, 3 }, Shown()); // 300 px of view and 90 px on each side
+            sr.OnDrag(new PointerEventData { delta = new Vector2(0, 1000) });
+            Assert.Equal(new[] { 9, 10, 11, 12, 13 }, Shown());
+            Assert.All(items.Keys.Where(c => c.childCount > 0), c => Assert.Equal("Item " + items[c], c.GetComponentInChildren<Text>().text));
+            Assert.Equal(5, sr.content.GetComponentsInChildren<Text>(true).Length);
+        }
+
+        [Fact]
+        public void The_guide_hint_shows_over_its_target_and_a_click_hide_runs_its_action()
+        {
+            Engine.Start(Game.NewSave());
+            GameObject hint = new GameObject("Hint");
+            hint.transform.SetParent(new GameObject("Target").transform);
+            hint.SetActive(false);
+            int clicked = 0;
+            GuideHintView guide = new GuideHintView { Index = 1, goTr = hint.transform, action = () => clicked++ };
+            guide.Show();
+            Assert.True(hint.activeInHierarchy);
+            guide.Hide();
+            Assert.False(hint.activeInHierarchy);
+            Assert.Equal(0, clicked);
+            guide.Show();
+            guide.Hide(true);
+            Assert.Equal(1, clicked);
         }
 
         [Fact]
