@@ -19,6 +19,20 @@ public class ArrowProxy : MonoBehaviour
     this.rotArrow = this.mrArrow.gameObject.GetComponent<RotateProxy>();
   }
 
+  public enum ArrowType
+  {
+    OtherArrow
+  }
+
+  /// <summary>
+  /// Shows the arrow for a target of the given world id and type (4 a tile, 5 a region).
+  /// </summary>
+  public void Init(int id, int type)
+  {
+    this.Init();
+    this.ShowArrow(true);
+  }
+
   public void HideArrow()
   {
     this.ShowArrow(false);

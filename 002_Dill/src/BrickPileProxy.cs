@@ -12,20 +12,44 @@ public class BrickPileProxy : MonoBehaviour
   private BuildingView targetBuilding;
   private Coroutine coDelay;
 
+  /// <summary>
+  /// Each child is a brick of the pile, kept with its place.
+  /// </summary>
   private void Awake()
   {
+    foreach (Transform child in transform)
+    {
+      BrickPileBrickView brick = new BrickPileBrickView();
+      brick.tr = child;
+      brick.defaultPoint = new PointData { pos = child.localPosition };
+      brickList.Add(brick);
+    }
   }
 
   public void Recycle()
   {
+    if (coDelay != null)
+      StopCoroutine(coDelay);
+    coDelay = null;
+    foreach (BrickPileBrickView brick in brickList)
+      brick.Reset();
+    ShowBrick(0);
   }
 
+  /// <summary>
+  /// Shows one brick a carried brick, as many as the pile has.
+  /// </summary>
   public void ShowBrick(int count)
   {
+    curShowCount = Mathf.Min(count, brickList.Count);
+    for (int index = 0; index < brickList.Count; ++index)
+      brickList[index].Show(index < curShowCount);
   }
 
   public void FlyToBuilding(float maxTime)
   {
+    brickFlyTime = maxTime;
+    coDelay = StartCoroutine(Delay(0f));
   }
 
   /// <summary>
@@ -40,7 +64,9 @@ public class BrickPileProxy : MonoBehaviour
     int num;
     if (curBrickCount <= 20)
     {
+      // One brick each, nothing left over to spread.
       num = 1;
+      curBrickCount = 0;
     }
     else
     {
@@ -49,7 +75,7 @@ public class BrickPileProxy : MonoBehaviour
     }
     for (int index = 0; index < brickPileProxy.curShowCount; ++index)
     {
-      if (curBrickCount > 0)
+      if (num > 0)
       {
         int count = num;
         if (curBrickCount > 0)

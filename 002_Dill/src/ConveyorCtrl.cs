@@ -22,4 +22,26 @@ public class ConveyorCtrl : Singleton<ConveyorCtrl>
     {
         return this;
     }
+
+    public int GetTruckCapacity(int worldID)
+    {
+        return TrackAnchorMgr.INS.OfficeConfigMgr.GetModel(TrackAnchorMgr.INS.UserModel.GetMachineLv(worldID)).TruckCapacity;
+    }
+
+    public int GetMachineType(int worldID)
+    {
+        return MachineMgr.Instance.GetInfo(worldID).machineType;
+    }
+
+    /// <summary>
+    /// Spends count sand of the current machine; false when it has less.
+    /// </summary>
+    public bool ReduceFoodNum(int count)
+    {
+        MachineInfo info = MachineMgr.Instance.GetInfo(MachineMgr.curWorldID);
+        if (info.SandCount < count)
+            return false;
+        info.SandCount -= count;
+        return true;
+    }
 }

@@ -90,36 +90,192 @@ public class ForkliftView : MonoBehaviour
 
 	private float maxSpeedUpTime;
 
+	/// <summary>
+	/// The forklift's level (its capacity level), which the entrances' speed bonus reads.
+	/// </summary>
+	public int lv;
+
+	private int worldID;
+
+	/// <summary>
+	/// Sets the forklift up for its machine; bricks it still carries stay on it.
+	/// </summary>
 	public void Init(int _index)
 	{
+		index = _index;
+		worldID = MachineCtrl.Instance.worldID;
+		m_agent = GetComponent<NavMeshAgent>();
+		psCash = transform.Find("PsCash").GetComponent<ParticleSystem>();
+		txtGain = transform.Find("Gain").GetComponent<TextMeshPro>();
+		bricksPile = GetComponentInChildren<BrickPileProxy>(true);
+		loadingTime = DataHandler.Instance.ConstantData.forkliftLoadTime;
+		unloadingTime = DataHandler.Instance.ConstantData.forkliftLoadTime;
+		targetStation = null;
+		targetTrain = null;
+		m_state = ForkliftState.Idle;
+		RefreshData();
+		ShowBox(curCount > 0);
 	}
 
+	/// <summary>
+	/// Frees its station and goes back to the pool it was made from.
+	/// </summary>
 	public void Recycle()
 	{
+		if (targetStation != null)
+			targetStation.isUse = false;
+		targetStation = null;
+		ObjectHandler.RecycleDynamicObject("View/Maps/ForkliftView", this);
 	}
 
 	public void RefreshData()
 	{
+		MachineData data = MachineMgr.Instance.GetInfo(worldID).GetData(MachineDataType.ForkliftCapacity);
+		capacity = (int)data.GetValue();
+		lv = data.Lv;
+		RefreshSpeed();
+	}
+
+	public void RefreshSpeed()
+	{
+		// The office's ForkliftSpeed scales the base speed.
+		OfficeData forkliftSpeed = OfficeMgr.Instance.GetInfo(worldID).GetData(OfficeDataType.ForkliftSpeed);
+		speed = DataHandler.Instance.ConstantData.forkliftMoveSpeed * forkliftSpeed.GetValue() * MachineCtrl.Instance.extarSpeedMul * (clickSpeedUp ? 2f : 1f);
+		m_agent.speed = speed;
+	}
+
+	/// <summary>
+	/// Its line: it parks at point0 and waits there for work.
+	/// </summary>
+	public void SetPoint(Transform point0, Transform point1)
+	{
+		SetSpawn(point0.position);
+		transform.position = spawnPos;
+		targetPos = point1.position;
+		m_agent.SetDestination(spawnPos);
 	}
 
 	public void SetSpawn(Vector3 pos)
 	{
+		spawnPos = pos;
 	}
 
 	private void Update()
 	{
+		if (clickSpeedUp)
+		{
+			curSpeedUpTime += Time.deltaTime;
+			if (curSpeedUpTime >= maxSpeedUpTime)
+			{
+				clickSpeedUp = false;
+				RefreshSpeed();
+			}
+		}
+		switch (m_state)
+		{
+			case ForkliftState.Idle:
+				idleTime += Time.deltaTime;
+				if (idleTime >= 0.5f)
+				{
+					idleTime = 0f;
+					FindTarget();
+				}
+				break;
+			case ForkliftState.ToStation:
+			case ForkliftState.ToTrain:
+			case ForkliftState.ToSpawn:
+				Move();
+				break;
+			case ForkliftState.WaitTrain:
+				NextState();
+				break;
+			case ForkliftState.Loading:
+				curTime += Time.deltaTime;
+				ShowProgress(curTime / loadingTime);
+				if (curTime >= loadingTime)
+					NextState();
+				break;
+			case ForkliftState.Unloading:
+				curTime += Time.deltaTime;
+				ShowProgress(curTime / unloadingTime);
+				if (curTime >= unloadingTime)
+					NextState();
+				break;
+		}
 	}
 
 	private void Move()
 	{
+		if (m_agent.remainingDistance <= 0.05f)
+			NextState();
 	}
 
+	/// <summary>
+	/// At the station it loads what the station holds, up to its capacity; loaded, it drives to
+	/// the first train with a free carriage (or waits for one); there it unloads, the bricks are
+	/// sold at the Office BrickPrice, and it drives back to its place.
+	/// </summary>
 	public void NextState()
 	{
+		switch (m_state)
+		{
+			case ForkliftState.ToStation:
+				int count;
+				targetStation.ReduceItem(capacity - curCount, out count);
+				curCount += count;
+				Global.gameSystem.curBrickCount = curCount;
+				ShowBox(curCount > 0);
+				curTime = 0f;
+				m_state = ForkliftState.Loading;
+				break;
+			case ForkliftState.Loading:
+			case ForkliftState.WaitTrain:
+				if (targetStation != null)
+					targetStation.isUse = false;
+				targetStation = null;
+				TrainCtrlView trainCtrl = TrackAnchorMgr.INS.PlayerTf[worldID.ToString()].GetComponentInChildren<TrainCtrlView>();
+				targetTrain = trainCtrl.GetCanUseTrainView(transform.position, 1);
+				if (targetTrain == null)
+				{
+					m_state = ForkliftState.WaitTrain;
+					break;
+				}
+				carriageView = targetTrain.GetCanUseCarriage(1);
+				m_agent.SetDestination(carriageView.transform.position);
+				m_state = ForkliftState.ToTrain;
+				break;
+			case ForkliftState.ToTrain:
+				curTime = 0f;
+				m_state = ForkliftState.Unloading;
+				break;
+			case ForkliftState.Unloading:
+				OfficeData brickPrice = OfficeMgr.Instance.GetInfo(worldID).GetData(OfficeDataType.BrickPrice);
+				double gain = curCount * brickPrice.GetValue() * (DoubleRVMgr.Instance.inUse ? 2 : 1);
+				CurrencyMgr.Instance.AddCoin(gain);
+				txtGain.text = "+" + gain;
+				psCash.Play();
+				// The carriage takes the load; a full train leaves and an empty one takes its place.
+				carriageView.Init(1, 1f);
+				targetTrain.brickTypeID++;
+				if (targetTrain.IsFull())
+					targetTrain.SetModel(targetTrain.go);
+				curCount = 0;
+				Global.gameSystem.curBrickCount = 0;
+				ShowBox(false);
+				targetTrain = null;
+				carriageView = null;
+				ToSpawn(ForkliftState.Idle);
+				break;
+			case ForkliftState.ToSpawn:
+				m_state = ForkliftState.Idle;
+				break;
+		}
 	}
 
 	private void ToSpawn(ForkliftState _state)
 	{
+		m_agent.SetDestination(spawnPos);
+		m_state = ForkliftState.ToSpawn;
 	}
 
 	public void AcceptOrder()
@@ -130,24 +286,51 @@ public class ForkliftView : MonoBehaviour
 	{
 	}
 
+	/// <summary>
+	/// Loaded, it goes on to a train; else to the machine's forklift target, or the fullest free
+	/// station with bricks.
+	/// </summary>
 	private void FindTarget()
 	{
+		if (curCount > 0)
+		{
+			NextState();
+			return;
+		}
+		targetStation = MachineCtrl.Instance.FindForkliftTarget();
+		if (targetStation == null)
+		{
+			foreach (StationView station in MachineCtrl.Instance.ctrlView.stationList)
+			{
+				if (!station.isUse && station.curItemCount > 0 && (targetStation == null || station.curItemCount > targetStation.curItemCount))
+					targetStation = station;
+			}
+		}
+		if (targetStation != null)
+			ToTargetStation();
 	}
 
 	private void ToTargetStation(bool rot = false)
 	{
+		targetStation.isUse = true;
+		ToStation();
 	}
 
 	private void ToStation()
 	{
+		m_agent.SetDestination(targetStation.transform.position);
+		m_state = ForkliftState.ToStation;
 	}
 
 	private void ShowProgress(float progress)
 	{
+		if (imgFill != null)
+			imgFill.fillAmount = Mathf.Clamp01(progress);
 	}
 
 	public void ShowBox(bool show)
 	{
+		bricksPile.ShowBrick(show ? curCount : 0);
 	}
 
 	private System.Collections.IEnumerator Delay()
@@ -155,8 +338,15 @@ public class ForkliftView : MonoBehaviour
 		return null;
 	}
 
+	/// <summary>
+	/// A tap speeds the forklift up for a while.
+	/// </summary>
 	public void ClickSpeedUp()
 	{
+		clickSpeedUp = true;
+		curSpeedUpTime = 0f;
+		maxSpeedUpTime = DataHandler.Instance.ConstantData.forkliftClickSpeedUpTime;
+		RefreshSpeed();
 	}
 
 	/// <summary>
@@ -164,6 +354,7 @@ public class ForkliftView : MonoBehaviour
 	/// </summary>
 	private void OnMouseDown()
 	{
+		ClickSpeedUp();
 	}
 
 	public void RefreshResearchView()

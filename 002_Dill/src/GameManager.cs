@@ -5,4 +5,10 @@
 public class GameManager : Singleton<GameManager>
 {
     public bool isToBattle;
+
+    /// <summary>
+    /// The running tutorial (none) and whether taps on the world are taken.
+    /// </summary>
+    public TutorialHandler TutorialHandler;
+    public InputHandler InputHandler = new InputHandler();
 }

@@ -17,8 +17,12 @@ public partial class GameStateMgr
 			WorldCtrl.Instance.SpawnModel();
 			TruckCtrl.Instance.SpawnModel();
 			OperationCenter.Instance.waterShipCtrl.Init();
+			MachineCtrl.Instance.Init();
+			MachineCtrl.Instance.SpawnModel();
+			OperationCenter.Instance.trainCtrl.Init();
 			WorldCtrl.Instance.StartBattle();
 			TruckCtrl.Instance.StartBattle();
+			MachineCtrl.Instance.StartBattle();
 		}
 	}
 }

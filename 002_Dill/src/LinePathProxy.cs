@@ -3,11 +3,29 @@ using static RoundUtil;
 
 public partial class LinePathProxy : MonoBehaviour
 {
-    [SerializeField] private Transform startPoint;
+    // The start is a machine point: the station and line the path feeds, and the chain of points.
+    [SerializeField] public PointData startPoint;
     [SerializeField] private Transform targetPoint;
     public float totalLength;
     
     public PointData curPoint;
+
+    public PointData endPoint;
+
+    public System.Collections.Generic.List<Transform> points = new System.Collections.Generic.List<Transform>();
+
+    public int pathID;
+
+    public RegionView regionView;
+
+    /// <summary>
+    /// Ends the path at tf (its PointData is the end point; null when tf is null).
+    /// </summary>
+    public void SetEndPoint(Transform tf)
+    {
+        targetPoint = tf;
+        endPoint = tf != null ? tf.GetComponent<PointData>() : null;
+    }
     
     /// <summary>
     /// Length is measured before Dir is normalized. Afterwards Dir is unit length, so Dir *
@@ -16,8 +34,8 @@ public partial class LinePathProxy : MonoBehaviour
     public void Init()
     {
         var point = new PointData();
-        point.Pos = startPoint.localPosition;
-        point.Dir = targetPoint.localPosition - startPoint.localPosition;
+        point.Pos = startPoint.transform.localPosition;
+        point.Dir = targetPoint.localPosition - startPoint.transform.localPosition;
         
         totalLength = point.Dir.magnitude;
         totalLength = RoundUp(totalLength, 1);
@@ -38,7 +56,7 @@ public partial class LinePathProxy : MonoBehaviour
         progress = RoundUp(progress, 3);
         
         var point = new PointData();
-        point.Pos = startPoint.localPosition + curPoint.Dir * (totalLength * progress);
+        point.Pos = startPoint.transform.localPosition + curPoint.Dir * (totalLength * progress);
         point.Dir = curPoint.Dir;
         point.Rot = curPoint.Rot;
         point.Distance = totalLength * progress;

@@ -17,6 +17,21 @@ public class MachineBrickView
         ObjectHandler.RecycleDynamicObject<MachineBrickView>("View/Maps/MachineBrickView", this);
     }
 
+    /// <summary>
+    /// Takes the brick for an entrance: a brick object under the entrance, made once.
+    /// </summary>
+    public void Init(MachineEntranceView _entranceView)
+    {
+        this.entranceView = _entranceView;
+        if (this.brick == null)
+        {
+            this.brick = new GameObject("Brick");
+        }
+        this.brick.transform.SetParent(_entranceView.transform, false);
+        this.brick.SetActive(true);
+        this.inUse = true;
+    }
+
     public void Use()
     {
         this.brick.transform.localEulerAngles = new Vector3(-90f, 0f, 0f);

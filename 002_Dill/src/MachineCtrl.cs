@@ -1,4 +1,4 @@
-using DG.Tweening;
+using System.Linq;
 using UnityEngine;
 using Object = UnityEngine.Object;
 
@@ -18,78 +18,167 @@ public class MachineCtrl : SingletonMonoBehavior<MachineCtrl>
 
 	public void Init()
 	{
+		InitMsg();
 	}
 
+	/// <summary>
+	/// Builds the machine of this world (its view lays out the models for the current levels).
+	/// </summary>
 	public void SpawnModel()
 	{
+		ctrlView.worldID = worldID;
+		ctrlView.RefreshMachine(true);
 	}
 
 	public void Recycle()
 	{
+		if (ctrlView != null)
+		{
+			ctrlView.Recycle();
+		}
+		ctrlView = null;
 	}
 
+	/// <summary>
+	/// The crane starts working: its steps (animation events) drive the entrances.
+	/// </summary>
 	public void StartBattle()
 	{
+		ctrlView.animCrane.speed = 1f;
+		ctrlView.animCrane.Play("Crane_Work");
 	}
 
+	/// <summary>
+	/// The scene is going: the messages stop; its objects go with it, so nothing is pooled.
+	/// </summary>
 	private void OnDestroy()
 	{
+		ClearMsg();
+		ctrlView = null;
 	}
 
 	private void InitMsg()
 	{
+		Send.RegisterMsg(SendType.ProductItem, ProductItem);
+		Send.RegisterMsg(SendType.MachineUpgrade, MachineUpgrade);
+		Send.RegisterMsg(SendType.SandChange, SandChange);
+		Send.RegisterMsg(SendType.GoldChange, GoldChange);
+		Send.RegisterMsg(SendType.MachineUpgradeEffect, MachineUpgradeEffect);
+		Send.RegisterMsg(SendType.ResearchUnlock, ResearchUnlock);
+		Send.RegisterMsg(SendType.TotalSpeedUp, TotalSpeedUp);
+		Send.RegisterMsg(SendType.AcceptOrder, AcceptOrder);
+		Send.RegisterMsg(SendType.OrderCancel, OrderCancel);
+		Send.RegisterMsg(SendType.OrderStateChange, OrderStateChange);
 	}
 
 	private void ClearMsg()
 	{
+		Send.UnregisterMsg(SendType.ProductItem, ProductItem);
+		Send.UnregisterMsg(SendType.MachineUpgrade, MachineUpgrade);
+		Send.UnregisterMsg(SendType.SandChange, SandChange);
+		Send.UnregisterMsg(SendType.GoldChange, GoldChange);
+		Send.UnregisterMsg(SendType.MachineUpgradeEffect, MachineUpgradeEffect);
+		Send.UnregisterMsg(SendType.ResearchUnlock, ResearchUnlock);
+		Send.UnregisterMsg(SendType.TotalSpeedUp, TotalSpeedUp);
+		Send.UnregisterMsg(SendType.AcceptOrder, AcceptOrder);
+		Send.UnregisterMsg(SendType.OrderCancel, OrderCancel);
+		Send.UnregisterMsg(SendType.OrderStateChange, OrderStateChange);
 	}
 
+	/// <summary>
+	/// objs[0] is the world whose machine made a brick (MachineInfo.Update); it goes to the
+	/// station holding the fewest.
+	/// </summary>
 	private void ProductItem(object[] objs)
 	{
+		if (ctrlView == null || (int)objs[0] != worldID || ctrlView.stationList.Count == 0)
+			return;
+		StationView station = ctrlView.stationList.OrderBy(_station => _station.curItemCount).First();
+		ctrlView.ProductItem(station.stationID, 0);
 	}
 
+	/// <summary>
+	/// The machine is rebuilt for its new levels and its crane goes on working.
+	/// </summary>
 	private void MachineUpgrade(object[] objs)
 	{
+		if (ctrlView == null)
+			return;
+		ctrlView.RefreshMachine();
+		StartBattle();
 	}
 
 	private void SandChange(object[] objs)
 	{
+		if (ctrlView != null)
+			ctrlView.CheckSand();
 	}
 
+	/// <summary>
+	/// Old value at objs[1], new at objs[2]: the machine's arrow is refreshed when gold crosses 1
+	/// either way, as the trucks' layout is.
+	/// </summary>
 	private void GoldChange(object[] objs)
 	{
+		if (ctrlView == null)
+			return;
+		double old = (double)objs[1];
+		double _new = (double)objs[2];
+		if ((old < 1) != (_new < 1))
+			ctrlView.RefreshArrow();
 	}
 
 	private void MachineUpgradeEffect(object[] objs)
 	{
+		if (ctrlView != null)
+			ctrlView.PlayUpgradeEffect();
 	}
 
 	private void ResearchUnlock(object[] objs)
 	{
+		if (ctrlView != null)
+			ctrlView.RefreshResearchView();
 	}
 
+	/// <summary>
+	/// objs[0]: whether the total speed-up runs; the forklifts drive faster by its multiplier.
+	/// </summary>
 	private void TotalSpeedUp(object[] objs)
 	{
+		extarSpeedMul = 1f + ADUpMgr.Instance.totalSpeedUpMul;
+		if (ctrlView == null)
+			return;
+		foreach (ForkliftView forklift in ctrlView.forkliftList)
+			forklift.RefreshSpeed();
 	}
 
 	private void AcceptOrder(object[] objs)
 	{
+		if (ctrlView != null)
+			ctrlView.AcceptOrder();
 	}
 
 	private void OrderCancel(object[] objs)
 	{
+		if (ctrlView != null)
+			ctrlView.OrderCancel();
 	}
 
 	private void OrderStateChange(object[] objs)
 	{
+		TrainCtrlView trainCtrl = OperationCenter.Instance.trainCtrl;
+		if (trainCtrl != null)
+			trainCtrl.OrderStateChange();
 	}
 
 	public void UnloadTruck(TruckView _truck)
 	{
+		ctrlView.UnloadTruck(_truck);
 	}
 
 	public void AutoAreaAddSand(int count)
 	{
+		ctrlView.AutoAreaAddSand(count);
 	}
 
 	/// <summary>
@@ -97,7 +186,7 @@ public class MachineCtrl : SingletonMonoBehavior<MachineCtrl>
 	/// </summary>
 	public StationView FindForkliftTarget()
 	{
-		return null;
+		return ctrlView.FindForkliftTarget();
 	}
 
 	/// <summary>
@@ -105,16 +194,16 @@ public class MachineCtrl : SingletonMonoBehavior<MachineCtrl>
 	/// </summary>
 	public ForkliftView GetFirstForklift()
 	{
-		return null;
+		return ctrlView.forkliftList.Count > 0 ? ctrlView.forkliftList[0] : null;
 	}
 
 	public ForkliftView GetLastForklift()
 	{
-		return null;
+		return ctrlView.forkliftList.Count > 0 ? ctrlView.forkliftList[ctrlView.forkliftList.Count - 1] : null;
 	}
 
 	public Transform GetMachine()
 	{
-		return null;
+		return ctrlView.transform;
 	}
 }

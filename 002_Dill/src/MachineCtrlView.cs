@@ -19,11 +19,27 @@ public class MachineCtrlView : MonoBehaviour
         // MachineInfo matches worldID, curMachineInfo is null and the refresh calls below throw.
         this.meshSurface = base.GetComponent<NavMeshSurface>();
         this.curMachineInfo = MachineData.machineList.Find((MachineInfo _info) => _info.worldID == this.worldID);
+        // The lists, the arrow and the levels the models are built for.
+        this.machineList = this.machineList ?? new List<MachineView>();
+        this.stationList = this.stationList ?? new List<StationView>();
+        this.forkliftList = this.forkliftList ?? new List<ForkliftView>();
+        this.waitTruckList = this.waitTruckList ?? new List<TruckView>();
+        this.entranceList = base.GetComponentsInChildren<MachineEntranceView>(true).ToList<MachineEntranceView>();
+        this.m_arrow = base.GetComponentInChildren<ArrowProxy>(true);
+        this.machineLv = this.curMachineInfo.GetData(MachineDataType.MachineLv).Lv;
+        this.forkliftLv = this.curMachineInfo.GetData(MachineDataType.ForkliftCount).Lv;
         // Model before forklifts: RefreshModel reads forkliftList.Count to decide whether the
         // crane starts frozen, so it sees the forklifts left from the previous refresh, or an
         // empty list on first build.
         this.RefreshModel();
         this.RefreshForklift();
+        // The entrances and the crane's event receiver come with the models just built.
+        for (int i = 0; i < this.entranceList.Count; i++)
+        {
+            this.entranceList[i].ctrlView = this;
+            this.entranceList[i].Init(i);
+        }
+        this.animEvent = base.GetComponentInChildren<ProduceAnimEvent>(true);
         this.animEvent.Init();
     }
 
@@ -44,10 +60,11 @@ public class MachineCtrlView : MonoBehaviour
             this.forkliftList[k].Recycle();
         }
         this.forkliftList.Clear();
-        // animEvent is set to null here, so Init cannot run again on this object until animEvent
-        // is assigned once more; RefreshMachine calls Recycle then Init.
+        // animEvent is set to null here; Init finds it again on the rebuilt crane.
         this.animEvent.Recycle();
         this.animEvent = null;
+        // The models the layout spawned go too; Init spawns those of the new levels.
+        EffectHandler.RecycleDynamic(base.transform);
     }
 
     /// <summary>
@@ -134,52 +151,6 @@ public class MachineCtrlView : MonoBehaviour
                 list[j].prefabName = "1";
             }
         }
-        // The list is read again because the pass above overwrote prefabName with "1"; num
-        // restarts at 0 so the same machinePoint entries are used again, and the second pass
-        // spawns every non-component entry once more.
-        list = GameMethodData.DeserializeTransformArray(this.curMachineInfo.machineModel[this.machineLv]);
-        num = 0;
-        for (int l = 0; l < list.Count; l++)
-        {
-            if (!(base.gameObject.GetComponent(list[l].componentName) != null))
-            {
-                GameObject gameObject2 = EffectHandler.SpawnDynamic(list[l].prefabName, base.transform, 0, default(Vector3));
-                GameMethodData.ApplyTransform(gameObject2.transform, list[l], "");
-            }
-            if (list[l].prefabName.Contains("Prefab_Point"))
-            {
-                if (num < count)
-                {
-                    PointData targetPoint2 = this.curMachineInfo.machinePoint[num];
-                    List<MachineEntranceView> list3 = this.entranceList.FindAll((MachineEntranceView _entrance) => _entrance.path.endPoint.data.id == targetPoint2.id || _entrance.path.endPoint.data.id == targetPoint2.id);
-                    for (int m = 0; m < list3.Count; m++)
-                    {
-                        list3[m].path.SetEndPoint(base.transform.Find(targetPoint2.path));
-                    }
-                    num++;
-                }
-                list[l].prefabName = "1";
-            }
-            if (list[l].prefabName.Contains("Prefab_Skew"))
-            {
-                if (num < count)
-                {
-                    Transform transform2 = base.transform.Find(list[l].tfName);
-                    if (transform2 != null)
-                    {
-                        StationView stationView2 = ObjectHandler.CreateDynamicObject<StationView>("View/Maps/StationView");
-                        stationView2.Init(transform2, base.gameObject, this.animCrane, this);
-                        this.stationList.Add(stationView2);
-                        if (this.animCrane != null)
-                        {
-                            this.animCrane.Play("Crane_Stop", 0, UnityEngine.Random.Range(0f, 1f));
-                        }
-                    }
-                    num++;
-                }
-                list[l].prefabName = "1";
-            }
-        }
         this.targetTruck = null;
         // The arrow and effect anchor falls back from Point_20 to Point_26 to the first station;
         // it stays null when none exist, and the later effect and arrow calls receive that null.
@@ -204,8 +175,8 @@ public class MachineCtrlView : MonoBehaviour
         else
         {
             RegionModel regionModel = regionView.model;
-            // The arrow shows when there is no region, or when the region has no model or is
-            // locked.
+            // The arrow shows when the region has no model or is locked; with no region it is
+            // hidden.
             temp = (regionModel == null || !regionModel.isUnlock);
         }
         arrowProxy.gameObject.SetActive(temp);
@@ -716,13 +687,13 @@ public class MachineCtrlView : MonoBehaviour
     }
 
     /// <summary>
-    /// The panel opens only while input is enabled.
+    /// The Machine upgrade window opens only while input is enabled.
     /// </summary>
     private void OnMouseUpAsButton()
     {
         if (GameManager.Instance != null && GameManager.Instance.InputHandler != null && GameManager.Instance.InputHandler.inputEnable)
         {
-            ObjectHandler.GetSingleObject<MachineCtrlUIProxy>("/UI/Default/PanelScene/PanelStationPaintingProxy", true);
+            UIManager.Instance.Open(Path.MachineUpgradeWindow, LayerEnum.WindowLayer);
         }
     }
 

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 /// <summary>
 /// Data that exists temporarily while playing
@@ -10,6 +11,23 @@ public class MachineData : BaseDataInfo
     public RefMachine refMachine;
 
     public RefMachineLvCost refMachineLvCost;
+
+    /// <summary>
+    /// The machines of every world (MachineMgr holds them).
+    /// </summary>
+    public static List<MachineInfo> machineList
+    {
+        get { return MachineMgr.Instance.GetInfoList(); }
+    }
+
+    public static int skillUnlockID2;
+
+    public static int skillUnlockID3;
+
+    /// <summary>
+    /// The entrance whose crane clip played last.
+    /// </summary>
+    public static int lastProductIndex = -1;
 
     public override void Init(int _worldID, string _key, int defaultLv)
     {

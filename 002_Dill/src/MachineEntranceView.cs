@@ -12,9 +12,8 @@ public partial class MachineEntranceView : MonoBehaviour
     {
         this.maxType = 3;
         this.index = _index;
-        // A new path proxy replaces any earlier one, so the path must already have at least one
-        // point when it is made.
-        this.path = new LinePathProxy();
+        // The entrance's path is the line proxy under it, which must have at least one point.
+        this.path = base.GetComponentInChildren<LinePathProxy>();
         base.transform.position = this.path.points[0].position;
         this.inProduct = false;
         this.curTime = 0f;
@@ -104,9 +103,9 @@ public partial class MachineEntranceView : MonoBehaviour
     {
         if (this.inProduct)
         {
-            // Rate is (maxTime + productTime/2 - speedProfit) / maxTime, so a higher speedProfit
-            // makes the rate smaller; with maxTime 4, productTime 2 and speed 1 the rate is 1.
-            this.ProductProgress((DataHandler.Instance.ConstantData.machineProductMaxTime + this.productTime / 2f - this.speedProfit) / DataHandler.Instance.ConstantData.machineProductMaxTime);
+            // Rate is (maxTime + productTime/2 + speedProfit) / maxTime, so a higher speedProfit
+            // makes the rate larger; with maxTime 4, productTime 2 and speed 1 the rate is 1.5.
+            this.ProductProgress((DataHandler.Instance.ConstantData.machineProductMaxTime + this.productTime / 2f + this.speedProfit) / DataHandler.Instance.ConstantData.machineProductMaxTime);
         }
     }
 
@@ -297,7 +296,20 @@ public partial class MachineEntranceView : MonoBehaviour
 
     private Tweener tweenerScale;
 
-    private List<Transform> modelList;
+    private List<Transform> modelList = new List<Transform>();
+
+    // The machine this entrance belongs to, and the object its products sit on.
+    public MachineCtrlView ctrlView;
+
+    public GameObject go;
+
+    /// <summary>
+    /// The bricks on their way from this entrance to its station.
+    /// </summary>
+    public List<MachineBrickView> bufferView
+    {
+        get { return this.brickList.FindAll((MachineBrickView _brick) => _brick.inUse); }
+    }
 
     private int sandCount;
 

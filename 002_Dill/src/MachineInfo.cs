@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 
@@ -25,6 +26,17 @@ public class MachineInfo : BaseAreaInfo
 	private float maxTime = 0;
 	private float speedProfit = 1.0f;
 	private float forkliftTime;
+	/// <summary>
+	/// The machine's layout (Config/MachineLayout.json): per level, the models of the machine and
+	/// of the forklift lines as TransformData JSON; the points the stations bind to.
+	/// </summary>
+	public List<string> machineModel;
+	public List<string> forkliftModel;
+	public List<PointData> machinePoint;
+	public int autoSandNum;
+	public int regionUnlockID;
+	public bool needRebake;
+	public int machineType;
 
 	public override string GetSaveKey(string key)
 	{
@@ -61,6 +73,10 @@ public class MachineInfo : BaseAreaInfo
 				dataList.Add(data);
 			}
 			SandCount = PlayerPrefs.GetInt(GetSaveKey(MACHINE_SAND_COUNT_KEY), 0);
+			Newtonsoft.Json.Linq.JObject layout = Newtonsoft.Json.Linq.JObject.Parse(Resources.Load<TextAsset>("Config/MachineLayout").text);
+			machineModel = layout["machineModel"].Select(_model => _model.ToString()).ToList();
+			forkliftModel = layout["forkliftModel"].Select(_model => _model.ToString()).ToList();
+			machinePoint = layout["machinePoint"].Select(_point => new PointData { id = (int)_point["id"], path = (string)_point["path"] }).ToList();
 			RefreshMgrSkillEffect();
 			RefreshResearch();
 		}

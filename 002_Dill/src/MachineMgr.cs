@@ -122,6 +122,11 @@ public class MachineMgr : Singleton<MachineMgr>
 		GetInfo(curWorldID).AddSand(count, sendMsg);
 	}
 
+	public List<MachineInfo> GetInfoList()
+	{
+		return new List<MachineInfo>(infoDic.Values);
+	}
+
 	public MachineData GetData(MachineDataType type)
 	{
 		return GetInfo(curWorldID).GetData(type);

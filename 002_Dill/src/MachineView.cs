@@ -39,7 +39,7 @@ public class MachineView : MonoBehaviour
                 Animator[] array = list.FindAll((Animator _animator) => _animator.runtimeAnimatorController != null && _animator.name.Contains("BtnOrder")).ToArray<Animator>();
                 for (int j = 0; j < array.Length; j++)
                 {
-                    AnimatorEventListen animatorEventListen = array[j].gameObject.AddComponent<AnimatorEventListen>();
+                    MachineBtnAnimEvent animatorEventListen = array[j].gameObject.AddComponent<MachineBtnAnimEvent>();
                     animatorEventListen.Init(this);
                     if (!this.btnAnimList.Contains(array[j]))
                     {
@@ -62,9 +62,9 @@ public class MachineView : MonoBehaviour
         {
             for (int i = 0; i < this.btnAnimList.Count; i++)
             {
-                if (this.btnAnimList[i].gameObject.GetComponent<AnimatorEventListen>() != null)
+                if (this.btnAnimList[i].gameObject.GetComponent<MachineBtnAnimEvent>() != null)
                 {
-                    UnityEngine.Object.Destroy(this.btnAnimList[i].gameObject.GetComponent<AnimatorEventListen>());
+                    UnityEngine.Object.Destroy(this.btnAnimList[i].gameObject.GetComponent<MachineBtnAnimEvent>());
                 }
             }
             this.btnAnimList.Clear();
@@ -150,7 +150,7 @@ public class MachineView : MonoBehaviour
 
     private ParticleSystem psSand;
 
-    private List<Animator> btnAnimList;
+    private List<Animator> btnAnimList = new List<Animator>();
 
     public bool setAnimListen;
 

@@ -1,14 +1,15 @@
 using UnityEngine;
 
 /// <summary>
-/// The world's scene controllers in one place: the truck and water-ship views, the excavators and
-/// the camera, with the camera's start pose.
+/// The world's scene controllers in one place: the truck and water-ship views, the excavators, the
+/// trains and the camera, with the camera's start pose.
 /// </summary>
 public class OperationCenter : SingletonMonoBehavior<OperationCenter>
 {
     public TruckCtrlView truckCtrl;
     public TruckCtrlView waterShipCtrl;
     public SandCtrlView excaCtrl;
+    public TrainCtrlView trainCtrl;
     public int truckCount;
     public Transform truckParent;
     public Vector3 cameraEyePos, cameraLookAt;

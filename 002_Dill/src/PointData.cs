@@ -19,6 +19,19 @@ public class PointData : MonoBehaviour
     public GlobalData.PathPoint originPoint;
     public int curPointTruckNums;
     public List<Vector3> curve;
+    // As a machine point: its id, the path of its transform under the machine, and the station
+    // and line a path starting here feeds; prePoint/nextPoint chain an entrance path.
+    public int id;
+    public string path;
+    public int stationID;
+    public int lineID;
+    public int verticalID;
+    public PointData prePoint, nextPoint;
+    public float posX, posY, posZ, scaleX = 1f, scaleY = 1f, scaleZ = 1f;
+    public PointData data
+    {
+        get { return this; }
+    }
 
     public Vector3 Pos
     {

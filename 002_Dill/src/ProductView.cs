@@ -10,8 +10,8 @@ public partial class ProductView
         this.canUse = false;
         this.curTime = 0f;
         this.station = null;
-        // Pool key uses pathID, so a product must return under the same path it was used with.
-        ObjectHandler.RecycleDynamicObject<ProductView>(string.Format("View/Maps/ProductView_0{0}", this.pathID), this);
+        // Back under the key it was made with (MachineEntranceView, StationView).
+        ObjectHandler.RecycleDynamicObject<ProductView>("View/Maps/ProductView_00", this);
     }
 
     public void Use(int _pathID, int modelID)
@@ -99,4 +99,6 @@ public partial class ProductView
     private float baseSpeed;
 
     public int pathID;
+
+    public float fastestSpeed;
 }

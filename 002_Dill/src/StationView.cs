@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using System.IO.Compression;
+using System.Linq;
 using UnityEngine;
 
 /// <summary>
@@ -37,16 +37,61 @@ public class StationView : MonoBehaviour
     /// </summary>
     private int maxModelID;
 
-    public bool inUse;
+    // A forklift is on its way to or loading at this station.
+    public bool isUse;
+
+    // As the machine's station: its id, the entrances feeding it, the sand running through it,
+    // its speed level and the cut in progress.
+    public int stationID;
+    public List<MachineEntranceView> entranceList = new List<MachineEntranceView>();
+    public List<RunSandData> runSandList = new List<RunSandData>();
+    public int speedLv;
+    public float? stationCutTime;
+    private MachineCtrlView ctrlView;
     public float productSpeed;
     private PointData curPoint;
-    public void Init(int _index)
+    /// <summary>
+    /// Sets the station up at its place tf of the machine; its id is its order among the machine's
+    /// stations.
+    /// </summary>
+    public void Init(Transform tf, GameObject machine, Animator crane, MachineCtrlView _ctrlView)
     {
+        ctrlView = _ctrlView;
+        stationID = ctrlView.stationList.Count;
+        transform.SetParent(tf, false);
+        transform.localPosition = Vector3.zero;
+        stationInfo = MachineMgr.Instance.GetInfo(ctrlView.worldID).GetStation(stationID);
+        speedLv = MachineMgr.Instance.GetInfo(ctrlView.worldID).GetData(MachineDataType.ProductSpeed).Lv;
+        entranceList = machine.GetComponentsInChildren<MachineEntranceView>(true).Where(_entrance => _entrance.path != null && _entrance.path.startPoint != null && _entrance.path.startPoint.stationID == stationID).ToList();
+        Init(stationID);
     }
 
+    public int GetEntranceCount()
+    {
+        return entranceList.Count;
+    }
+
+    public void RefreshModel()
+    {
+        RefreshData(true);
+    }
+
+    public void Init(int _index)
+    {
+        index = _index;
+        isUse = false;
+        brickList = bricksParent.Cast<Transform>().ToList();
+        maxModelID = maxType;
+        pathList = GetComponentsInChildren<LinePathProxy>(true).ToList();
+        productList = new List<ProductView>();
+        RefreshData(true);
+    }
+
+    // Stations are made through ObjectHandler, so they go back to its pool.
     public void Recycle()
     {
-        StationMgr.Ins.Recycle(this);
+        isUse = false;
+        ObjectHandler.RecycleDynamicObject("View/Maps/StationView", this);
     }
 
     public void RefreshData(bool init = false)
@@ -56,11 +101,16 @@ public class StationView : MonoBehaviour
 
     void Update()
     {
-
+        for (int i = 0; i < productList.Count; i++)
+        {
+            productList[i].m_Update();
+        }
     }
 
     public void ProductItem(int lineID)
     {
+        AddToStation();
+        RefreshData();
     }
 
     public void AddToStation()
@@ -94,12 +144,14 @@ public class StationView : MonoBehaviour
 
     public PointData GetPoint(int pathID, float progress)
     {
-        return null;
+        return pathList[pathID].GetPoint(progress);
     }
 
     public ProductView GetProduct()
     {
-        return null;
+        ProductView product = ObjectHandler.CreateDynamicObject<ProductView>("View/Maps/ProductView_00");
+        productList.Add(product);
+        return product;
     }
     private void RefreshItemCount(bool init = false)
     {

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using DG.Tweening;
-using Michsky.UI.Dark;
 using MoreMountains.NiceVibrations;
 using UnityEngine;
 
@@ -24,6 +23,17 @@ public class TrainView
     public bool isOrderTrain;
 
     public bool inOrder;
+
+    /// <summary>
+    /// A new train of the controller's line, from the train prefab, placed under the controller;
+    /// an order train starts as one.
+    /// </summary>
+    public TrainView(TrainCtrlView _ctrlView, bool _isOrderTrain = false)
+    {
+        ctrlView = _ctrlView;
+        SetModel(Object.Instantiate(Resources.Load<GameObject>("View/Maps/TrainView"), ctrlView.transform));
+        isOrderTrain = _isOrderTrain;
+    }
 
     /// <summary>
     /// Reset is called only on active carriages, but every carriage found goes into the list and

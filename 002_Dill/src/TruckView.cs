@@ -686,6 +686,22 @@ public partial class TruckView : MonoBehaviour
     }
 
     private ParticleSystem psSpawn;
+    /// <summary>
+    /// Bricks of a type the machine puts onto this truck: they count with its load.
+    /// </summary>
+    public void TransferBricks(int type, int count)
+    {
+        curSandCount += count;
+    }
+
+    /// <summary>
+    /// The machine's work for an unload runs at once: the truck is at the machine.
+    /// </summary>
+    public void UnloadSeeSceneCallback(System.Action callback)
+    {
+        callback();
+    }
+
     public void PlaySpawnFx()
     {
         // The spawn particle is created once and reused for every later call.

@@ -40,6 +40,11 @@ namespace DG.Tweening
                 t => { Vector3 s = tr.localScale; s.x = start + (endValue - start) * t; tr.localScale = s; });
         }
 
+        public static Tweener DOScale(this Transform tr, float endValue, float duration)
+        {
+            return Vector(tr, duration, () => tr.localScale, v => tr.localScale = v, Vector3.one * endValue);
+        }
+
         public static Tweener DOFloat(this Material mat, float endValue, string property, float duration)
         {
             float start = 0f;

@@ -21,7 +21,7 @@ namespace DG.Tweening
         internal Func<float> distance;
         internal Action<float> apply;
         public TweenCallback onComplete;
-        internal TweenCallback onUpdate, onPlay;
+        internal TweenCallback onUpdate, onPlay, onKill;
 
         public bool IsActive() { return !killed; }
         public bool IsPlaying() { return !killed && !paused; }
@@ -31,6 +31,7 @@ namespace DG.Tweening
             if (killed) return;
             if (complete) { Finish(); return; }
             killed = true;
+            onKill?.Invoke();
         }
 
         public void Play() { paused = false; }
@@ -61,6 +62,7 @@ namespace DG.Tweening
             apply(1f);
             killed = true;
             onComplete?.Invoke();
+            onKill?.Invoke();
         }
 
         private float Evaluate(float t)

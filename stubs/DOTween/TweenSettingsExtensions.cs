@@ -8,6 +8,8 @@ namespace DG.Tweening
         public static T SetDelay<T>(this T t, float delay) where T : Tween { t.delay = delay; return t; }
         public static T OnComplete<T>(this T t, TweenCallback action) where T : Tween { t.onComplete = action; return t; }
         public static T OnUpdate<T>(this T t, TweenCallback action) where T : Tween { t.onUpdate = action; return t; }
+        public static T OnKill<T>(this T t, TweenCallback action) where T : Tween { t.onKill = action; return t; }
+        public static T SetLoops<T>(this T t, int loops, LoopType loopType) where T : Tween { return t; }
         public static T OnPlay<T>(this T t, TweenCallback action) where T : Tween { t.onPlay = action; return t; }
     }
 }

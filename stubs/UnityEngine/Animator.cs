@@ -2,7 +2,7 @@
 // ("states": [{ "name", "length", "loop", "events": [{ "time", "function", "intParameter" }] }]),
 // advancing by Time.deltaTime × speed each frame, and fires a state's animation events at their
 // time by sending the function to the components of its object, as Unity does; a trigger set is
-// kept. Nothing is drawn.
+// kept, and so are its float and bool parameters. Nothing is drawn.
 using System;
 using System.Collections.Generic;
 
@@ -29,12 +29,50 @@ namespace UnityEngine
         public float speed = 1f;
         public string lastTrigger;
         private State current;
+        private readonly Dictionary<string, float> floats = new Dictionary<string, float>();
+        private RuntimeAnimatorController controller;
         private float time;
 
         public void Play(string stateName)
         {
             current = states.Find(s => s.name == stateName);
             time = 0f;
+        }
+
+        public void Play(string stateName, int layer, float normalizedTime)
+        {
+            Play(stateName);
+            if (current != null)
+                time = normalizedTime * current.length;
+        }
+
+        public void Update(float deltaTime)
+        {
+        }
+
+        public void SetFloat(string name, float value)
+        {
+            floats[name] = value;
+        }
+
+        public float GetFloat(string name)
+        {
+            return floats.TryGetValue(name, out float value) ? value : 0f;
+        }
+
+        public void SetBool(string name, bool value)
+        {
+            floats[name] = value ? 1f : 0f;
+        }
+
+        public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layer)
+        {
+            return new AnimatorStateInfo { name = current != null ? current.name : null, speedMultiplier = 1f };
+        }
+
+        public RuntimeAnimatorController runtimeAnimatorController
+        {
+            get { return states.Count > 0 ? controller ?? (controller = new RuntimeAnimatorController()) : null; }
         }
 
         public void SetTrigger(string name)

@@ -260,7 +260,8 @@ namespace UnityEngine
                 m = null;
                 for (Type t = type; t != null && m == null; t = t.BaseType)
                     m = t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
-                        .FirstOrDefault(x => x.Name == name && x.GetParameters().Length <= 1);
+                        .Where(x => x.Name == name && x.GetParameters().Length <= 1)
+                        .OrderBy(x => x.GetParameters().Length).FirstOrDefault(); // a message without a value first (Animator.Update)
                 methods[(type, name)] = m;
             }
             if (m == null) return;

@@ -340,6 +340,7 @@ namespace UnityEngine
         public T[] GetComponents<T>() { return m_gameObject.GetComponents<T>(); }
         public T GetComponentInChildren<T>(bool includeInactive = false) { return m_gameObject.GetComponentInChildren<T>(includeInactive); }
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return m_gameObject.GetComponentsInChildren<T>(includeInactive); }
+        public void GetComponentsInChildren<T>(bool includeInactive, System.Collections.Generic.List<T> result) { result.Clear(); result.AddRange(GetComponentsInChildren<T>(includeInactive)); }
         public T GetComponentInParent<T>() { return m_gameObject.GetComponentInParent<T>(); }
         public bool CompareTag(string tag) { return m_gameObject.CompareTag(tag); }
         public void SendMessage(string methodName, object value = null) { m_gameObject.SendMessage(methodName, value); }

@@ -16,6 +16,11 @@ namespace UnityEngine
             isPlaying = false;
         }
 
+        public void Stop(bool withChildren)
+        {
+            Stop();
+        }
+
         internal override string Describe()
         {
             return isPlaying ? "[particles]" : null;

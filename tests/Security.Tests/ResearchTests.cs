@@ -131,9 +131,10 @@ namespace Security.Tests
             Assert.Equal(ResearchState.CanUnlock, Info(3).state);
             Engine.Run(91f);
             Assert.True(Info(1).IsUnlock);
+            double coins = CurrencyMgr.Instance.GetCoin(); // the forklifts' sales came in meanwhile
             Info(3).StartResearch();
             Assert.Equal(ResearchState.Researching, Info(3).state);
-            Assert.Equal(800, CurrencyMgr.Instance.GetCoin());
+            Assert.Equal(coins - 100, CurrencyMgr.Instance.GetCoin());
         }
     }
 }

@@ -1,0 +1,8 @@
+/// <summary>
+/// What a conveyor point spends.
+/// </summary>
+public enum CostType
+{
+    None,
+    Brick
+}

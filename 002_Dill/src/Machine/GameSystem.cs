@@ -1,0 +1,7 @@
+/// <summary>
+/// The running game: the bricks the forklift now carries.
+/// </summary>
+public class GameSystem
+{
+    public int curBrickCount;
+}

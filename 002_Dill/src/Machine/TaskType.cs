@@ -1,0 +1,7 @@
+/// <summary>
+/// What a task counts.
+/// </summary>
+public enum TaskType
+{
+    UnloadTruck
+}

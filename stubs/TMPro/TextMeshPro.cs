@@ -1,0 +1,14 @@
+// Stand-in for TMPro.TextMeshPro (TextMesh Pro): a text label in the world; the text is kept and
+// shown by "show", nothing is drawn.
+namespace TMPro
+{
+    public class TextMeshPro : UnityEngine.MonoBehaviour
+    {
+        public string text = "";
+
+        internal override string Describe()
+        {
+            return "\"" + text + "\"";
+        }
+    }
+}
