@@ -29,8 +29,8 @@ public class MachineCtrlView : MonoBehaviour
         this.machineLv = this.curMachineInfo.GetData(MachineDataType.MachineLv).Lv;
         this.forkliftLv = this.curMachineInfo.GetData(MachineDataType.ForkliftCount).Lv;
         // Model before forklifts: RefreshModel reads forkliftList.Count to decide whether the
-        // crane starts frozen, so it sees the forklifts left from the previous refresh, or an
-        // empty list on first build.
+        // crane starts frozen; the list is empty here (first build, or Recycle cleared it), so the
+        // crane waits frozen until MachineCtrl.StartBattle sets it working.
         this.RefreshModel();
         this.RefreshForklift();
         // The entrances and the crane's event receiver come with the models just built.
@@ -351,11 +351,7 @@ public class MachineCtrlView : MonoBehaviour
                     }
                     num++;
                 }
-                else
-                {
-                    GameObject gameObject2 = EffectHandler.SpawnDynamic(list[k].prefabName, base.transform, 0, default(Vector3));
-                    GameMethodData.ApplyTransform(gameObject2.transform, list[k], "");
-                }
+                // The other pieces were spawned in the first pass.
             }
         }
         // Trucks waiting for the previous forklifts are dropped when forklifts are rebuilt.

@@ -73,9 +73,11 @@ namespace Security.Tests
 
         /// <summary>Coins earned in the given time by a fast machine (stations fill faster than the
         /// forklifts empty them), checked against the bricks taken to a train.</summary>
-        private static double Earned(MachineDataType type, int lv, float seconds)
+        private static double Earned(MachineDataType type, int lv, float seconds, bool doubleIncome = false)
         {
             BootAtLevel(type, lv, 200);
+            if (doubleIncome)
+                DoubleRVMgr.Instance.doubleRvTime = 600; // ten minutes banked from an ad
             MachineData speed = MachineMgr.Instance.GetData(MachineDataType.ProductSpeed);
             while (speed.Lv < 20) speed.LvUp(true);
             double coins = CurrencyMgr.Instance.GetCoin();
@@ -84,7 +86,7 @@ namespace Security.Tests
             double price = OfficeMgr.Instance.GetInfo(1).GetData(OfficeDataType.BrickPrice).GetValue();
             double earned = CurrencyMgr.Instance.GetCoin() - coins;
             Assert.True(sold > 0);
-            Assert.Equal(sold * price, earned);
+            Assert.Equal(sold * price * (doubleIncome ? 2 : 1), earned);
             return earned;
         }
 
@@ -94,6 +96,7 @@ namespace Security.Tests
             double earned = Earned(MachineDataType.ForkliftCount, 1, 25);
             Assert.True(Earned(MachineDataType.ForkliftCount, 6, 25) > earned); // two forklifts
             Assert.True(Earned(MachineDataType.ForkliftCapacity, 4, 25) > earned); // 8 a load against 5
+            Earned(MachineDataType.ForkliftCount, 1, 25, true); // double income doubles each sale
         }
 
         [Fact]

@@ -46,9 +46,12 @@ public class ConveyorCtrlView : MonoBehaviour
             trainCtrl.CheckFull();
     }
 
+    /// <summary>
+    /// Puts the waiting trains (and so their carriages) back in their slots.
+    /// </summary>
     public void CheckCarriageView()
     {
-        foreach (TrainCarriageView carriage in GetComponentsInChildren<TrainCarriageView>(true))
-            carriage.gameObject.SetActive(carriage.gameObject.activeSelf);
+        foreach (TrainCtrlView trainCtrl in GetComponentsInChildren<TrainCtrlView>())
+            trainCtrl.RefreshTrainPos();
     }
 }
