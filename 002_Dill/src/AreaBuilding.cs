@@ -29,28 +29,33 @@ public class AreaBuilding : BaseAreaBuilding
 	//回收建设建筑
 	public override void RecycleBuilding()
 	{
+		base.RecycleBuilding();
 	}
 	//刷新建筑模型
 	public override void RefreshBuildingModel()
 	{
+		base.RefreshBuildingModel();
 	}
 	//超时处理
 	public override void OutTimeBuilding()
 	{
+		base.OutTimeBuilding();
 	}
 	//刷新完成的进度
 	//@param progress -2 => 清除
 	public override void RefreshProgress(float prorgess, float delayTime=0f)
 	{
+		curModelProgress = prorgess;
+		base.RefreshProgress(prorgess, delayTime);
 	}
 	//刷新UI
 	public override void RefreshUI()
 	{
+		base.RefreshUI();
     }
 	//获取新增砖块的点位
 	public override Vector3 GetBrickPoint()
 	{
-		
-		return  Vector3.zero;
+		return base.GetBrickPoint();
 	}
 }

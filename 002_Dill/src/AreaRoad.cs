@@ -19,14 +19,17 @@ public class AreaRoad : BaseAreaBuilding
 	//回收建设建筑
 	public override void RecycleBuilding()
 	{
+		base.RecycleBuilding();
 	}
 
 	//刷新建筑模型
 	public override void RefreshBuildingModel()
 	{
+		base.RefreshBuildingModel();
 	}
 	//刷新UI
 	public override void RefreshUI()
 	{
+		base.RefreshUI();
     }
 }

@@ -24,30 +24,41 @@ public class BaseAreaBuilding
 	//初始化
 	public virtual void Init()
 	{
+		modelView = tr.GetComponentInChildren<BuildingModelView>(true);
+		modelView.Init();
+		buildingUI = tr.Find("PieceTr/BtnFinsh").gameObject.AddComponent<OrderBuildingUI>();
+		buildingUI.SetAction(BtnClick);
 	}
 	//回收
 	public virtual void Recycle()
 	{
+		RecycleBuilding();
 	}
 
 	//回收建设建筑
 	public virtual void RecycleBuilding()
 	{
+		modelView.Recycle();
 	}
 
 	//刷新建筑模型
 	public virtual void RefreshBuildingModel()
 	{
+		RefreshProgress(BuildingMgr.Instance.GetInfo(MachineMgr.curWorldID, modelBuildingID).GetProgress());
 	}
 
 	//刷新UI
 	public virtual void RefreshUI()
 	{
+		OrderInfo orderInfo = OrderMgr.Instance.GetOrderInfo(MachineMgr.curWorldID);
+		modelView.gameObject.SetActive(orderInfo.State == OrderState.Doing);
+		tr.Find("TxtProgress").GetComponent<TMPro.TextMeshPro>().text = orderInfo.State == OrderState.Doing ? orderInfo.CurBrick + "/" + orderInfo.Target : "";
 	}
 
 	//超时处理
 	public virtual void OutTimeBuilding()
 	{
+		modelView.BuildingOutTime();
 	}
 
 	//刷新完成的进度
@@ -55,24 +66,25 @@ public class BaseAreaBuilding
 	//delayTime延时
 	public virtual void RefreshProgress(float prorgess, float delayTime=0f)
 	{
+		modelView.RefreshPiece(prorgess, delayTime);
 	}
 	//获取新增砖块的点位
 	public virtual Vector3  GetBrickPoint()
 	{
-	    // The base has no model, so it reports the origin as the brick point.
-	    return Vector3.zero;
+	    // The newest piece of the model takes the next brick.
+	    return modelView.GetLastBrickPos();
 	}
 
 	//点击按钮
 	public void BtnClick()
 	{
-
+		UIManager.Instance.Open(Path.OrderWindow, LayerEnum.WindowLayer, MachineMgr.curWorldID, modelBuildingID, this);
 	}
 
 	//检测是否建设完毕
 	public void CheckComplete()
 	{
-
+		isComplete = BuildingMgr.Instance.GetInfo(MachineMgr.curWorldID, modelBuildingID).GetProgress() >= 1f;
 	}
 
 }

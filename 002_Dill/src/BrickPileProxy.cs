@@ -49,6 +49,7 @@ public class BrickPileProxy : MonoBehaviour
   public void FlyToBuilding(float maxTime)
   {
     brickFlyTime = maxTime;
+    targetBuilding = BuildingCtrl.Instance.curBuilding;
     coDelay = StartCoroutine(Delay(0f));
   }
 

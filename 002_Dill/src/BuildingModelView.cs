@@ -19,12 +19,18 @@ public class BuildingModelView : MonoBehaviour
     public List<BuildingModelPiece> idleList;//建筑中的建筑板块备用列表
     public int idleLength;//闲置长度
     Coroutine coDelay;
+    /// <summary>
+    /// An other-type model takes its pieces from outside.
+    /// </summary>
+    public bool isOther;
     //初始化
     public virtual void Init()
     {
         // Fresh lists are made on each Init, so pieces from earlier use are dropped.
         this.pieceList = new List<BuildingModelPiece>();
         this.idleList = new List<BuildingModelPiece>();
+        foreach (Transform child in transform)
+            AddPiece(child);
     }
 
     //排序子物体
@@ -35,6 +41,7 @@ public class BuildingModelView : MonoBehaviour
     //添加板块
     public virtual void AddPiece(Transform pieceTr)
     {
+        pieceList.Add(new BuildingModelPiece { tr = pieceTr });
     }
 
     public float ExactValue(float value)
@@ -44,6 +51,7 @@ public class BuildingModelView : MonoBehaviour
     //回收
     public void Recycle()
     {
+        RefreshPiece(-2);
     }
     //重置
     public void Reset()
@@ -54,11 +62,15 @@ public class BuildingModelView : MonoBehaviour
     //progress百分比 -2 => 清除
     public void RefreshPiece(float progress, float delayTime = 0f)
     {
+        int count = progress == -2 ? 0 : Mathf.RoundToInt(Mathf.Clamp01(progress) * pieceList.Count);
+        for (int i = 0; i < pieceList.Count; i++)
+            pieceList[i].Show(i < count, delayTime);
     }
     //获取最后一个砖块的位置
     public Vector3 GetLastBrickPos()
     {
-        return Vector3.zero;
+        BuildingModelPiece last = pieceList.FindLast(piece => piece.tr.gameObject.activeSelf);
+        return last != null ? last.tr.position : transform.position;
     }
     //建筑超时
 	public virtual void BuildingOutTime()
@@ -93,6 +105,7 @@ public class BuildingModelPiece
     //显示
     public virtual void Show(bool show, float delayTime = 0f)
     {
+        tr.gameObject.SetActive(show);
     }
     //增加长度
     public void AddLength()

@@ -14,4 +14,12 @@ public static class ComUtils
         foreach (Touch touch in touches)
             action(touch, touches);
     }
+
+    /// <summary>
+    /// Puts an object back on the default layer, so rays hit it again.
+    /// </summary>
+    public static void FillRayIgnore(Transform tr)
+    {
+        tr.gameObject.layer = 0;
+    }
 }

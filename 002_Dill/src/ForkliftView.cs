@@ -233,6 +233,13 @@ public class ForkliftView : MonoBehaviour
 				if (targetStation != null)
 					targetStation.isUse = false;
 				targetStation = null;
+				// While an order runs the load goes to its building instead of a train.
+				if (OrderMgr.Instance.GetOrderInfo(worldID).State == OrderState.Doing && (buildingPoint = BuildingCtrl.Instance.GetCanUsePoint(transform.position)) != null)
+				{
+					m_agent.SetDestination(buildingPoint.GetPos());
+					m_state = ForkliftState.ToTrain;
+					break;
+				}
 				TrainCtrlView trainCtrl = TrackAnchorMgr.INS.PlayerTf[worldID.ToString()].GetComponentInChildren<TrainCtrlView>();
 				targetTrain = trainCtrl.GetCanUseTrainView(transform.position, 1);
 				if (targetTrain == null)
@@ -249,6 +256,19 @@ public class ForkliftView : MonoBehaviour
 				m_state = ForkliftState.Unloading;
 				break;
 			case ForkliftState.Unloading:
+				// At the building the load goes to the order (the point is freed first: the last
+				// load ends the order).
+				if (buildingPoint != null)
+				{
+					bricksPile.FlyToBuilding(unloadingTime);
+					buildingPoint.Reset();
+					buildingPoint = null;
+					int delivered = curCount;
+					curCount = 0;
+					ToSpawn(ForkliftState.Idle);
+					Send.SendMsg(SendType.AddOrder, worldID, delivered);
+					break;
+				}
 				OfficeData brickPrice = OfficeMgr.Instance.GetInfo(worldID).GetData(OfficeDataType.BrickPrice);
 				double gain = curCount * brickPrice.GetValue() * (DoubleRVMgr.Instance.inUse ? 2 : 1);
 				CurrencyMgr.Instance.AddCoin(gain);
@@ -280,10 +300,20 @@ public class ForkliftView : MonoBehaviour
 
 	public void AcceptOrder()
 	{
+		if (m_state == ForkliftState.WaitTrain)
+			NextState();
 	}
 
+	/// <summary>
+	/// On its way to the building (or unloading there) it takes its load to a train instead.
+	/// </summary>
 	public void OrderCancel()
 	{
+		if (buildingPoint == null)
+			return;
+		buildingPoint.Reset();
+		buildingPoint = null;
+		m_state = ForkliftState.WaitTrain;
 	}
 
 	/// <summary>

@@ -19,6 +19,7 @@ public partial class GameStateMgr
 			OperationCenter.Instance.waterShipCtrl.Init();
 			MachineCtrl.Instance.Init();
 			MachineCtrl.Instance.SpawnModel();
+			BuildingCtrl.Instance.Init();
 			OperationCenter.Instance.trainCtrl.Init();
 			WorldCtrl.Instance.StartBattle();
 			TruckCtrl.Instance.StartBattle();

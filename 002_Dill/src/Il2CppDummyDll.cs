@@ -324,7 +324,19 @@ public class BuildingGroup
 {
 	public int worldID;
 
-	private Dictionary<int, BuildingInfo> infoDic;
+	private Dictionary<int, BuildingInfo> infoDic = new Dictionary<int, BuildingInfo>();
+
+	public BuildingInfo GetInfo(int index)
+	{
+		BuildingInfo info;
+		if (!infoDic.TryGetValue(index, out info))
+		{
+			info = new BuildingInfo { group = this, index = index };
+			info.Load();
+			infoDic[index] = info;
+		}
+		return info;
+	}
 }
 
 public class BuildingInfo
@@ -350,11 +362,59 @@ public class BuildingInfo
 	private const string BUILDING_COMPLETE_KEY = "{0}_BuildingComplete_{1}_{2}";
 
 	private Dictionary<int, bool> buildingCompleteDic;
+
+	/// <summary>
+	/// The construction of this building: one step a delivered brick, saved under its key.
+	/// </summary>
+	public int BuildingStep
+	{
+		get { return m_buildingStep; }
+		set
+		{
+			m_buildingStep = value;
+			UnityEngine.PlayerPrefs.SetInt(string.Format(BUILDING_STEP_KEY, group.worldID, index), value);
+		}
+	}
+
+	public float GetProgress()
+	{
+		return UnityEngine.Mathf.Clamp01((float)m_buildingStep / maxStep);
+	}
+
+	public void Load()
+	{
+		maxStep = 40;
+		m_buildingStep = UnityEngine.PlayerPrefs.GetInt(string.Format(BUILDING_STEP_KEY, group.worldID, index), 0);
+	}
 }
 
 public class BuildingMgr : Singleton<BuildingMgr>
 {
-	public Dictionary<int, BuildingGroup> groupDic;
+	public Dictionary<int, BuildingGroup> groupDic = new Dictionary<int, BuildingGroup>();
+
+	/// <summary>
+	/// Each building's steps are read back from their keys when first asked for.
+	/// </summary>
+	public void Init()
+	{
+		groupDic = new Dictionary<int, BuildingGroup>();
+	}
+
+	public BuildingInfo GetInfo(int worldID, int index)
+	{
+		BuildingGroup group;
+		if (!groupDic.TryGetValue(worldID, out group))
+		{
+			group = new BuildingGroup { worldID = worldID };
+			groupDic[worldID] = group;
+		}
+		return group.GetInfo(index);
+	}
+
+	public void AddStep(int worldID, int index, int count)
+	{
+		GetInfo(worldID, index).BuildingStep += count;
+	}
 }
 
 public class ChestInfo

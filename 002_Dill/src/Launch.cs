@@ -54,6 +54,8 @@ public class Launch : SingletonMonoBehavior<Launch>
 		IAPManager.Instance.Init();
 		DoubleRVMgr.Instance.Init();
 		ADUpMgr.Instance.Init();
+		BuildingMgr.Instance.Init();
+		OrderMgr.Instance.Init();
 		LuaManager.Init();
 		GameStateMgr.Instance.Init();
 		LoadSceneMgr.Instance.Init();
@@ -69,6 +71,7 @@ public class Launch : SingletonMonoBehavior<Launch>
 		NoAdsMgr.Instance.m_Update();
 		DoubleRVMgr.Instance.m_Update();
 		ADUpMgr.Instance.m_Update();
+		OrderMgr.Instance.m_Update();
 	}
 
 	private void OnApplicationQuit() {
@@ -88,6 +91,7 @@ public class Launch : SingletonMonoBehavior<Launch>
 			MachineMgr.Instance.SaveData();
 			CurrencyMgr.Instance.SaveData();
 			DoubleRVMgr.Instance.SaveData();
+			OrderMgr.Instance.SaveData();
 		}
 		PlayerPrefs.Save();
 	}

@@ -713,6 +713,8 @@ public class MachineCtrlView : MonoBehaviour
         {
             view.AcceptOrder();
         }
+        foreach (ForkliftView forklift in forkliftList)
+            forklift.AcceptOrder();
     }
 
     public void OrderCancel()
@@ -722,6 +724,8 @@ public class MachineCtrlView : MonoBehaviour
         {
             view.OrderCancel();
         }
+        foreach (ForkliftView forklift in forkliftList)
+            forklift.OrderCancel();
     }
 
     public int worldID;

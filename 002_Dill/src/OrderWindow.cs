@@ -25,7 +25,7 @@ public partial class OrderWindow : BaseWindowWrapper<OrderWindow>
     private OrderInfo curOrderInfo;
     private OrderState state;
     private Image imgFill;
-    private float curTime;//剩余时间戳
+    private float curTime;//剩余时间(秒)
     private float refreshTime;//刷新时间戳
 
     private List<Image> imgBuildingList;
@@ -65,38 +65,34 @@ public partial class OrderWindow : BaseWindowWrapper<OrderWindow>
         txtAdRewardMin = doOrderTr.GetText("btnAd/txtAdRewardMin");
         imgFill = doOrderTr.GetImage("img/imgFill");
         imgBuildingList = new List<Image>();
-        // The window always looks up orders for building 15001. Refresh binds the first order with
-        // this building ID.
-        modelBuildingID = 15001;
-        buildingID = modelBuildingID;
-         
     }
 
     protected override void OnPreOpen()
     {
         base.OnPreOpen();
-        // This needs at least five arguments. "as" yields null for any other type, and
-        // OnRefreshClick dereferences this field.
+        // The opener passes the world, the building and the bought area after the path and layer.
         curAreaBuilding = mArgs[4] as BaseAreaBuilding;
+        modelBuildingID = (int)mArgs[3];
         Refresh();
+        OpenWindow(curAreaBuilding);
     }
 
     protected override void OnOpen()
     {
         base.OnOpen();
-        // Times are not recalculated for orders that are still locked or already finished.
-        if(state != OrderState.Unlock && state != OrderState.Finish)
+        // Times are not recalculated for orders that are not rolled or already finished.
+        if(state != OrderState.None && state != OrderState.Done)
             RefreshTime();
     }
 
     protected override void InitMsg()
     {
-        CSGMessenger.AddListener(CSGEvent.RefreshOrder, RefreshOrder);
+        Send.RegisterMsg(SendType.OrderStateChange, RefreshOrder);
     }
 
     protected override void ClearMsg()
     {
-        CSGMessenger.RemoveListener(CSGEvent.RefreshOrder, RefreshOrder);
+        Send.UnregisterMsg(SendType.OrderStateChange, RefreshOrder);
     }
     #endregion
 
@@ -107,25 +103,14 @@ public partial class OrderWindow : BaseWindowWrapper<OrderWindow>
 
     void Update()
     {
-        // Nothing is updated until the order list exists.
-        if (GameData.Instance.orderInfoList == null) return;
-        if (curOrderInfo != null && curOrderInfo.orderState == OrderState.Begin)
+        // Nothing is updated until the order is bound.
+        if (curOrderInfo == null) return;
+        if (curOrderInfo != null && curOrderInfo.State == OrderState.Doing)
         {
             UpdateTime();
         }
 
-        if (GameData.Instance.orderId < 5)
-        {
-            // 3600 * 6 is 21600 seconds, or six hours. When curTime is at least that far ahead,
-            // the order is reset and curTime drops to now, so the reset doesn't repeat every
-            // frame.
-            if (curTime - TimeUtils.CurrentSecond_d_L >= 3600 * 6)
-            {
-                ReSetOrder();
-                curTime = TimeUtils.CurrentSecond_d_L;
-            }
-        }
-        if (TimeUtils.CurrentSecond_d_L - refreshTime >= 3600 * 6)
+        if (Time.time - refreshTime >= 3600 * 6)
         {
             txtRefreshTime.text = "0 H 00 M";
         }
@@ -133,7 +118,7 @@ public partial class OrderWindow : BaseWindowWrapper<OrderWindow>
         {
             // This counts down six hours from refreshTime, with minutes truncated. For example,
             // after 2.5 hours 12600 seconds remain, shown as "3 H 30 M".
-            int timeRemainder = (int)(3600 * 6 - (TimeUtils.CurrentSecond_d_L - refreshTime));
+            int timeRemainder = (int)(3600 * 6 - (Time.time - refreshTime));
             int hour = timeRemainder / 3600;
             int minutes = (timeRemainder - hour * 3600) / 60;
             txtRefreshTime.text = string.Format("{0} H {1:D2} M", hour, minutes);
@@ -142,153 +127,85 @@ public partial class OrderWindow : BaseWindowWrapper<OrderWindow>
 
     void OnCloseClick()
     {
-
-        // Closing marks the order finished and resets its window state, so the next open rolls a
-        // fresh time in RefreshTime.
-        curOrderInfo.orderState = OrderState.Finish;
-        curOrderInfo.orderWindowState = OrderWindowState.FirstCome;
-        AnalyticsEvent.Instance.RecordPlot(2, 135);
-
-        AnalyticsEvent.Instance._curBuildStep += 1;
-
+        // Closing leaves the order as it is: an accepted one goes on running.
         CloseWindow();
     }
 
     void OnAcceptClick()
     {
-        if ((curOrderInfo.demandID == 100002))
-        {
-            AnalyticsEvent.Instance.RecordPlot(2, 140);
-            CloseWindow();
-            SceneMgr.Instance.ShowCameraPath(2, 25, () =>
-                {
-                    AnalyticsEvent.Instance._curBuildStep += 1;
-                });
-        }
-
-        // Once two or more orders are finished, accepting one forces the hospital tutorial to end.
-        if (GameData.Instance.orderListFinished >= 2)
-        {
-            HomeMapMgr.Instance.ForceFinish_HospitalTutorial();
-        }
-
-        curOrderInfo.orderState = OrderState.Begin;
-        GameData.Instance.orderStartNum = GameData.Instance.orderStartNum + 1;
-        AnalyticsEvent.Instance.RecordOrder(3);
-
-        // The duration is scaled down by the first skill's value. An operateTime of 600 with a
-        // value of 0.2 gives 480 seconds. The int cast drops fractions.
-        int spendTime = (int)(curOrderInfo.operateTime * (1 - GameDataUtils.GetSkillValue(GameData.Instance.playerInfo.skillInfoList[0].level)));
-        curOrderInfo.EndTime = TimeUtils.CurrentSecond_d_L + spendTime;
-        // curTime tracks the end timestamp, so the cost and countdown logic read the same value.
-        curTime = curOrderInfo.EndTime;
+        // Only an order waiting for the player can be taken; it runs at the building shown.
+        if (curOrderInfo.State != OrderState.Idle)
+            return;
+        curOrderInfo.AcceptOrder(modelBuildingID);
+        // curTime tracks the remaining seconds, so the countdown reads the order's value.
+        curTime = curOrderInfo.RemainTime;
         RefreshTime();
-        CSGMessenger.Broadcast(CSGEvent.RefreshOrderMark);
+        CloseWindow();
     }
 
     void OnRefreshClick()
     {
-        GameData.Instance.orderId = GameData.Instance.orderId + 1;
-        long consumeMoney = AcceRandomModelStateUtil.ConsumeCash(curTime);
-        // If payment fails, the order state is left unchanged.
-        if (!GameDataUtils.ConsumeMoney(consumeMoney, EConsumeType.eOrderAccelerate))
+        long consumeMoney = OrderMgr.refreshCost;
+        // If payment fails, the order state is left unchanged (the order id too).
+        if (CurrencyMgr.Instance.GetCoin() < consumeMoney)
             return;
-        PlayEffectSuccess();
-        AudioMgr.PlaySound(AudioNameType.System_BusinessUpdate);
-        SceneMgr.Instance.ShowFloat(string.Format("-{0}", consumeMoney), Camera.main.ScreenToWorldPoint(new Vector3(Screen.width >> 1, Screen.height >> 1, 0)));
-        AnalyticsEvent.Instance.RecordPlot(2, 136);
-        AnalyticsEvent.Instance.RecordConsumeGold(consumeMoney);
-        AnalyticsEvent.Instance.RecordOrder(1);
-
-        if (curAreaBuilding.Config().ID == 11018)
-        {
-            if (AnalyticsEvent.Instance._curBuildStep == 13)
-            {
-                AnalyticsEvent.Instance._curBuildStep = 14;
-                AnalyticsEvent.Instance.RecordPlot(2, 137);
-
-            }
-        }
-
-        curOrderInfo.orderState = OrderState.Begin;
-        GameData.Instance.orderStartNum = GameData.Instance.orderStartNum + 1;
-        // Paying sets the end time from curTime, not from a fresh duration.
-        curOrderInfo.EndTime = curTime;
+        CurrencyMgr.Instance.AddCoin(-consumeMoney);
+        orderId = orderId + 1;
+        // Paying rolls a new order in place of the one waiting.
+        curOrderInfo.RandomOrder();
         RefreshTime();
-        CSGMessenger.Broadcast(CSGEvent.RefreshOrderMark);
+        OpenWindow(curAreaBuilding);
     }
 
     void OnRewardClick()
     {
-        // Paying to finish early is allowed only while the order is in progress.
+        // Paying to finish early is allowed only while the order is in progress (Doing, set by
+        // AcceptOrder).
         if (state == OrderState.Doing )
         {
-            long consumeMoney = AcceRandomModelStateUtil.ConsumeCash(curTime);
-            if (!GameDataUtils.ConsumeMoney(consumeMoney, EConsumeType.eOrderAccelerate))
+            long consumeMoney = ConsumeCash(curTime);
+            if (CurrencyMgr.Instance.GetCoin() < consumeMoney)
                 return;
-
-            PlayEffectSuccess();
-            AudioMgr.PlaySound(AudioNameType.System_BusinessUpdate);
-            SceneMgr.Instance.ShowFloat(string.Format("-{0}", consumeMoney), Camera.main.ScreenToWorldPoint(new Vector3(Screen.width >> 1, Screen.height >> 1, 0)));
-            AcceRandomModelStateUtil.RecordCashPlot(curTime);
-            AnalyticsEvent.Instance.RecordConsumeGold(consumeMoney);
-            AnalyticsEvent.Instance.RecordOrder(2);
-            curOrderInfo.EndTime = curTime;
+            CurrencyMgr.Instance.AddCoin(-consumeMoney);
+            curOrderInfo.AddBrick(curOrderInfo.Target - curOrderInfo.CurBrick);
             RefreshTime();
         }
     }
 
     void OnAdClick()
     {
-        if (AdManager.Instance.IsValidRewardVideo())
+        if (AdManager.Instance.IsVideoAdReady())
         {
-            AnalyticsEvent.Instance.RecordAD(EAdOrigin.eReducerOrderTime);
-            AdManager.Instance.ShowVideoAdOrigin(EAdOrigin.eReducerOrderTime);
+            AdManager.Instance.ShowVideoAd(watched => { if (watched) SuccessAD(); });
         }
         else
         {
-            CommonTipWindow.OpenWindow(TextTranslate.Instance.Get("No Ads"));
+            txtAdRewardMin.text = "No Ads";
         }
     }
 
     void OnOutTimeClick()
     {
-        // The expired-order button works only in the End state. It finishes the order and resets
-        // it.
-        if (state == OrderState.End && curOrderInfo != null)
+        // The expired-order button works only in the OutTime state. It rolls the next order.
+        if (state == OrderState.OutTime && curOrderInfo != null)
         {
-            PlayEffectSuccess();
-            curOrderInfo.orderState = OrderState.Finish;
-            curOrderInfo.orderWindowState = OrderWindowState.FirstCome;
-            ReSetOrder();
-            AnalyticsEvent.Instance.RecordOrder(4);
-
+            curOrderInfo.RandomOrder();
+            RefreshTime();
         }
     }
 
     void SuccessAD()
     {
-        AnalyticsEvent.Instance.RecordOrder(7);
-        GameData.Instance.orderId = GameData.Instance.orderId + 1;
-        if (SceneMgr.Instance == null) return;
-        curOrderInfo.EndTime = curTime;
+        orderId = orderId + 1;
+        curOrderInfo.AddMinute();
         RefreshTime();
     }
 
     void Refresh()
     {
-        if (GameData.Instance.orderInfoList == null) return;
-        foreach (var item in GameData.Instance.orderInfoList)
-        {
-            // The first match wins. If nothing matches, curOrderInfo and state keep their previous
-            // values.
-            if (item.buildingID == buildingID)
-            {
-                curOrderInfo = item;
-                state = item.orderState;
-                break;
-            }
-        }
+        // The order of the world the window was opened for (one a world).
+        curOrderInfo = OrderMgr.Instance.GetOrderInfo((int)mArgs[2]);
+        state = curOrderInfo.State;
     }
 
     Image GetImgBuilding(string imgName)
@@ -298,14 +215,8 @@ public partial class OrderWindow : BaseWindowWrapper<OrderWindow>
 
     void RefreshTime()
     {
-        // FirstCome and Timeout both roll a new random time. Other states keep the current
-        // curTime.
-        if (curOrderInfo.orderWindowState == OrderWindowState.FirstCome)
-            curTime = RandomOrderTime(curOrderInfo.operateTime);
-        else if (curOrderInfo.orderWindowState == OrderWindowState.Timeout)
-        {
-            curTime = RandomOrderTime(curOrderInfo.operateTime);
-        }
+        // A waiting order shows its whole time, a running one what remains.
+        curTime = curOrderInfo.RemainTime;
         // Refresh runs last, so state reflects the order after any change above.
         Refresh();
     }
@@ -314,19 +225,48 @@ public partial class OrderWindow : BaseWindowWrapper<OrderWindow>
     {
         if (curOrderInfo != null)
         {
-            txtDesc.text = TextTranslate.Instance.Get(_curAreaBuilding.Config().description);
-            txtBrick.text = GameTool.FormatCurrency(curOrderInfo.takeBrick);
-            txtTime.text = StringUtil.FormatTime((int)curOrderInfo.operateTime);
-            txtReward.text = GameTool.FormatCurrency(curOrderInfo.buildReward);
-            // The cost is computed once from curTime here and is not updated while the window
-            // stays open.
-            txtRefreshCost.text = GameTool.FormatCurrency(AcceRandomModelStateUtil.ConsumeCash(curTime));
-            txtRemainTime.text = StringUtil.FormatTime((int)curOrderInfo.operateTime);
-            txtBtnReward.text = string.Format("{0}{1}", TextTranslate.Instance.Get("Finish"), GameTool.FormatCurrency(AcceRandomModelStateUtil.ConsumeCash(curTime)));
-            txtAdRewardMin.text = string.Format("{0} min", GameDataUtils.GetCommonReduceTime());
+            txtDesc.text = string.Format("<color={0}>{1}</color> #{2}", OrderMgr.GetColorStr(curOrderInfo.Rarity), curOrderInfo.Rarity, curOrderInfo.OrderBuildingID);
+            txtBrick.text = curOrderInfo.Target.ToString();
+            txtTime.text = FormatTime(curOrderInfo.TargetTime);
+            txtReward.text = curOrderInfo.TargetReward.ToString();
+            // The refresh cost is the same for every order.
+            txtRefreshCost.text = OrderMgr.refreshCost.ToString();
+            txtRemainTime.text = FormatTime(curOrderInfo.RemainTime);
+            txtBtnReward.text = string.Format("{0}{1}", "Finish", ConsumeCash(curTime));
+            txtAdRewardMin.text = string.Format("{0} min", OrderMgr.adRewardMin);
+            acceptTr.gameObject.SetActive(curOrderInfo.State != OrderState.Doing);
+            doOrderTr.gameObject.SetActive(curOrderInfo.State == OrderState.Doing);
             // This restarts the six-hour refresh countdown shown in Update, but only when an order
             // is bound.
-            refreshTime = TimeUtils.CurrentSecond_d_L;
+            refreshTime = Time.time;
         }
+    }
+
+    /// <summary>
+    /// Paid refreshes and ads taken, counted after they are paid for.
+    /// </summary>
+    private int orderId;
+
+    /// <summary>
+    /// The running order's countdown and delivered bricks.
+    /// </summary>
+    void UpdateTime()
+    {
+        curTime = curOrderInfo.RemainTime;
+        txtRemainTime.text = FormatTime(curOrderInfo.RemainTime);
+        imgFill.fillAmount = curOrderInfo.GetProgress();
+    }
+
+    /// <summary>
+    /// Finishing at once costs two coins a second left.
+    /// </summary>
+    long ConsumeCash(float remainTime)
+    {
+        return (long)(remainTime * 2);
+    }
+
+    static string FormatTime(int seconds)
+    {
+        return string.Format("{0}:{1:D2}", seconds / 60, seconds % 60);
     }
 }

@@ -14,6 +14,6 @@ public class OtherModelView : BuildingModelView
 
     public void SetPiece(List<Transform> list)
     {
-        pieceList = list;
+        pieceList = list.ConvertAll(tr => new BuildingModelPiece { tr = tr });
     }
 }

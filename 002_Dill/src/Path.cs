@@ -35,4 +35,5 @@ public static class Path
 	public const string NoAdWindow = "UI/NoAdWindow";
 	public const string NoAdPlusWindow = "UI/NoAdPlusWindow";
 	public const string IAPWaitWindow = "UI/IAPWaitWindow";
+	public const string OrderWindow = "UI/OrderWindow";
 }

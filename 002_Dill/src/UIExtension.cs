@@ -54,4 +54,19 @@ public static class UIExtension
 		go.SetActive(true);
 		return go;
 	}
+
+	public static Button GetButton(this Transform tr, string path)
+	{
+		return tr.Find(path).GetComponent<Button>();
+	}
+
+	public static Text GetText(this Transform tr, string path)
+	{
+		return tr.Find(path).GetComponent<Text>();
+	}
+
+	public static Image GetImage(this Transform tr, string path)
+	{
+		return tr.Find(path).GetComponent<Image>();
+	}
 }

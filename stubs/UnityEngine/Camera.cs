@@ -7,6 +7,12 @@ namespace UnityEngine
         public float orthographicSize = 5f;
         public float aspect = 9f / 16f;
 
+        /// <summary>The scene's camera (the first one found).</summary>
+        public static Camera main
+        {
+            get { return FindObjectOfType<Camera>(); }
+        }
+
         public Vector3 WorldToViewportPoint(Vector3 position)
         {
             Vector3 d = position - transform.position;

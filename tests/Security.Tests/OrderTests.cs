@@ -1,0 +1,130 @@
+using System.Collections.Generic;
+using UnityEngine;
+using Xunit;
+
+namespace Security.Tests
+{
+    public class OrderTests
+    {
+        private const string Building = "World/GameModel/BuildingArea/Building/";
+        private const string Window = "UIRoot/WindowLayer/OrderWindow/ui/";
+
+        private static OrderInfo Order
+        {
+            get { return OrderMgr.Instance.GetOrderInfo(1); }
+        }
+
+        private static GameObject Model
+        {
+            get { return GameObject.Find("World/GameModel/BuildingArea/Building").transform.Find("Model").gameObject; }
+        }
+
+        private static void Click(string path)
+        {
+            Assert.True(Engine.Click(GameObject.Find(path)), "nothing to click at " + path);
+        }
+
+        /// <summary>The player taps the building's order button and accepts the order.</summary>
+        private static void Accept()
+        {
+            Click(Building + "PieceTr/BtnFinsh");
+            Click(Window + "modelAccept/btnAccept");
+            Assert.Equal(OrderState.Doing, Order.State);
+        }
+
+        /// <summary>Counts the messages of a type sent while an action runs.</summary>
+        private static int Count(SendType type, System.Action action)
+        {
+            int count = 0;
+            BroadcastCallBack cb = objs => count++;
+            Send.RegisterMsg(type, cb);
+            action();
+            Send.UnregisterMsg(type, cb);
+            return count;
+        }
+
+        [Fact]
+        public void Accepted_order_runs_its_building_shows_and_forklifts_deliver_bricks_there()
+        {
+            Game.Boot();
+            Assert.False(Model.activeSelf);
+            Accept();
+            Assert.True(Model.activeSelf);
+            int step = BuildingMgr.Instance.GetInfo(1, Order.OrderBuildingID).BuildingStep;
+            Engine.Run(25);
+            Assert.True(Order.CurBrick > 0);
+            Assert.Equal(Order.CurBrick + "/" + Order.Target, GameObject.Find(Building + "TxtProgress").GetComponent<TMPro.TextMeshPro>().text);
+            Assert.Equal(step + Order.CurBrick, BuildingMgr.Instance.GetInfo(1, Order.OrderBuildingID).BuildingStep);
+            Assert.True(Order.RemainTime < Order.TargetTime);
+
+            // No ad is ready: the ad button says so and adds no time.
+            int remain = Order.RemainTime;
+            Click(Building + "PieceTr/BtnFinsh");
+            Click(Window + "modelDoOrder/btnAd");
+            Assert.Equal("No Ads", GameObject.Find(Window + "modelDoOrder/btnAd/txtAdRewardMin").GetComponent<UnityEngine.UI.Text>().text);
+            Assert.Equal(remain, Order.RemainTime);
+            Click(Window + "btnClose");
+        }
+
+        [Fact]
+        public void Completed_order_pays_once_rolls_a_new_one_and_its_construction_is_kept()
+        {
+            string save = Game.Boot();
+            Accept();
+            int building = Order.OrderBuildingID, reward = Order.TargetReward;
+            Order.CurBrick = Order.Target - 1; // one load short
+            List<double> gains = new List<double>();
+            BroadcastCallBack gold = objs => gains.Add((double)objs[2] - (double)objs[1]);
+            Send.RegisterMsg(SendType.GoldChange, gold);
+            int completed = Count(SendType.OrderComplete, () =>
+            {
+                for (int i = 0; i < 900 && Order.State == OrderState.Doing; i++)
+                    Engine.Step();
+            });
+            Send.UnregisterMsg(SendType.GoldChange, gold);
+            Assert.Equal(1, completed);
+            Assert.Single(gains.FindAll(g => g == reward));
+            Assert.Equal(OrderState.Idle, Order.State);
+            Assert.Equal(0, Order.CurBrick);
+            int step = BuildingMgr.Instance.GetInfo(1, building).BuildingStep;
+            Assert.True(step > 0);
+
+            Launch.Instance.SendMessage("OnApplicationQuit");
+            Game.Boot(save);
+            Assert.Equal(step, BuildingMgr.Instance.GetInfo(1, building).BuildingStep);
+            Assert.Equal(OrderState.Idle, Order.State);
+        }
+
+        [Fact]
+        public void Refresh_takes_its_cost_and_rolls_a_new_order_only_with_enough_coins()
+        {
+            Game.Boot();
+            CurrencyMgr.Instance.AddCoin(-CurrencyMgr.Instance.GetCoin());
+            Click(Building + "PieceTr/BtnFinsh");
+            Assert.Equal(0, Count(SendType.OrderStateChange, () => Click(Window + "modelAccept/btnRefresh")));
+            Assert.Equal(0, CurrencyMgr.Instance.GetCoin());
+
+            CurrencyMgr.Instance.AddCoin(OrderMgr.refreshCost + 50);
+            Assert.Equal(1, Count(SendType.OrderStateChange, () => Click(Window + "modelAccept/btnRefresh")));
+            Assert.Equal(50, CurrencyMgr.Instance.GetCoin());
+            Assert.Equal(OrderState.Idle, Order.State);
+            Assert.Equal(Order.Target.ToString(), GameObject.Find(Window + "modelAccept/imgMsgBg/imgBrickCount/txtBrick").GetComponent<UnityEngine.UI.Text>().text);
+            Click(Window + "btnClose");
+        }
+
+        [Fact]
+        public void Order_that_runs_out_ends_without_reward()
+        {
+            Game.Boot();
+            MachineMgr.Instance.GetInfo(1).SandCount = 0;
+            Accept();
+            Order.RemainTime = 2; // near its end
+            int outTime = 0;
+            int completed = Count(SendType.OrderComplete, () => outTime = Count(SendType.OrderOutTime, () => Engine.Run(3)));
+            Assert.Equal(1, outTime);
+            Assert.Equal(0, completed);
+            Assert.Equal(OrderState.Idle, Order.State);
+            Assert.False(Model.activeSelf);
+        }
+    }
+}
