@@ -6,5 +6,9 @@ public enum MessageName
 	OnMissionComplete = (int)SendType.MissionComplete,
 	OnRefreshPanel = (int)SendType.RefreshPanel,
 	OnHideMissionGuide = (int)SendType.HideMissionGuide,
-	OnGuideBegin = (int)SendType.GuideBegin
+	OnGuideBegin = (int)SendType.GuideBegin,
+	OnChangeWorld = (int)SendType.WorldChange,
+	OnRefreshOrder = (int)SendType.OrderStateChange,
+	OnAcceptOrder = (int)SendType.AcceptOrder,
+	OnRefreshBuildArea = (int)SendType.RefreshBuilding
 }

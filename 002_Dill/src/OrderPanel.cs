@@ -1,11 +1,12 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
 /// <summary>
-/// Badge for the current order: shows the customer icon, a state colour and, while the order is in
-/// the Children state, a 60 second countdown with the material shortage.
+/// Badge for the current order on the main screen: a state colour and, while the order runs, its
+/// remaining time with the bricks still short.
 /// </summary>
 public class OrderPanel : MonoBehaviour
 {
@@ -29,12 +30,66 @@ public class OrderPanel : MonoBehaviour
 	private TimeSpan ts;
 
 	/// <summary>
-	/// Caches the order object once; later refreshes read this same reference, so a replaced
-	/// orderInfo in OrderDataMgr is not picked up until InitCtrl runs again.
+	/// The badge's draggable items (the tip first).
+	/// </summary>
+	public List<Transform> orderItems;
+
+	private Vector3 itemDefaultPos;
+
+	/// <summary>
+	/// The main screen sets the panel up once it is added.
+	/// </summary>
+	public void Init(GameObject window)
+	{
+		btnClick = GetComponent<Button>();
+		btnClick.onClick.AddListener(OnClick);
+		imgTip = transform.Find("imgTip").GetComponent<Image>();
+		imgStateBG = transform.Find("imgStateBG").GetComponent<Image>();
+		stateTr = transform.Find("stateTr");
+		txtTime = stateTr.Find("txtTime").GetComponent<Text>();
+		txtProgress = stateTr.Find("txtProgress").GetComponent<Text>();
+		imgProgress = stateTr.Find("imgProgress").GetComponent<Image>();
+		imgLight = stateTr.Find("imgLight").GetComponent<Image>();
+		orderItems = new List<Transform> { imgTip.transform };
+		itemDefaultPos = imgTip.transform.localPosition;
+		InitCtrl();
+		OnOpen();
+	}
+
+	/// <summary>
+	/// Where the order's reward flies from.
+	/// </summary>
+	public Vector3 GetBestOrder()
+	{
+		return imgTip.transform.position;
+	}
+
+	/// <summary>
+	/// The ad boost gives the running order more time.
+	/// </summary>
+	public void AdEle()
+	{
+		if (curOrderInfo.State == OrderState.Doing)
+			curOrderInfo.AddMinute();
+		RefreshTime();
+	}
+
+	public void DragItem(PointerEventData ped)
+	{
+		orderItems[0].position = new Vector3(ped.position.x, ped.position.y, 0f);
+	}
+
+	public void EndDrag()
+	{
+		orderItems[0].localPosition = itemDefaultPos;
+	}
+
+	/// <summary>
+	/// Binds the current world's order (one a world; a world change binds again).
 	/// </summary>
 	public void InitCtrl()
 	{
-		curOrderInfo = DataManager.Get<OrderDataMgr>().orderInfo;
+		curOrderInfo = OrderMgr.Instance.GetOrderInfo(MachineMgr.curWorldID);
 		Refresh();
 		refreshTime = 1f;
 	}
@@ -70,11 +125,12 @@ public class OrderPanel : MonoBehaviour
 
 	private void WorldChange(params object[] objs)
 	{
-		Refresh();
+		InitCtrl();
 	}
 
 	private void RefreshOrder(params object[] objs)
 	{
+		Refresh();
 	}
 
 	private void AcceptOrder(params object[] objs)
@@ -89,9 +145,10 @@ public class OrderPanel : MonoBehaviour
 
 	private void OnClick()
 	{
-		if (curOrderInfo.state == OrderState.ParentHouse)
+		// The order window opens on the world's building.
+		if (BuildingCtrl.Instance != null && BuildingCtrl.Instance.curBuilding != null)
 		{
-			UIManager.Instance.GetPanel<BuildingPanel>().OpenMainParent();
+			BuildingCtrl.Instance.curBuilding.areaBuilding.BtnClick();
 		}
 	}
 
@@ -115,34 +172,23 @@ public class OrderPanel : MonoBehaviour
 
 	private void Refresh()
 	{
-		imgTip.sprite = ResourceManager.Instance.GetSprite(curOrderInfo.charactorInfo.Icon);
-		if (curOrderInfo.state == OrderState.ParentHouse)
-		{
-			curArea = DataManager.Get<MapDataMgr>().GetMainParentArea();
-		}
-		else
-		{
-			curArea = DataManager.Get<MapDataMgr>().GetBuildAreaByResID(curOrderInfo.buildingInfo.ResID);
-		}
 		Color white = Color.white;
-		switch (curOrderInfo.state)
+		switch (curOrderInfo.State)
 		{
-		case OrderState.Waiting:
+		case OrderState.Idle:
 		{
-			// Blue when the order's area is complete, red otherwise; states without a case keep
-			// white.
-			white = (curArea.isComplete ? StaticConstants.blue2 : StaticConstants.red);
+			// Blue while an order waits for the player; states without a case keep white.
+			white = StaticConstants.blue2;
 			break;
 		}
-		case OrderState.Feed:
-		case OrderState.Survey:
+		case OrderState.Doing:
 		{
 			white = StaticConstants.orange;
 			break;
 		}
-		case OrderState.ParentHouse:
+		case OrderState.OutTime:
 		{
-			white = (curArea.isComplete ? Color.white : StaticConstants.red);
+			white = StaticConstants.red;
 			break;
 		}
 		}
@@ -152,27 +198,15 @@ public class OrderPanel : MonoBehaviour
 
 	private void RefreshTime()
 	{
-		if (curOrderInfo.state == OrderState.Children)
+		if (curOrderInfo.State == OrderState.Doing)
 		{
 			stateTr.gameObject.SetActive(value: true);
-			ts = DateTime.Now - curOrderInfo.comeTime;
-			// Uses only the seconds part of the elapsed time, so the display runs from 60 down
-			// toward 1; the rollover below relies on TotalSeconds instead.
-			int num = 60 - ts.Seconds;
-			int num2 = curArea.CalShortage(curOrderInfo.buildingInfo);
+			// The seconds left and the bricks still short of the target.
+			int num = curOrderInfo.RemainTime;
+			int num2 = curOrderInfo.Target - curOrderInfo.CurBrick;
 			txtTime.text = num + "s";
 			txtProgress.text = "-" + num2;
 			imgProgress.gameObject.SetActive(num2 > 0);
-			// After a full minute the next order is added and comeTime restarts the countdown;
-			// Refresh runs before the messages so listeners see the updated area and colour.
-			if (ts.TotalSeconds >= 60.0)
-			{
-				DataManager.Get<OrderDataMgr>().AddOrder();
-				curOrderInfo.comeTime = DateTime.Now;
-				Refresh();
-				MessageCenter.Send(MessageName.OnAddOrder, curOrderInfo);
-				MessageCenter.Send(MessageName.OnRefreshOrder, curOrderInfo);
-			}
 		}
 		else
 		{

@@ -57,6 +57,8 @@ namespace UnityEngine.UI
     {
         public string text = "";
         public Color color = Color.white;
+        /// <summary>Nothing is laid out: a width of 10 a character.</summary>
+        public float preferredWidth { get { return text.Length * 10f; } }
 
         internal override string Describe()
         {

@@ -126,5 +126,39 @@ namespace Security.Tests
             Assert.Equal(OrderState.Idle, Order.State);
             Assert.False(Model.activeSelf);
         }
+
+        private static GameObject Child(GameObject parent, string name, System.Type type = null)
+        {
+            GameObject go = new GameObject(name);
+            go.transform.SetParent(parent.transform);
+            if (type != null) go.AddComponent(type);
+            return go;
+        }
+
+        [Fact]
+        public void Main_screen_order_panel_shows_the_running_order_and_opens_its_window()
+        {
+            Game.Boot();
+            // The main screen's OrderPanel child, set up the way BattleWindow does it.
+            GameObject window = new GameObject("BattleWindow");
+            GameObject panel = Child(window, "OrderPanel", typeof(UnityEngine.UI.Button));
+            Child(panel, "imgTip", typeof(UnityEngine.UI.Image));
+            Child(panel, "imgStateBG", typeof(UnityEngine.UI.Image));
+            GameObject state = Child(panel, "stateTr");
+            UnityEngine.UI.Text txtProgress = Child(state, "txtProgress", typeof(UnityEngine.UI.Text)).GetComponent<UnityEngine.UI.Text>();
+            Child(state, "txtTime", typeof(UnityEngine.UI.Text));
+            Child(state, "imgProgress", typeof(UnityEngine.UI.Image));
+            Child(state, "imgLight", typeof(UnityEngine.UI.Image));
+            OrderPanel orderPanel = window.transform.Find("OrderPanel").gameObject.AddComponent<OrderPanel>();
+            orderPanel.Init(window);
+            Assert.False(state.activeSelf);
+
+            Click("BattleWindow/OrderPanel");
+            Click(Window + "modelAccept/btnAccept");
+            Engine.Run(1.5f);
+            Assert.True(state.activeSelf);
+            Assert.Equal("-" + (Order.Target - Order.CurBrick), txtProgress.text);
+            orderPanel.ClearMsg();
+        }
     }
 }
