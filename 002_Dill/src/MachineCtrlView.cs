@@ -709,6 +709,8 @@ public class MachineCtrlView : MonoBehaviour
         {
             view.AcceptOrder();
         }
+        foreach (ForkliftView forklift in forkliftList)
+            forklift.AcceptOrder();
     }
 
     public void OrderCancel()
@@ -718,6 +720,8 @@ public class MachineCtrlView : MonoBehaviour
         {
             view.OrderCancel();
         }
+        foreach (ForkliftView forklift in forkliftList)
+            forklift.OrderCancel();
     }
 
     public int worldID;
