@@ -26,8 +26,8 @@ public class BaseAreaBuilding
 	{
 		modelView = tr.GetComponentInChildren<BuildingModelView>(true);
 		modelView.Init();
-		buildingUI = tr.Find("PieceTr/BtnFinsh").gameObject.AddComponent<OrderBuildingUI>();
-		buildingUI.SetAction(BtnClick);
+		// The building view's order button (BuildingView.Init) opens the window through BtnClick.
+		buildingUI = tr.Find("PieceTr/BtnFinsh").GetComponent<OrderBuildingUI>();
 	}
 	//回收
 	public virtual void Recycle()
@@ -79,6 +79,37 @@ public class BaseAreaBuilding
 	public void BtnClick()
 	{
 		UIManager.Instance.Open(Path.OrderWindow, LayerEnum.WindowLayer, MachineMgr.curWorldID, modelBuildingID, this);
+	}
+
+	// The model viewer's calls of the building view: its model shows the building's steps.
+	public void UpdateModel(float progress, bool outTime, bool anim = false)
+	{
+		RefreshBuildingModel();
+	}
+
+	public void RefreshModelView(Color baseColor, float progress, Color color)
+	{
+		RefreshBuildingModel();
+	}
+
+	public void BuildingUpAnim()
+	{
+		RefreshBuildingModel();
+	}
+
+	public void AddBrick(float delayTime, float height)
+	{
+		RefreshProgress(BuildingMgr.Instance.GetInfo(MachineMgr.curWorldID, modelBuildingID).GetProgress(), delayTime);
+	}
+
+	public void ShowOrHideModel(bool show)
+	{
+		modelView.gameObject.SetActive(show);
+	}
+
+	public void BuildingCompleteAnim()
+	{
+		CheckComplete();
 	}
 
 	//检测是否建设完毕

@@ -84,7 +84,7 @@ public class BuildingModelView : MonoBehaviour
 /// <summary>
 /// One piece of the model, which can be lengthened and broken apart when an order times out.
 /// </summary>
-public class BuildingModelPiece
+public class BuildingModelPiece : MonoBehaviour
 {
     public Transform tr;//板块
     public PointData defaultPoint;//默认位置点

@@ -34,6 +34,24 @@ public partial class BuildingView : MonoBehaviour
     private int curBrickCount;
     private ParticleSystem psUpgrade;
     private Vector3 psUpgradePos;
+    /// <summary>
+    /// The bought area whose model shows the order's building; the model viewer is that area.
+    /// </summary>
+    public BaseAreaBuilding areaBuilding;
+    private BaseAreaBuilding modelViewer { get { return areaBuilding; } }
+    private int singleIndex, workerIndex;
+    private bool isShow, inView;
+    private float workerTime, lastProgress, curProgress, maxTime;
+
+    private void SetMaxTime(double time)
+    {
+        maxTime = (float)time;
+    }
+
+    private void SetWorkerTime(float time)
+    {
+        workerTime = time;
+    }
 
     /// <summary>
     /// Builds the delivery points from the children of TravArea, then caches the UI, effects and
@@ -42,6 +60,13 @@ public partial class BuildingView : MonoBehaviour
     /// </summary>
     public void Init()
     {
+        // The scene's one view is set up once; a later spawn (world change) takes the world's order.
+        if (pointList != null)
+        {
+            OrderData.Instance.CreateOneOrder(this);
+            RefreshUI();
+            return;
+        }
         // 建筑碰撞组件
         gameObject.AddComponent<BoxCollider>().size = new Vector3(3f, 3.5f, 3f);
         // 通过子物体生成建筑点
@@ -119,6 +144,15 @@ public partial class BuildingView : MonoBehaviour
         Transform smokeTr = transform.Find("PsSmoke");
         psSmoke = smokeTr.GetComponent<ParticleSystem>();
         psSmoke.Init();
+        OrderData.Instance.CreateOneOrder(this);
+        areaList = new List<BuildingArea>(GetComponentsInChildren<BuildingArea>(true));
+        CheckCurArea();
+        if (areaBuilding == null)
+        {
+            areaBuilding = new AreaBuilding { tr = transform };
+            areaBuilding.Init();
+        }
+        RefreshUI();
     }
     
     private void OnOrderClick()
@@ -135,7 +169,7 @@ public partial class BuildingView : MonoBehaviour
         }
 
         ViewModelCameraCtrl.Instance.StartFollow(gameObject);
-        InUIManager.Instance.OpenUI(Consts.F_Panel_OrderModelUI, this);
+        areaBuilding.BtnClick();
     }
 
     private void OnUnlockClick()
@@ -426,6 +460,8 @@ public partial class BuildingView : MonoBehaviour
             return;
         }
         
+        areaBuilding.modelBuildingID = orderInfo.OrderBuildingID;
+        areaBuilding.RefreshUI();
         RefreshProgress();
         // The second argument concatenates kind and "0", so kind 2 compares timeType with 20. A
         // negative kind such as -1 gives "-10", which int.Parse still accepts.
@@ -564,6 +600,7 @@ public partial class BuildingView : MonoBehaviour
     public void OutTimeBuilding()
     {
         orderInfo.fillEmptyLed = true;
+        areaBuilding.OutTimeBuilding();
         // 超时建筑后，出现空灯
         ViewModelData.Instance.InitBatteryLedShow(this);
         AudioManager.Instance.PlaySound(37, 1f, this);
@@ -594,7 +631,7 @@ public partial class BuildingView : MonoBehaviour
     /// </summary>
     private void Update()
     {
-        if (!GameGlobal.GAME_START || orderInfo != null && orderInfo.timeType >= Consts.TIME_MAX ||
+        if (!Launch.Instance.init || orderInfo != null && orderInfo.timeType >= Consts.TIME_MAX ||
             lastProgress >= curProgress)
         {
             return;
@@ -695,7 +732,7 @@ public partial class BuildingView : MonoBehaviour
 
     private void OnMouseUpAsButton()
     {
-        if (GuideUtils.IsGuiding())
+        if (FirstPanel.Guide.GuideUtil.IsGuideShowing())
         {
             return;
         }

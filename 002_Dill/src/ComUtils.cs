@@ -22,4 +22,35 @@ public static class ComUtils
     {
         tr.gameObject.layer = 0;
     }
+
+    /// <summary>
+    /// The share of the order's bricks delivered (0..1).
+    /// </summary>
+    public static float GetOrderProgress(OrderInfo orderInfo)
+    {
+        return orderInfo.GetProgress();
+    }
+
+    /// <summary>
+    /// The same share, rounded to the given number of decimals.
+    /// </summary>
+    public static float GetOrderProgress(OrderInfo orderInfo, bool real, int digits)
+    {
+        return (float)Math.Round(orderInfo.GetProgress(), digits);
+    }
+
+    /// <summary>
+    /// The time limit, in seconds, of the current world's order.
+    /// </summary>
+    public static float GetOrderMaxTime()
+    {
+        return OrderMgr.Instance.GetOrderInfo(MachineMgr.curWorldID).TargetTime;
+    }
+
+    /// <summary>
+    /// The time state follows the order's state (see OrderInfo.timeType): nothing to advance.
+    /// </summary>
+    public static void UpdateOrderTimeType(OrderInfo orderInfo, bool reset)
+    {
+    }
 }

@@ -1,3 +1,5 @@
+using UnityEngine;
+
 /// <summary>
 /// Tags and trigger names.
 /// </summary>
@@ -5,4 +7,30 @@ public static class Consts
 {
     public const string TAG_COIN_CONTAINER = "CoinContainer";
     public const string TAG_CAMERA_CHANGE = "CameraChange";
+    public const string TAG_BUILDING = "Building";
+    /// <summary>
+    /// Window paths: the order window; no manager card window is in the build.
+    /// </summary>
+    public const string F_Panel_OrderModelUI = Path.OrderWindow;
+    public const string F_Panel_ManagerCardView = "UI/ManagerCardView";
+    public const string F_UIPanel_ManagerCardView = F_Panel_ManagerCardView;
+    /// <summary>
+    /// An order's time states (OrderInfo.timeType): 0 running, then out of time, then done.
+    /// </summary>
+    public const int TIME_SMALL = 1;
+    public const int TIME_OUT = 2;
+    public const int TIME_MAX = 3;
+    /// <summary>
+    /// Seconds of the building's scale bounce.
+    /// </summary>
+    public const float TIME_SCALE = 0.3f;
+
+    /// <summary>
+    /// The colour of an order's rarity.
+    /// </summary>
+    public static Color GetColor(int kind)
+    {
+        string hex = OrderMgr.GetColorStr((OrderRarity)kind);
+        return new Color(System.Convert.ToInt32(hex.Substring(1, 2), 16) / 255f, System.Convert.ToInt32(hex.Substring(3, 2), 16) / 255f, System.Convert.ToInt32(hex.Substring(5, 2), 16) / 255f);
+    }
 }

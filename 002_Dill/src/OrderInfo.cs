@@ -56,6 +56,18 @@ public class OrderInfo {
 	private float checkTime;
 
 	/// <summary>
+	/// The names the building view reads: the time state from State (0 running or waiting,
+	/// TIME_OUT run out, TIME_MAX done), the rarity as its kind, the reward, the world as its index.
+	/// </summary>
+	public int timeType { get { return State == OrderState.Done ? Consts.TIME_MAX : State == OrderState.OutTime ? Consts.TIME_OUT : 0; } }
+	public int timeSet;
+	public int kind { get { return (int)Rarity; } }
+	public int reward { get { return TargetReward; } }
+	public int index { get { return worldID; } }
+	public bool fillEmptyLed;
+	public BuildingArea target;
+
+	/// <summary>
 	/// A world's order, read back from its keys; a world with none saved rolls one.
 	/// </summary>
 	public OrderInfo(int _worldID) {

@@ -7,6 +7,15 @@ public partial class RoadModelPiece : BuildingModelPiece
     private MeshRenderer m_mr;
     private Material defaultM;
     private Material readyM;
+    /// <summary>
+    /// The road the piece belongs to; its order staggers the build.
+    /// </summary>
+    public BuildingView building;
+
+    private Transform pieceTr
+    {
+        get { return transform; }
+    }
 
     public override void Reset()
     {
@@ -49,5 +58,21 @@ public partial class RoadModelPiece : BuildingModelPiece
     public override void BrokenFlyComplete()
     {
         BrokenFlyAnim();
+    }
+
+    /// <summary>
+    /// The hidden piece has dropped away.
+    /// </summary>
+    private void DropComplete()
+    {
+        gameObject.SetActive(false);
+    }
+
+    /// <summary>
+    /// The piece flies back into place: shown at full size.
+    /// </summary>
+    private void BrokenFlyAnim()
+    {
+        Reset();
     }
 }

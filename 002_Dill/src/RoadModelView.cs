@@ -4,6 +4,15 @@ using UnityEngine;
 
 public class RoadModelView : BuildingModelView
 {
+    /// <summary>
+    /// The road's pieces are the tiles themselves (each carries a RoadModelPiece).
+    /// </summary>
+    public new List<Transform> pieceList;
+    public bool integritys;//路是否完整
+    public int curMaxPiece;//拼满时的板块数
+    public OrderInfo orderInfo;
+    public BuildingArea nextArea;
+
     public override void Init()
     {
         integritys = false;

@@ -1,3 +1,5 @@
+using UnityEngine;
+
 /// <summary>
 /// The camera's follow of a building model: whether it follows.
 /// </summary>
@@ -8,5 +10,26 @@ public class ViewModelCameraCtrl : Singleton<ViewModelCameraCtrl>
     public void StopFollow()
     {
         following = false;
+    }
+
+    public void StartFollow(GameObject target, float size = 0f, bool move = true)
+    {
+        following = true;
+    }
+
+    /// <summary>
+    /// The index of the worker time shown for a building (one time here).
+    /// </summary>
+    public int GetCurTimeIndex(bool inView)
+    {
+        return 0;
+    }
+
+    /// <summary>
+    /// A double tap on an object: the camera follows it.
+    /// </summary>
+    public void ClickObj(GameObject target)
+    {
+        StartFollow(target);
     }
 }

@@ -53,6 +53,19 @@ public static class WorldExtensions
         ps.Play();
     }
 
+    public static void Hide(this ParticleSystem ps)
+    {
+        ps.Stop();
+    }
+
+    /// <summary>
+    /// The object's Button calls action when clicked.
+    /// </summary>
+    public static void AddListener(this GameObject go, System.Action action)
+    {
+        go.GetComponent<UnityEngine.UI.Button>().onClick.AddListener(() => action());
+    }
+
     /// <summary>
     /// Keeps an animator playing (enabled).
     /// </summary>

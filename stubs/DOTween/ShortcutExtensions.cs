@@ -45,6 +45,11 @@ namespace DG.Tweening
             return Vector(tr, duration, () => tr.localScale, v => tr.localScale = v, Vector3.one * endValue);
         }
 
+        public static Tweener DOScale(this Transform tr, Vector3 endValue, float duration)
+        {
+            return Vector(tr, duration, () => tr.localScale, v => tr.localScale = v, endValue);
+        }
+
         public static Tweener DOFloat(this Material mat, float endValue, string property, float duration)
         {
             float start = 0f;

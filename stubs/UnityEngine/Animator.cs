@@ -80,6 +80,12 @@ namespace UnityEngine
             lastTrigger = name;
         }
 
+        /// <summary>By id: the id is kept as the trigger's name.</summary>
+        public void SetTrigger(int id)
+        {
+            lastTrigger = id.ToString();
+        }
+
         public bool IsPlaying(string stateName)
         {
             return current != null && current.name == stateName;

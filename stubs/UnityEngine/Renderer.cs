@@ -5,5 +5,6 @@ namespace UnityEngine
     {
         public Material sharedMaterial;
         public Material material;
+        public bool enabled = true;
     }
 }
