@@ -9,9 +9,9 @@ public static class Consts
     public const string TAG_CAMERA_CHANGE = "CameraChange";
     public const string TAG_BUILDING = "Building";
     /// <summary>
-    /// Window paths: the order window; no manager card window is in the build.
+    /// The manager card window of an overdue build (no such window is in the build; its button
+    /// shows only for a finished or overdue order, which ends at once here).
     /// </summary>
-    public const string F_Panel_OrderModelUI = Path.OrderWindow;
     public const string F_Panel_ManagerCardView = "UI/ManagerCardView";
     public const string F_UIPanel_ManagerCardView = F_Panel_ManagerCardView;
     /// <summary>
