@@ -1,6 +1,9 @@
 using DG.Tweening;
+using Dill.PlayingUI;
 using System;
+using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
@@ -54,7 +57,7 @@ public class BattleWindow : BaseWindowWrapper<BattleWindow> {
 
     protected override void InitCtrl() {
         topPanel = transform.Find("TopPanel").gameObject.AddComponent<TopPanel>();
-        topPanel.Init();
+        topPanel.InitCtrl();
 
         imgMissionTip = transform.Find("MissionGuideTip").GetComponent<Image>();
         // A looping yoyo fade with no end. The tween keeps running for as long as the image
@@ -62,10 +65,8 @@ public class BattleWindow : BaseWindowWrapper<BattleWindow> {
         imgMissionTip.DOFade(0, 1).SetLoops(-1, LoopType.Yoyo);
 
         adUpPanel = transform.Find("ADUpPanel").gameObject.AddComponent<ADUpPanel>();
-        adUpPanel.Init();
-        // ADUpPanel calls DataUpgrade back with the ad type as objs[0] once a reward ad has been
-        // watched.
-        adUpPanel.dataAction = DataUpgrade;
+        // The panel's boosts run through their own ad window (ADUpWindow).
+        adUpPanel.InitCtrl();
 
         btnWorld = transform.Find("BtnWorld").GetComponent<Button>();
         btnSetting = transform.Find("BtnSetting").GetComponent<Button>();
@@ -119,7 +120,7 @@ public class BattleWindow : BaseWindowWrapper<BattleWindow> {
         starList.Add(progressTr.Find("Content/Star3"));
 
         EasyUpgrade = transform.Find("EasyUpgradePanel").gameObject.AddComponent<EasyUpgradePanel>();
-        EasyUpgrade.Init(gameObject);
+        EasyUpgrade.InitCtrl();
 
         btnMgr = transform.Find("BtnMgr").GetComponent<Button>();
         btnMgr.OnClickAddListener(OnMgrClick);
@@ -134,55 +135,46 @@ public class BattleWindow : BaseWindowWrapper<BattleWindow> {
     }
 
     protected override void OnPreOpen() {
+        adUpPanel.OnPreOpen();
         // The mission text is refreshed half a second after opening, not right away, which leaves
         // time for the mission data to settle.
         Invoke("RefreshMission", 0.5f);
     }
 
+    // The base window registers (InitMsg) and clears (ClearMsg) the handlers on each open and close.
     protected override void OnOpen() {
-        InitMsg();
+        topPanel.ShowIncome(true);
         RefreshInfoList();
-
-        // Research 1111 acts as a gate. While its lock condition is not met, a title message and a
-        // top tip are shown, with "#" in the tip replaced by the lock value.
-        ResearchInfo ri = ResearchInfo.GetData(1111);
-        if (GameDataMgr.Instance.CheckLockCondition(ri.Lock) == false) {
-            MessageMgr.Instance.Send(MessageDef.TitleInfo + 1111, "Title");
-            ALEventMgr.Instance.Trigger(ALEventDef.TopMsg, ri.TipText.ToLocalization().Replace("#", ri.Lock.ToString()));
-        }
-    }
-
-    protected override void OnPreClose() {
-        // The area sub-windows are closed before this window closes.
-        transform.Find("AreaName").GetComponent<AreaWindow>().OnClose();
-        transform.Find("AreaTop").GetComponent<AreaWindow>().OnClose();
-        transform.Find("AreaBottom").GetComponent<AreaWindow>().OnClose();
-    }
-
-    protected override void OnClose() {
-        ClearMsg();
+        RefreshResearch();
+        RefreshMarketingExpert();
     }
 
     protected override void InitMsg() {
-        MessageMgr.Instance.AddMessageListener(MessageDef.Mission, MissionTip);
-        MessageMgr.Instance.AddMessageListener(MessageDef.NoADUpdate, MissionValueChange);
-        MessageMgr.Instance.AddMessageListener(MessageDef.UnlockMarketingExpert, UnlockMarketingExpert);
-        MessageMgr.Instance.AddMessageListener(MessageDef.ResearchRefresh, ResearchRefreshMsg);
-        // Two handlers listen to MessageDef.Mission. ClearMsg must remove both, or a reopened
+        topPanel.InitMsg();
+        adUpPanel.InitMsg();
+        EasyUpgrade.InitMsg();
+        Send.RegisterMsg(SendType.MissionChange, MissionTip);
+        Send.RegisterMsg(SendType.MissionValueChange, MissionValueChange);
+        Send.RegisterMsg(SendType.PurchaseSuccess, UnlockMarketingExpert);
+        Send.RegisterMsg(SendType.ResearchUnlock, ResearchRefreshMsg);
+        // Two handlers listen to MissionChange. ClearMsg must remove both, or a reopened
         // window would get duplicate callbacks.
-        MessageMgr.Instance.AddMessageListener(MessageDef.Mission, HideMissionGuide);
-        MessageMgr.Instance.AddMessageListener(MessageDef.MapChange, WorldChange);
-        MessageMgr.Instance.AddMessageListener(MessageDef.FlyReward, ShowFlyReward);
+        Send.RegisterMsg(SendType.MissionChange, HideMissionGuide);
+        Send.RegisterMsg(SendType.WorldChange, WorldChange);
+        Send.RegisterMsg(SendType.FlyReward, ShowFlyReward);
     }
 
     protected override void ClearMsg() {
-        MessageMgr.Instance.RemoveMessageListener(MessageDef.Mission, MissionTip);
-        MessageMgr.Instance.RemoveMessageListener(MessageDef.NoADUpdate, MissionValueChange);
-        MessageMgr.Instance.RemoveMessageListener(MessageDef.UnlockMarketingExpert, UnlockMarketingExpert);
-        MessageMgr.Instance.RemoveMessageListener(MessageDef.ResearchRefresh, ResearchRefreshMsg);
-        MessageMgr.Instance.RemoveMessageListener(MessageDef.Mission, HideMissionGuide);
-        MessageMgr.Instance.RemoveMessageListener(MessageDef.MapChange, WorldChange);
-        MessageMgr.Instance.RemoveMessageListener(MessageDef.FlyReward, ShowFlyReward);
+        topPanel.ClearMsg();
+        adUpPanel.ClearMsg();
+        EasyUpgrade.ClearMsg();
+        Send.UnregisterMsg(SendType.MissionChange, MissionTip);
+        Send.UnregisterMsg(SendType.MissionValueChange, MissionValueChange);
+        Send.UnregisterMsg(SendType.PurchaseSuccess, UnlockMarketingExpert);
+        Send.UnregisterMsg(SendType.ResearchUnlock, ResearchRefreshMsg);
+        Send.UnregisterMsg(SendType.MissionChange, HideMissionGuide);
+        Send.UnregisterMsg(SendType.WorldChange, WorldChange);
+        Send.UnregisterMsg(SendType.FlyReward, ShowFlyReward);
     }
 
     private void MissionTip(object[] objs) {
@@ -217,72 +209,26 @@ public class BattleWindow : BaseWindowWrapper<BattleWindow> {
     }
 
     /// <summary>
-    /// Applies a reward-ad boost by type. Every branch ends with UpdateManager being
-    /// re-initialised.
+    /// Unity passes false when the game goes to the background: it comes back paused.
     /// </summary>
-    private void DataUpgrade(object[] objs) {
-        if ((int)objs[0] == (int)AdEnum.tapup) {
-            List<Transform> mlist = transform.Find("AreaBottom").GetComponent<AreaWindow>().GetManegerMaskList();
-            foreach (Transform item in mlist) {
-                if (item.GetChild(0).name.Contains("WorkerMask") == true) {
-                    WorkerMask tm = item.GetChild(0).GetComponent<WorkerMask>();
-                    tm.EleAD();
-                    // The tap-up boost goes to the first worker mask found and no other.
-                    return;
-                }
-            }
-        }
-        else if ((int)objs[0] == (int)AdEnum.info) {
-            string path = "UI/FixedWindow/FixedNoticeWindow";
-            UIManager.Instance.Open(path);
-        }
-        else if ((int)objs[0] == (int)AdEnum.data) {
-            Vector3 pos = orderPanel.GetBestOrder();
-            // The data boost flies the map's ad product from the best order's position. It then
-            // speeds up every worker mask and order mask in the current world.
-            FlyRewardProxy.PlayFlyReward(pos, EquationMgr.Instance.GetMapADProduct(GameDataMgr.Instance.Cur.curWorldIdx), Vector3.zero, null, btnMgr.transform);
-            ALEventMgr.Instance.Trigger(ALEventDef.TopMsg, "Decrease the waiting time of staff and customers".ToLocalization());
-            List<Transform> mlist = transform.Find("AreaBottom").GetComponent<AreaWindow>().GetWorldMaskList(GameDataMgr.Instance.Cur.curWorldIdx);
-            foreach (Transform item in mlist) {
-                if (item.GetChild(0).name.Contains("WorkerMask") == true) {
-                    WorkerMask tm = item.GetChild(0).GetComponent<WorkerMask>();
-                    tm.EleAD();
-                }
-                if (item.GetChild(0).name.Contains("OrderMask") == true) {
-                    OrderMask tm = item.GetChild(0).GetComponent<OrderMask>();
-                    tm.EleAD();
-                }
-            }
-            orderPanel.AdEle();
-        }
-        else if ((int)objs[0] == (int)AdEnum.store) {
-            List<Transform> mlist = transform.Find("AreaBottom").GetComponent<AreaWindow>().GetManegerMaskList();
-            foreach (Transform item in mlist) {
-                // Every entry in the manager mask list must carry a ManegerMask, or mm is null and
-                // EleAD throws.
-                ManegerMask mm = item.GetComponent<ManegerMask>();
-                mm.EleAD();
-            }
-        }
-
-        UpdateManager.GetInstance().OnInit(); ;
+    private void OnApplicationFocus(bool focus) {
+        if (!focus)
+            UIManager.Instance.Open(Path.PauseWindow, LayerEnum.WindowLayer);
     }
 
     #region 控件事件
     private void OnWorldClick() {
         // Section and record data are saved before the reload only when sectionServerID is greater
         // than 1.
-        if (GameDataMgr.Instance.recordData.sectionServerID > 1) {
-            StoralDataMgr.Instance.SaveSectionData();
-            StoralDataMgr.Instance.SaveRecord();
+        if (MachineMgr.curWorldID > 1) {
+            CurrencyMgr.Instance.SaveData();
+            MachineMgr.Instance.SaveData();
         }
 
-        UI_LoadCircle.Instance.BeginLoadingAnim();
-        UIManager.Instance.AddMask(LayerEnum.UILayer);
-        // The world button reopens this same window and sends InitGame, which rebuilds the game
+        // The world button reopens this same window and sends WorldChange, which rebuilds the game
         // for the selected world.
         UIManager.Instance.Open(Path.BattleWindow, LayerEnum.WindowLayer, Vector3.zero, true);
-        MessageMgr.Instance.Send(MessageDef.InitGame);
+        Send.SendMsg(SendType.WorldChange, MachineMgr.curWorldID);
     }
 
     private void OnSettingClick() {
@@ -290,26 +236,14 @@ public class BattleWindow : BaseWindowWrapper<BattleWindow> {
     }
 
     private void OnDoubleRVClick() {
-        ADConst.ShowRewardBasedVideoAd(
-            (isSuccess) => {
-                if (isSuccess) {
-                    ALEventMgr.Instance.Trigger(ALEventDef.TopMsg, "Next purchase of store goods will generate double money".ToLocalization());
-                    GameDataMgr.Instance.recordData.isLimitedTimeDoubleReward = true;
-                    // DateTime ticks are 100 ns, so 10,000,000 ticks make 1 second. 2 * 60 * 60 *
-                    // 10,000,000 = 72,000,000,000 ticks, which is two hours. The L suffix keeps
-                    // the sum in long and stops it overflowing int.
-                    GameDataMgr.Instance.recordData.targetTime = DateTime.UtcNow.Ticks + 2 * 60 * 60 * 10000000L;
-                    StoralDataMgr.Instance.SaveRecord();
-                }
-            },
-            "Success_10"
-        );
+        // The double income window shows the reward ad and gives the boost only once it is watched.
+        UIManager.Instance.Open(Path.DoubleRVWindow, LayerEnum.WindowLayer);
     }
 
     private void OnMissionClick() {
         // Loads the next mission lazily. When no mission is left, the click does nothing.
         if (curMissionInfo == null) {
-            curMissionInfo = MissionInfo.GetNextMission(MissionMgr.Instance.GetMissionID());
+            curMissionInfo = MissionMgr.Instance.GetCurMission();
             if (curMissionInfo == null) {
                 return;
             }
@@ -323,51 +257,35 @@ public class BattleWindow : BaseWindowWrapper<BattleWindow> {
     }
 
     private void OnNoAdClick() {
-        // With ads at zero or below, the flag is set to -1 and saved, and listeners get
-        // NoADUpdate. With ads above zero, the first shop item's purchase starts instead.
-        if (GameDataMgr.Instance.recordData.ads <= 0) {
-            GameDataMgr.Instance.recordData.ads = -1;
-            StoralDataMgr.Instance.SaveRecord();
-            MessageMgr.Instance.Send(MessageDef.NoADUpdate);
+        // While no-ads is bought and running, listeners get RemoveAD again. Otherwise the no-ads
+        // offer opens.
+        if (NoAdsMgr.Instance.CanUse()) {
+            Send.SendMsg(SendType.RemoveAD);
         }
         else {
-            UIShopBuy.items[0].Clicked();
+            UIManager.Instance.Open(Path.NoAdWindow, LayerEnum.WindowLayer);
         }
     }
 
     private void OnResearchClick() {
-        NotificationManager.Instance.CancelNotification(
-            (int)NotificationType.ResearchReward,
-            NotificationType.ResearchReward.ToString(),
-            "Notification:Research Tip1".ToLocalization()
-        );
-
-        // IDs divisible by 99 lead to the next research. It is offered only if it exists and its
-        // lock is met.
-        if (curResearch.ID % 99 == 0) {
-            ResearchInfo nextResearch = ResearchInfo.GetNextResearch(curResearch.ID);
-            if (nextResearch == null || GameDataMgr.Instance.CheckLockCondition(nextResearch.Lock) == false) {
-                ALEventMgr.Instance.Trigger(ALEventDef.TopMsg, "no new Research!");
-                return;
-            }
+        // The research card view opens on the research in progress, else the next one to do.
+        if (curResearch == null) {
+            Debug.Log("no new Research!");
+            return;
         }
 
-        UI_LoadCircle.Instance.BeginLoadingAnim();
-        UIManager.Instance.AddMask(LayerEnum.UILayer);
-        // The research window opens 0.5 s after the loading animation and input mask start.
-        EventMgr.Instance.DelayRunning(0.5f, () => {
-            UIManager.Instance.Open(Path.ResearchWindow, LayerEnum.WindowLayer, Vector3.zero, true);
-        });
+        UIManager.Instance.Open(Path.ResearchWindow, LayerEnum.WindowLayer, curResearch);
     }
     private void OnMgrClick() {
         UIManager.Instance.Open(Path.EasyUpgradeWindow, LayerEnum.WindowLayer);
     }
     private void OnPointDown(BaseEventData arg0) {
-        EasyUpgrade.Hide();
+        EasyUpgrade.gameObject.SetActive(false);
         firstInput = Input.mousePosition;
     }
     private void OnPointUp(BaseEventData arg0) {
         btnMgr.transform.localPosition = mgrDefaultPos;
+        EasyUpgrade.gameObject.SetActive(true);
         orderPanel.EndDrag();
     }
     private void OnDrag(BaseEventData arg0) {
@@ -385,53 +303,50 @@ public class BattleWindow : BaseWindowWrapper<BattleWindow> {
     #endregion
 
     private void RefreshMission() {
-        if (curMissionInfo == null) {
-            curMissionInfo = MissionInfo.GetNextMission(MissionMgr.Instance.GetMissionID());
+        // Reloaded each time, so after a claim the button moves on to the next mission.
+        {
+            curMissionInfo = MissionMgr.Instance.GetCurMission();
             if (curMissionInfo == null) {
                 missionProgressTr.gameObject.SetActive(false);
                 missionGuideTr.gameObject.SetActive(false);
                 return;
             }
-        }
-
-        // NoADHour missions leave the progress bar as it is, so they return early.
-        if (curMissionInfo.Type == (int)EMissionType.NoADHour) {
-            FMLog.Error("no ad time value change");
-            return;
         }
 
         missionProgressTr.gameObject.SetActive(true);
-        sliderMission.maxValue = curMissionInfo.NeedGameData;
-        FMLog.Info("mission index " + MissionMgr.Instance.currentMissionIndex);
-        topPanel.TryGAUid(GameDataMgr.Instance.a_UID + "_Mission_" + MissionMgr.Instance.currentMissionIndex);
+        sliderMission.maxValue = (float)curMissionInfo.TargetValue;
+        Debug.Log("mission index " + MissionMgr.Instance.completeCount);
         // The refresh runs again after 0.5 s and checks for null a second time, because
         // curMissionInfo may have changed while waiting.
-        EventMgr.Instance.DelayCalling(this, null, 0.5f, () => {
+        StartCoroutine(After(0.5f, () => {
             if (curMissionInfo == null) {
                 missionProgressTr.gameObject.SetActive(false);
                 missionGuideTr.gameObject.SetActive(false);
                 return;
             }
-            sliderMission.maxValue = curMissionInfo.NeedGameData;
-            MissionMgr.Instance.UpdateMissionValue();
+            sliderMission.maxValue = (float)curMissionInfo.TargetValue;
             RefreshMissionProgress();
             RefreshInfoList();
-        });
+        }));
+    }
+
+    private static IEnumerator After(float seconds, Action action) {
+        yield return new WaitForSeconds(seconds);
+        action();
     }
 
     private void RefreshMissionProgress() {
-        // The missionDic key is the mission type. It must be present, or the lookup throws
-        // KeyNotFoundException.
-        float value = GameDataMgr.Instance.Cur.missionDic[curMissionInfo.Type];
+        // The progress shown, at most the target.
+        float value = (float)MissionMgr.Instance.GetCurrentNum(curMissionInfo);
         sliderMission.value = value;
-        txtMissionDesc.text = curMissionInfo.Desc.ToLocalization().Replace("#", value.ToString());
+        txtMissionDesc.text = curMissionInfo.GetDesc();
         // With value 30 and NeedGameData 120, percent is 25. The cast truncates, and a
         // NeedGameData of zero gives a float infinity or NaN, not an exception.
-        int percent = (int)(value * 100 / curMissionInfo.NeedGameData);
+        int percent = (int)(value * 100 / curMissionInfo.TargetValue);
         txtMissionProgress.text = percent + "%";
 
         // Once the goal is met, the progress bar is swapped for the claim guide.
-        bool canMissionGuide = value >= curMissionInfo.NeedGameData;
+        bool canMissionGuide = value >= curMissionInfo.TargetValue;
         missionGuideTr.gameObject.SetActive(canMissionGuide);
         missionProgressTr.gameObject.SetActive(!canMissionGuide);
     }
@@ -439,66 +354,36 @@ public class BattleWindow : BaseWindowWrapper<BattleWindow> {
     private void RefreshResearch() {
         animResearch.SetBool("isAnim", false);
         animResearch.enabled = false;
-        if (curResearch == null) {
-            curResearch = ResearchInfo.GetData(1101);
-        }
-        else {
-            // After the research whose ID is divisible by 99 and does not end in 1 is started,
-            // which means it is in researchDic, the panel moves on to the next research. Otherwise
-            // curResearch is reloaded by its own ID.
-            if ((curResearch.ID % 99 == 0 && curResearch.ID % 100 != 1) &&
-                GameDataMgr.Instance.researchDic.ContainsKey(curResearch.ID)) {
-                curResearch = ResearchInfo.GetNextResearch(curResearch.ID);
-            }
-            else {
-                curResearch = ResearchInfo.GetData(curResearch.ID);
-            }
-        }
+        // The research in progress in the current world, else the first one not done yet.
+        ResearchGroup group = ResearchMgr.Instance.GetGroup(MachineMgr.curWorldID);
+        curResearch = group.curResearch ?? RefResearch.cacheMap.Keys.Select(group.GetInfo).FirstOrDefault(info => !info.IsUnlock);
 
         if (curResearch == null) {
             btnResearch.gameObject.SetActive(false);
             return;
         }
 
-        if (GameDataMgr.Instance.CheckLockCondition(curResearch.Lock)) {
+        if (curResearch.state != ResearchState.Lock) {
             // Any earlier countdown is stopped before a new one might start, so only one
             // InvokeRepeating timer ever runs.
             CancelInvoke("RefreshResearchTime");
-            if (GameDataMgr.Instance.researchDic.ContainsKey(curResearch.ID)) {
-                long targetTime = GameDataMgr.Instance.researchDic[curResearch.ID];
-                long now = Helper.TimeNow();
-                // researchDic holds the finish time in ticks. A time at or before now means the
-                // reward is ready, so the tip and animation are shown.
-                if (now >= targetTime) {
-                    researchTimeTr.gameObject.SetActive(false);
-                    imgResearchTip.gameObject.SetActive(true);
-                    animResearch.enabled = true;
-                    animResearch.SetBool("isAnim", true);
+            if (curResearch.state == ResearchState.Researching) {
+                researchTimeTr.gameObject.SetActive(true);
+                imgResearchTip.gameObject.SetActive(false);
 
-                    ts = TimeSpan.FromSeconds(curResearch.StudyTime);
-                    txtResearchTime.text = ts.ToShortFormString();
-                }
-                else {
-                    researchTimeTr.gameObject.SetActive(true);
-                    imgResearchTip.gameObject.SetActive(false);
-
-                    // Ticks are divided by 10,000,000 to get seconds. For example, 600,000,000
-                    // ticks show as 60 s.
-                    ts = TimeSpan.FromSeconds((targetTime - now) / 10000000f);
-                    txtResearchTime.text = ts.ToShortFormString();
-                    InvokeRepeating("RefreshResearchTime", 1, 1);
-                }
+                ts = TimeSpan.FromSeconds(curResearch.GetNeedTime());
+                txtResearchTime.text = ts.ToString(@"hh\:mm\:ss");
+                InvokeRepeating("RefreshResearchTime", 1, 1);
             }
             else {
-                // With no entry in researchDic the research has not started, so the button asks
-                // the player to start it and shows its full study time.
+                // A research ready to start or to collect asks the player, showing its full study time.
                 researchTimeTr.gameObject.SetActive(false);
                 imgResearchTip.gameObject.SetActive(true);
                 animResearch.enabled = true;
                 animResearch.SetBool("isAnim", true);
 
-                ts = TimeSpan.FromSeconds(curResearch.StudyTime);
-                txtResearchTime.text = ts.ToShortFormString();
+                ts = TimeSpan.FromSeconds(curResearch.refResearch.Time);
+                txtResearchTime.text = ts.ToString(@"hh\:mm\:ss");
             }
             btnResearch.gameObject.SetActive(true);
         }
@@ -508,75 +393,33 @@ public class BattleWindow : BaseWindowWrapper<BattleWindow> {
     }
 
     private void RefreshResearchTime() {
-        // When the entry is removed, for example because the reward was claimed, the countdown
+        // When the research is no longer running, for example because it was done, the countdown
         // stops itself.
-        if (GameDataMgr.Instance.researchDic.ContainsKey(curResearch.ID) == false) {
+        if (curResearch.state != ResearchState.Researching) {
             CancelInvoke("RefreshResearchTime");
+            RefreshResearch();
             return;
         }
-        long targetTime = GameDataMgr.Instance.researchDic[curResearch.ID];
-        long now = Helper.TimeNow();
-        if (now >= targetTime) {
-            researchTimeTr.gameObject.SetActive(false);
-            imgResearchTip.gameObject.SetActive(true);
-            animResearch.enabled = true;
-            animResearch.SetBool("isAnim", true);
-        }
-        else {
-            ts = TimeSpan.FromSeconds((targetTime - now) / 10000000f);
-            txtResearchTime.text = ts.ToShortFormString();
-        }
-    }
-
-    private void Update() {
-        if (curMissionInfo != null && curMissionInfo.Type == (int)EMissionType.PlayTime) {
-            curCheckTime += Time.deltaTime;
-            // Subtracting maxCheckTime rather than resetting to zero keeps leftover time. Every 60
-            // s of play adds 1 to PlayTime progress.
-            if (curCheckTime >= maxCheckTime) {
-                curCheckTime -= maxCheckTime;
-                MissionMgr.Instance.MissionValueChange(EMissionType.PlayTime, 1);
-                MissionValueChange(null);
-            }
-        }
-    }
-
-    private void RefreshLvProgress() {
-        MapInfo map = EquationMgr.Instance.GetMap();
-        double progressValue = EquationMgr.Instance.GetLvValue(GameDataMgr.Instance.recordData.lvInfo.LvName);
-        // starPre is the number of whole star-count steps reached. The fill shows the remainder.
-        // With progress 23 and StarCount 10, starPre is 2 and fill is 0.3.
-        int starPre = Mathf.FloorToInt((float)(progressValue / map.StarCount));
-        imgProgress.fillAmount = (float)((double)(progressValue - (starPre * map.StarCount)) / map.StarCount);
-        starList[2].Find("Image1").GetComponent<Image>().SetImage(GameDataMgr.Instance.recordData.lvInfo.Icon);
-        for (int i = 0; i < starList.Count; i++) {
-            // Star i is hidden while (starPre + 1) * 5 is still below its threshold in stars[i].
-            // starList has 3 entries, so stars needs at least 3.
-            if ((starPre + 1) * 5 < EquationMgr.Instance.stars[i]) {
-                starList[i].gameObject.SetActive(false);
-            }
-            else {
-                starList[i].gameObject.SetActive(true);
-            }
-        }
+        ts = TimeSpan.FromSeconds(curResearch.GetNeedTime());
+        txtResearchTime.text = ts.ToString(@"hh\:mm\:ss");
     }
 
     private void RefreshInfoList() {
         infoList.Clear();
-        infoList.AddRange(AreaInfo.GetDictionary().Values);
-        infoList.AddRange(ManagerInfo.GetDictionary().Values);
-        infoList.AddRange(StoreInfo.GetDictionary().Values);
-        infoList.AddRange(OrderInfo.GetDictionary().Values);
-        // Keeps only the area, manager, store and order entries that belong to the current world.
-        infoList.RemoveAll(info => info.World != GameDataMgr.Instance.Cur.curWorldIdx);
+        infoList.Add(SandMgr.Instance.GetInfo(MachineMgr.curWorldID));
+        infoList.Add(OfficeMgr.Instance.GetInfo(MachineMgr.curWorldID));
+        infoList.Add(MachineMgr.Instance.GetInfo(MachineMgr.curWorldID));
+        infoList.Add(AutoAreaMgr.Instance.GetInfo(MachineMgr.curWorldID));
+        // Keeps only the area entries that belong to the current world.
+        infoList.RemoveAll(info => info == null || info.worldID != MachineMgr.curWorldID);
     }
     public void RefreshTopLayout() {
         RefreshMarketingExpert();
-        topPanel.Init();
+        topPanel.InitCtrl();
     }
 
     private void RefreshMarketingExpert() {
-        // The marketing expert shows only when it is unlocked and the current world index is 2.
-        marketingExpertTr.gameObject.SetActive(GameDataMgr.Instance.isUnlockMarketingExpert && GameDataMgr.Instance.Cur.curWorldIdx == 2);
+        // The marketing expert would show in world 2 once bought; no purchase records it, so it stays hidden.
+        marketingExpertTr.gameObject.SetActive(false);
     }
 }

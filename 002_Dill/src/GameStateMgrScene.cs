@@ -25,6 +25,8 @@ public partial class GameStateMgr
 			TruckCtrl.Instance.StartBattle();
 			MachineCtrl.Instance.StartBattle();
 			RandomRewardCtrl.Instance.Init();
+			// The main screen opens over the running world.
+			UIManager.Instance.Open(Path.BattleWindow, LayerEnum.WindowLayer);
 		}
 	}
 }

@@ -68,6 +68,7 @@ public class MachineInfo : BaseAreaInfo
 			{
 				MachineData data = new MachineData();
 				data.SetData(this, refMachine);
+				data.dataType = (int)ManagerCardType.Machine;
 				data.Init(worldID, GetSaveKey("{0}_" + refMachine.MachineDataType), refMachine.DefaultLv);
 				dataDic[refMachine.MachineDataType] = data;
 				dataList.Add(data);

@@ -10,5 +10,8 @@ public enum MessageName
 	OnChangeWorld = (int)SendType.WorldChange,
 	OnRefreshOrder = (int)SendType.OrderStateChange,
 	OnAcceptOrder = (int)SendType.AcceptOrder,
-	OnRefreshBuildArea = (int)SendType.RefreshBuilding
+	OnRefreshBuildArea = (int)SendType.RefreshBuilding,
+	OnCoinChange = (int)SendType.GoldChange,
+	ShowFlyCoin = (int)SendType.FlyReward,
+	RefreshIncomeMsg = (int)SendType.OfficeUpgrade
 }

@@ -27,13 +27,37 @@ public class MissionData
 	public int rewardType { get { return (int)refMission.RewardType; } }
 
 	/// <summary>
-	/// RefMission names no manager skill, card kind or card for a mission: none.
+	/// RefMission names no manager skill for a mission: none.
 	/// </summary>
 	public ManagerCardSkill skillType;
 
-	public BaseDataType rewardDataType;
+	/// <summary>
+	/// A mission with an item of its own (one named like its type) has that item of the current
+	/// world as its data, of the kind BaseDataType gives that world; others have none.
+	/// </summary>
+	public BaseDataType rewardDataType
+	{
+		get { return rewardDataInfo != null ? BaseDataType.MANAGER + MachineMgr.curWorldID : BaseDataType.NONE; }
+	}
 
-	public BaseDataInfo rewardDataInfo;
+	/// <summary>
+	/// The area item named like the mission type (MissionType.ExcavatorSpeed: the Sand area's
+	/// ExcavatorSpeed), the one the mission's progress comes from; null when no item is named so.
+	/// </summary>
+	public BaseDataInfo rewardDataInfo
+	{
+		get
+		{
+			string name = missionType.ToString();
+			if (System.Enum.TryParse(name, out SandDataType sand))
+				return SandMgr.Instance.GetData(sand);
+			if (System.Enum.TryParse(name, out OfficeDataType office))
+				return OfficeMgr.Instance.GetData(office);
+			if (System.Enum.TryParse(name, out MachineDataType machine))
+				return MachineMgr.Instance.GetData(machine);
+			return null;
+		}
+	}
 
 	/// <summary>
 	/// Prefix for the saved state key; GetKey adds the world and mission identifiers.

@@ -551,6 +551,7 @@ public partial class MissionMgr : Singleton<MissionMgr>
 						if (missionInfo2.missionData.rewardDataType == BaseDataType.MANAGER)
 						{
 							type = EnumHelper.ToEnum<ManagerCardType>((int)missionInfo2.missionData.rewardDataInfo.dataType);
+							missionInfo = missionInfo2;
 							return missionInfo2.missionData.rewardDataInfo;
 						}
 					}
@@ -567,6 +568,7 @@ public partial class MissionMgr : Singleton<MissionMgr>
 						if (missionInfo3.missionData.rewardDataType == BaseDataType.OFFICE_MGR)
 						{
 							type = EnumHelper.ToEnum<ManagerCardType>((int)missionInfo3.missionData.rewardDataInfo.dataType);
+							missionInfo = missionInfo3;
 							return missionInfo3.missionData.rewardDataInfo;
 						}
 					}
@@ -583,6 +585,7 @@ public partial class MissionMgr : Singleton<MissionMgr>
 						if (missionInfo4.missionData.rewardDataType == BaseDataType.HOME_MGR)
 						{
 							type = EnumHelper.ToEnum<ManagerCardType>((int)missionInfo4.missionData.rewardDataInfo.dataType);
+							missionInfo = missionInfo4;
 							return missionInfo4.missionData.rewardDataInfo;
 						}
 					}

@@ -24,6 +24,7 @@ public class OfficeInfo : BaseAreaInfo
 		{
 			OfficeData data = new OfficeData();
 			data.SetData(this, refOffice);
+			data.dataType = (int)ManagerCardType.Office;
 			data.Init(worldID, GetSaveKey("{0}_" + refOffice.OfficeDataType), refOffice.DefaultLv);
 			dataDic[refOffice.OfficeDataType] = data;
 			dataList.Add(data);

@@ -36,4 +36,9 @@ public static class Path
 	public const string NoAdPlusWindow = "UI/NoAdPlusWindow";
 	public const string IAPWaitWindow = "UI/IAPWaitWindow";
 	public const string OrderWindow = "UI/OrderWindow";
+	public const string BattleWindow = "UI/BattleWindow";
+	/// <summary>
+	/// The managers button opens the machine area's upgrade window; its Managers tab holds the cards.
+	/// </summary>
+	public const string EasyUpgradeWindow = MachineUpgradeWindow;
 }

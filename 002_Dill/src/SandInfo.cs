@@ -25,6 +25,7 @@ public class SandInfo : BaseAreaInfo
         {
             SandData data = new SandData();
             data.SetData(this, refSand);
+            data.dataType = (int)ManagerCardType.Sand;
             data.Init(worldID, GetSaveKey("{0}_" + refSand.SandDataType), refSand.DefaultLv);
             dataDic[refSand.SandDataType] = data;
             dataList.Add(data);

@@ -51,5 +51,6 @@ public enum SendType
 	WorldChange = 19010,
 	RefreshPanel,
 	HideMissionGuide,
-	GuideBegin
+	GuideBegin,
+	FlyReward = 19100
 }

@@ -20,6 +20,13 @@ public class TopPanel : MonoBehaviour
 	public void InitCtrl(bool _canShowFlyCoin = true)
 	{
 		canShowFlyCoin = _canShowFlyCoin;
+		// The bar's children: ImgMoney, TxtMoney, ImgDiamond, TxtDiamond and Income (TxtIncome).
+		imgMoney = transform.Find("ImgMoney").GetComponent<Image>();
+		txtMoney = transform.Find("TxtMoney").GetComponent<Text>();
+		imgDiamond = transform.Find("ImgDiamond").GetComponent<Image>();
+		txtDiamond = transform.Find("TxtDiamond").GetComponent<Text>();
+		incomeTr = transform.Find("Income");
+		txtIncome = incomeTr.Find("TxtIncome").GetComponent<Text>();
 		RefreshCoin();
 		RefreshIncome();
 		ShowIncome(show: false);
@@ -51,6 +58,7 @@ public class TopPanel : MonoBehaviour
 
 	private void CoinChange(params object[] objs)
 	{
+		// Coins and diamonds both come as a GoldChange.
 		RefreshCoin();
 	}
 
@@ -66,13 +74,14 @@ public class TopPanel : MonoBehaviour
 	private void RefreshCoin()
 	{
 		MonoSingleton<DOTweenManager>.Instance.SetScale(imgMoney.transform);
-		txtMoney.text = CoreUtils.formatter(DataManager.Get<JewelryDataMgr>().GetCoin());
+		txtMoney.text = CoreUtils.formatter(CurrencyMgr.Instance.GetCoin());
+		txtDiamond.text = CoreUtils.formatter(CurrencyMgr.Instance.Diamond);
 	}
 
 	private void RefreshIncome()
 	{
 		// Shows income per 12 seconds, e.g. 5 coins per second displays as 60/12s.
-		string text = $"<size=43>{CoreUtils.formatter(DataManager.Get<JewelryDataMgr>().GetSumCoinPerSec() * 12)}</size>" + "/12s";
+		string text = $"<size=43>{CoreUtils.formatter(MachineMgr.Instance.GetSecondIncome() * 12)}</size>" + "/12s";
 		txtIncome.text = text;
 	}
 

@@ -6,6 +6,11 @@ using UnityEngine.UI;
 /// </summary>
 public static class UIExtension
 {
+	public static void OnClickAddListener(this Button button, UnityEngine.Events.UnityAction call)
+	{
+		button.onClick.AddListener(call);
+	}
+
 	public static void PopUp(this GameObject go)
 	{
 		go.SetActive(true);

@@ -14,6 +14,9 @@ namespace UnityEngine
 
         public static Touch GetTouch(int index) { return current[index]; }
 
+        /// <summary>The pointer: the first finger down, else the screen's corner.</summary>
+        public static Vector3 mousePosition { get { return current.Length > 0 ? (Vector3)current[0].position : Vector3.zero; } }
+
         public static float GetAxis(string axisName)
         {
             return axes.TryGetValue(axisName, out float v) ? v : 0f;
