@@ -136,6 +136,7 @@ public class BattleWindow : BaseWindowWrapper<BattleWindow> {
 
     protected override void OnPreOpen() {
         adUpPanel.OnPreOpen();
+        EasyUpgrade.OnPreOpen();
         // The mission text is refreshed half a second after opening, not right away, which leaves
         // time for the mission data to settle.
         Invoke("RefreshMission", 0.5f);
@@ -285,7 +286,7 @@ public class BattleWindow : BaseWindowWrapper<BattleWindow> {
     }
     private void OnPointUp(BaseEventData arg0) {
         btnMgr.transform.localPosition = mgrDefaultPos;
-        EasyUpgrade.gameObject.SetActive(true);
+        EasyUpgrade.OnPreOpen();
         orderPanel.EndDrag();
     }
     private void OnDrag(BaseEventData arg0) {

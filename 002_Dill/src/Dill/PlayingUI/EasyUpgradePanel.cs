@@ -27,10 +27,14 @@ namespace Dill.PlayingUI
             button.onClick.AddListener(OnClick);
             imgIcon = transform.Find("ImgIcon").GetComponent<Image>();
             psUpgrade = transform.Find("PsUpgrade").GetComponent<ParticleSystem>();
+        }
+        /// <summary>
+        /// Shows the panel again on the item named now (hidden when none is).
+        /// </summary>
+        public void OnPreOpen()
+        {
             RefreshData();
         }
-        public void OnPreOpen()
-        { }
 
         public void OnOpen()
         { }
