@@ -6,8 +6,7 @@ using UnityEngine;
 public class DOTweenManager : MonoSingleton<DOTweenManager>
 {
 	/// <summary>
-	/// Brings a popped element back to its normal scale. No tween package is in the build yet, so
-	/// it is set at once.
+	/// Brings a popped element back to its normal scale, at once.
 	/// </summary>
 	public void SetScale(Transform tr)
 	{
