@@ -228,6 +228,7 @@ public class ForkliftView : MonoBehaviour
 				curTime = 0f;
 				m_state = ForkliftState.Loading;
 				break;
+			case ForkliftState.Idle:
 			case ForkliftState.Loading:
 			case ForkliftState.WaitTrain:
 				if (targetStation != null)

@@ -98,6 +98,14 @@ public class MachineCtrl : SingletonMonoBehavior<MachineCtrl>
 	}
 
 	/// <summary>
+	/// Whether every station of this world holds its capacity: its machine waits to make more.
+	/// </summary>
+	public bool IsFull(int _worldID)
+	{
+		return ctrlView != null && _worldID == worldID && ctrlView.stationList.All(_station => _station.curItemCount >= ctrlView.curMachineInfo.GetStation(_station.stationID).capacity);
+	}
+
+	/// <summary>
 	/// The machine is rebuilt for its new levels and its crane goes on working.
 	/// </summary>
 	private void MachineUpgrade(object[] objs)

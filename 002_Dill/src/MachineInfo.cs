@@ -89,13 +89,13 @@ public class MachineInfo : BaseAreaInfo
 	}
 
 	/// <summary>
-	/// Three stations, each holding its StationNCapacity at the machine's level.
+	/// Three stations, each holding its StationNCapacity at the StationCapacity level.
 	/// </summary>
 	private void InitStation()
 	{
 		stationList = new List<StationInfo>();
-		MachineData machineLv = GetData(MachineDataType.MachineLv);
-		RefMachineLvCost row = RefMachineLvCost.GetRef(machineLv != null ? machineLv.Lv : 1);
+		MachineData stationCapacity = GetData(MachineDataType.StationCapacity);
+		RefMachineLvCost row = RefMachineLvCost.GetRef(stationCapacity != null ? stationCapacity.Lv : 1);
 		if (row == null)
 			return;
 		double[] capacity = { row.Station1Capacity, row.Station2Capacity, row.Station3Capacity };
@@ -116,14 +116,14 @@ public class MachineInfo : BaseAreaInfo
 
 	/// <summary>
 	/// Turns one sand into one brick every maxTime seconds (sped up by speedProfit) while sand is
-	/// there, and sends ProductItem for each brick.
+	/// there and its stations have room, and sends ProductItem for each brick.
 	/// </summary>
 	public void Update()
 	{
 		curTime += Time.deltaTime * speedProfit;
 		if (curTime < maxTime)
 			return;
-		if (SandCount <= 0)
+		if (SandCount <= 0 || (MachineCtrl.Instance != null && MachineCtrl.Instance.IsFull(worldID)))
 		{
 			curTime = maxTime;
 			return;

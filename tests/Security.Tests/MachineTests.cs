@@ -117,8 +117,40 @@ namespace Security.Tests
             Assert.Equal(onStations, OnStations());
             Assert.Equal(sand, Machine.SandCount);
             Assert.Equal(coins, CurrencyMgr.Instance.GetCoin());
-            Engine.Run(3);
-            Assert.True(Machine.SandCount < sand); // production goes on
+            Assert.True(Made(3) > 0); // production goes on
+        }
+
+        [Fact]
+        public void A_forklift_rebuilt_with_its_load_drives_on_to_a_train_and_sells_it()
+        {
+            BootAtLevel(MachineDataType.ProductSpeed, 20, 200);
+            for (int i = 0; i < 900 && !Object.FindObjectsOfType<ForkliftView>().Any(f => f.m_state == ForkliftState.ToTrain); i++)
+                Engine.Step();
+            Assert.Contains(Object.FindObjectsOfType<ForkliftView>(), f => f.m_state == ForkliftState.ToTrain);
+            MachineMgr.Instance.GetData(MachineDataType.ForkliftCapacity).LvUp(true); // rebuilt while it carries its load
+            double coins = CurrencyMgr.Instance.GetCoin();
+            Engine.Run(20);
+            Assert.True(CurrencyMgr.Instance.GetCoin() > coins);
+        }
+
+        private static void StopForklifts()
+        {
+            foreach (ForkliftView forklift in Object.FindObjectsOfType<ForkliftView>())
+                forklift.gameObject.SetActive(false);
+        }
+
+        [Fact]
+        public void A_station_holds_no_more_than_its_capacity_and_a_StationCapacity_level_lets_it_hold_more()
+        {
+            BootAtLevel(MachineDataType.ProductSpeed, 20, 200);
+            StopForklifts();
+            Engine.Run(30);
+            Assert.Equal(60, OnStations()); // three stations of 20
+            Assert.Equal(0, Made(5)); // making waits while they are full
+            MachineMgr.Instance.GetData(MachineDataType.StationCapacity).LvUp(true);
+            StopForklifts();
+            Engine.Run(10);
+            Assert.Equal(75, OnStations()); // 25 each
         }
     }
 }

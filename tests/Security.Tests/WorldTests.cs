@@ -37,13 +37,20 @@ namespace Security.Tests
         }
 
         [Fact]
-        public void Water_ships_haul_sand_to_their_machine_the_same_way()
+        public void Water_ships_haul_sand_to_the_machine_of_the_world_played_which_makes_it_into_bricks()
         {
             Game.Boot();
             Assert.NotNull(GameObject.Find("World/GameModel/WaterArea/Harbour").GetComponentInChildren<WaterShipView>());
-            int hauled = Hauled(2, 30);
-            Assert.True(hauled > 0);
-            Assert.Equal(0, hauled % 10);
+            GameObject.Find("World/GameModel/TruckArea/Office").SetActive(false); // the trucks stop
+            MachineInfo machine = MachineMgr.Instance.GetInfo(1);
+            machine.SandCount = 0;
+            int made = 0;
+            BroadcastCallBack product = objs => { if ((int)objs[0] == 1) made++; };
+            Send.RegisterMsg(SendType.ProductItem, product);
+            Engine.Run(30);
+            Send.UnregisterMsg(SendType.ProductItem, product);
+            Assert.True(made > 0);
+            Assert.Equal(0, (machine.SandCount + made) % 10);
         }
 
         [Fact]
