@@ -74,6 +74,7 @@ public partial class OrderWindow : BaseWindowWrapper<OrderWindow>
         curAreaBuilding = mArgs[4] as BaseAreaBuilding;
         modelBuildingID = (int)mArgs[3];
         Refresh();
+        RefreshTime();
         OpenWindow(curAreaBuilding);
     }
 
@@ -136,7 +137,7 @@ public partial class OrderWindow : BaseWindowWrapper<OrderWindow>
         // Only an order waiting for the player can be taken; it runs at the building shown.
         if (curOrderInfo.State != OrderState.Idle)
             return;
-        curOrderInfo.AcceptOrder(modelBuildingID);
+        curOrderInfo.AcceptOrder(curOrderInfo.OrderBuildingID);
         // curTime tracks the remaining seconds, so the countdown reads the order's value.
         curTime = curOrderInfo.RemainTime;
         RefreshTime();
@@ -248,12 +249,13 @@ public partial class OrderWindow : BaseWindowWrapper<OrderWindow>
     private int orderId;
 
     /// <summary>
-    /// The running order's countdown and delivered bricks.
+    /// The running order's countdown, delivered bricks and price to finish.
     /// </summary>
     void UpdateTime()
     {
         curTime = curOrderInfo.RemainTime;
         txtRemainTime.text = FormatTime(curOrderInfo.RemainTime);
+        txtBtnReward.text = string.Format("{0}{1}", "Finish", ConsumeCash(curTime));
         imgFill.fillAmount = curOrderInfo.GetProgress();
     }
 

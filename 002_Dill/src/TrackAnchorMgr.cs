@@ -2,7 +2,7 @@
 /// The truck layout's configuration, read from the game's own areas: the office row by level
 /// (TypeID is 50 per level, Output the level), the building and the machine (no limits), and
 /// whether the map is open (not in this build: one map, the closed layout); for the trains, the
-/// machine level, one train per station and the world roots by id (orders are not joined yet).
+/// machine level, one train per station, the world roots by id and whether the world's order runs.
 /// </summary>
 public class TrackAnchorMgr : Singleton<TrackAnchorMgr>
 {
@@ -80,11 +80,11 @@ public class TrackAnchorMgr : Singleton<TrackAnchorMgr>
         }
 
         /// <summary>
-        /// Whether the world runs an order (orders are not joined in this build).
+        /// Whether the world's order runs (accepted, not yet done or out of time).
         /// </summary>
         public bool IsOrder(int worldID)
         {
-            return false;
+            return OrderMgr.Instance.GetOrderInfo(worldID).State == OrderState.Doing;
         }
     }
 

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -159,6 +160,104 @@ namespace Security.Tests
             Assert.True(state.activeSelf);
             Assert.Equal("-" + (Order.Target - Order.CurBrick), txtProgress.text);
             orderPanel.ClearMsg();
+        }
+
+        private static TrainCtrlView Trains
+        {
+            get { return GameObject.Find("World/GameModel/MachineArea/TrainLine/Trains").GetComponent<TrainCtrlView>(); }
+        }
+
+        /// <summary>The trains waiting at the machine, the order train aside.</summary>
+        private static List<TrainView> Waiting()
+        {
+            List<TrainView> list = new List<TrainView>();
+            for (int i = 0; Trains.GetTrainView(i) != null; i++)
+                list.Add(Trains.GetTrainView(i));
+            return list;
+        }
+
+        private static string Text(string path)
+        {
+            return GameObject.Find(Window + path).GetComponent<UnityEngine.UI.Text>().text;
+        }
+
+        [Fact]
+        public void After_play_an_order_is_accepted_delivered_at_its_building_and_paid_once()
+        {
+            Game.Boot();
+            Engine.Run(60);
+            Assert.Contains(Waiting(), t => t.brickTypeID > 0); // trains hold bricks
+            Accept();
+            Assert.Null(GameObject.Find("UIRoot/WindowLayer/OrderWindow"));
+            int building = Order.OrderBuildingID, reward = Order.TargetReward;
+            List<double> gains = new List<double>();
+            BroadcastCallBack gold = objs => gains.Add((double)objs[2] - (double)objs[1]);
+            Send.RegisterMsg(SendType.GoldChange, gold);
+            for (int i = 0; i < 3600 && Order.State == OrderState.Doing; i++)
+                Engine.Step();
+            Send.UnregisterMsg(SendType.GoldChange, gold);
+            Assert.Equal(OrderState.Idle, Order.State); // done, and the next one waits
+            Assert.Single(gains.FindAll(g => g == reward));
+            Assert.True(BuildingMgr.Instance.GetInfo(1, building).BuildingStep > 0);
+        }
+
+        [Fact]
+        public void After_play_a_refreshed_order_runs_at_the_building_the_window_shows()
+        {
+            Game.Boot();
+            Engine.Run(60);
+            CurrencyMgr.Instance.AddCoin(OrderMgr.refreshCost * 20);
+            Click(Building + "PieceTr/BtnFinsh");
+            int shown = Order.OrderBuildingID;
+            for (int i = 0; i < 20 && Order.OrderBuildingID == shown; i++)
+                Click(Window + "modelAccept/btnRefresh");
+            Assert.NotEqual(shown, Order.OrderBuildingID);
+            string desc = Text("modelAccept/imgMsgBg/txtDesc");
+            Click(Window + "modelAccept/btnAccept");
+            Assert.EndsWith("#" + Order.OrderBuildingID, desc);
+            Assert.NotEqual(shown, Order.OrderBuildingID);
+        }
+
+        [Fact]
+        public void The_order_train_stands_aside_while_the_order_runs_and_joins_the_trains_when_it_ends()
+        {
+            Game.Boot();
+            Engine.Run(40);
+            Assert.False(TrackAnchorMgr.INS.UserModel.IsOrder(1));
+            Assert.Equal(3, Waiting().Count);
+            Accept();
+            Engine.Step();
+            Assert.True(TrackAnchorMgr.INS.UserModel.IsOrder(1));
+            Assert.True(Trains.inOrder);
+            Assert.Equal(2, Waiting().Count);
+            Assert.Equal(3, Trains.GetComponentsInChildren<Transform>().Count(t => t.name == "TrainView(Clone)")); // and the order train
+            Order.RemainTime = 1;
+            Engine.Run(2); // it runs out
+            Assert.False(TrackAnchorMgr.INS.UserModel.IsOrder(1));
+            Assert.False(Trains.inOrder);
+            Assert.Equal(3, Waiting().Count);
+            double coins = CurrencyMgr.Instance.GetCoin();
+            Engine.Run(20);
+            Assert.True(CurrencyMgr.Instance.GetCoin() > coins); // the forklifts sell on the trains
+        }
+
+        [Fact]
+        public void The_finish_label_shows_what_a_tap_charges_also_after_a_restart()
+        {
+            string save = Game.Boot();
+            Accept();
+            Engine.Run(5);
+            Launch.Instance.SendMessage("OnApplicationQuit");
+            Game.Boot(save);
+            CurrencyMgr.Instance.AddCoin(10000);
+            Click(Building + "PieceTr/BtnFinsh");
+            Assert.Equal("Finish" + Order.RemainTime * 2, Text("modelDoOrder/btnReward/Text"));
+            Engine.Run(3);
+            string label = Text("modelDoOrder/btnReward/Text");
+            double coins = CurrencyMgr.Instance.GetCoin() + Order.TargetReward; // finishing pays the reward
+            Click(Window + "modelDoOrder/btnReward");
+            Assert.Equal(label, "Finish" + (coins - CurrencyMgr.Instance.GetCoin()));
+            Click(Window + "btnClose");
         }
     }
 }
