@@ -124,9 +124,14 @@ public class ADUpMgr : Singleton<ADUpMgr>
 
         double countPerSec;
 
-        // Every world pays offLineRewardRate times the current coins.
+        // The first world pays 63 seconds of income; other worlds offLineRewardRate times the coins.
         switch (MachineMgr.curWorldID)
         {
+            case 1:
+                countPerSec = MachineMgr.Instance.GetSecondIncome() * 63;
+                flyReward = countPerSec;
+                break;
+
             default:
                 countPerSec = CurrencyMgr.Instance.GetCoin();
                 flyReward = countPerSec * GlobalData.GameBase.offLineRewardRate;

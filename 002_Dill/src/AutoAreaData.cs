@@ -73,6 +73,7 @@ public class AutoAreaData : BaseDataInfo
             return 0;
         double value = 0;
         string research = null;
+        string skill = null;
         switch (refAutoArea.AutoAreaDataType)
         {
             case AutoAreaDataType.RigSpeed:
@@ -82,10 +83,12 @@ public class AutoAreaData : BaseDataInfo
             case AutoAreaDataType.RigCapacity:
                 value = row.RigCapacity;
                 research = ResearchSkillType.AutoAreaCapacity.ToString();
+                // The AutoArea card's Capacity skill fills the rigs more.
+                skill = ManagerCardSkill.Capacity.ToString();
                 break;
         }
         string name = refAutoArea.AutoAreaDataType.ToString();
-        return (float)(value * areaInfo.GetResearchMul(research) * (includeMgr ? areaInfo.GetSkillMul(name) : 1));
+        return (float)(value * areaInfo.GetResearchMul(research) * (includeMgr ? areaInfo.GetSkillMul(skill ?? name) : 1));
     }
 
     public override string GetIconStr()

@@ -88,14 +88,14 @@ public partial class ExcavatorView : MonoBehaviour
     }
 
     /// <summary>
-    /// Capacity and dig speed come from the sand area's levels; a faster excavator also pours into
-    /// a truck faster (3 seconds at speed 1).
+    /// Capacity and dig speed come from the sand area's levels, the speed doubled while the
+    /// excavator boost runs; a faster excavator also pours into a truck faster (3 seconds at speed 1).
     /// </summary>
     public virtual void RefreshData()
     {
         SandInfo info = SandMgr.Instance.GetInfo(ctrlView.worldID);
         maxSandCount = info.GetData(SandDataType.ExcavatorCapacity).GetValue();
-        accMul = info.GetData(SandDataType.ExcavatorSpeed).GetValue();
+        accMul = info.GetData(SandDataType.ExcavatorSpeed).GetValue() * (SandMgr.Instance.excavatorSpeedUp ? 2 : 1);
         m_anim.speed = accMul;
         maxUnloadTime = 3f / accMul;
     }

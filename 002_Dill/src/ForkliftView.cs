@@ -138,9 +138,9 @@ public class ForkliftView : MonoBehaviour
 
 	public void RefreshSpeed()
 	{
-		// The office's ForkliftSpeed scales the base speed.
+		// The office's ForkliftSpeed scales the base speed; a tap and the forklift boost double it.
 		OfficeData forkliftSpeed = OfficeMgr.Instance.GetInfo(worldID).GetData(OfficeDataType.ForkliftSpeed);
-		speed = DataHandler.Instance.ConstantData.forkliftMoveSpeed * forkliftSpeed.GetValue() * MachineCtrl.Instance.extarSpeedMul * (clickSpeedUp ? 2f : 1f);
+		speed = DataHandler.Instance.ConstantData.forkliftMoveSpeed * forkliftSpeed.GetValue() * MachineCtrl.Instance.extarSpeedMul * (clickSpeedUp ? 2f : 1f) * (MachineMgr.Instance.forkliftSpeedUp ? 2f : 1f);
 		m_agent.speed = speed;
 	}
 

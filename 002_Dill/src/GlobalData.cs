@@ -63,11 +63,12 @@ public static class GlobalData
 		public static float truckClickUpSpeed = 2f;
 
 		/// <summary>
-		/// Units a second at the office's TruckSpeed level (4 at level 1's 1.0).
+		/// Units a second at the office's TruckSpeed level (4 at level 1's 1.0), doubled while the
+		/// truck boost runs.
 		/// </summary>
 		public static float truckSpeedBase
 		{
-			get { return 4f * OfficeMgr.Instance.GetInfo(OfficeMgr.curWorldID).GetData(OfficeDataType.TruckSpeed).GetValue(); }
+			get { return 4f * OfficeMgr.Instance.GetInfo(OfficeMgr.curWorldID).GetData(OfficeDataType.TruckSpeed).GetValue() * (OfficeMgr.Instance.truckSpeedUp ? 2 : 1); }
 		}
 	}
 

@@ -66,6 +66,7 @@ public class MachineCtrl : SingletonMonoBehavior<MachineCtrl>
 		Send.RegisterMsg(SendType.MachineUpgradeEffect, MachineUpgradeEffect);
 		Send.RegisterMsg(SendType.ResearchUnlock, ResearchUnlock);
 		Send.RegisterMsg(SendType.TotalSpeedUp, TotalSpeedUp);
+		Send.RegisterMsg(SendType.ADUpUse, TotalSpeedUp);
 		Send.RegisterMsg(SendType.AcceptOrder, AcceptOrder);
 		Send.RegisterMsg(SendType.OrderCancel, OrderCancel);
 		Send.RegisterMsg(SendType.OrderStateChange, OrderStateChange);
@@ -80,6 +81,7 @@ public class MachineCtrl : SingletonMonoBehavior<MachineCtrl>
 		Send.UnregisterMsg(SendType.MachineUpgradeEffect, MachineUpgradeEffect);
 		Send.UnregisterMsg(SendType.ResearchUnlock, ResearchUnlock);
 		Send.UnregisterMsg(SendType.TotalSpeedUp, TotalSpeedUp);
+		Send.UnregisterMsg(SendType.ADUpUse, TotalSpeedUp);
 		Send.UnregisterMsg(SendType.AcceptOrder, AcceptOrder);
 		Send.UnregisterMsg(SendType.OrderCancel, OrderCancel);
 		Send.UnregisterMsg(SendType.OrderStateChange, OrderStateChange);
@@ -149,7 +151,8 @@ public class MachineCtrl : SingletonMonoBehavior<MachineCtrl>
 	}
 
 	/// <summary>
-	/// objs[0]: whether the total speed-up runs; the forklifts drive faster by its multiplier.
+	/// The total speed-up or a boost changed: the forklifts drive faster by the total speed-up's
+	/// multiplier, and twice as fast while the forklift boost runs.
 	/// </summary>
 	private void TotalSpeedUp(object[] objs)
 	{

@@ -4,7 +4,7 @@ using UnityEngine;
 /// <summary>
 /// The excavators of a sand area: as many as the area's ExcavatorCount, made from the excavator
 /// prefab, each at its dump point; they start digging at the battle start (Spawn) and follow the
-/// sand upgrades.
+/// sand upgrades, the managers assigned and the excavator boost.
 /// </summary>
 public class SandCtrlView : MonoBehaviour
 {
@@ -18,11 +18,15 @@ public class SandCtrlView : MonoBehaviour
         SandMgr.Ins.mSandPileView = pile;
         RefreshExcavator();
         Send.RegisterMsg(SendType.SandUpgrade, SandUpgrade);
+        Send.RegisterMsg(SendType.MgrCardAssignChange, SandUpgrade);
+        Send.RegisterMsg(SendType.ADUpUse, SandUpgrade);
     }
 
     private void OnDestroy()
     {
         Send.UnregisterMsg(SendType.SandUpgrade, SandUpgrade);
+        Send.UnregisterMsg(SendType.MgrCardAssignChange, SandUpgrade);
+        Send.UnregisterMsg(SendType.ADUpUse, SandUpgrade);
     }
 
     public void Spawn(MonoBehaviour owner, int offset)

@@ -103,6 +103,7 @@ public class SandData:BaseDataInfo
 		if (row == null)
 			return 0;
 		double value = 0;
+		string skill = null;
 		switch (refSand.SandDataType)
 		{
 			case SandDataType.ExcavatorCount:
@@ -110,6 +111,8 @@ public class SandData:BaseDataInfo
 				break;
 			case SandDataType.ExcavatorSpeed:
 				value = row.ExcavatorSpeed;
+				// The Sand card's Efficient skill speeds the excavators.
+				skill = ManagerCardSkill.Efficient.ToString();
 				break;
 			case SandDataType.ExcavatorCapacity:
 				value = row.ExcavatorCapacity;
@@ -119,7 +122,7 @@ public class SandData:BaseDataInfo
 				break;
 		}
 		string name = refSand.SandDataType.ToString();
-		return (float)(value * sandInfo.GetResearchMul(name) * (includeMgr ? sandInfo.GetSkillMul(name) : 1));
+		return (float)(value * sandInfo.GetResearchMul(name) * (includeMgr ? sandInfo.GetSkillMul(skill ?? name) : 1));
 	}
 
 	public bool IsTutorial()

@@ -124,22 +124,98 @@ namespace Security.Tests
         }
 
         [Fact]
-        public void A_watched_ads_reward_is_shown_once_and_added_once()
+        public void On_a_new_game_the_aircraft_brings_63_seconds_of_income_once()
         {
-            string save = Game.Boot();
-            CurrencyMgr.Instance.AddCoin(1000);
-            Engine.Quit();
-            Game.Boot(save);
-            // As the aircraft button does once its ad was watched.
-            UIManager.Instance.Open(Path.ADRewardResultWindow, LayerEnum.WindowLayer);
-            ADRewardResultWindow.Instance.OpenWindow(ADUpMgr.Instance.CountFlyReward());
-            Engine.Step();
-            Assert.Equal("+100", Text("ADRewardResultWindow/TxtReward"));
+            Game.Boot();
+            double reward = MachineMgr.Instance.GetSecondIncome() * 63;
+            Assert.True(reward > 0);
+            NoAdsMgr.Instance.ADTicketCount = 1;
+            Engine.Run(GlobalConfig.GetTime(GlobalData.GameBase.offLineRewardTime) + 1);
+            Click("BattleWindow/ADUpPanel/BtnAircraft"); // a ticket stands for the ad
+            Assert.Equal(0, NoAdsMgr.Instance.ADTicketCount);
+            Assert.Equal("+" + reward.ToString("0"), Text("ADRewardResultWindow/TxtReward"));
+            double coins = CurrencyMgr.Instance.GetCoin();
             Click("ADRewardResultWindow/BtnOK");
             Assert.False(ADRewardResultWindow.Instance.gameObject.activeSelf);
-            Assert.Equal(1100, CurrencyMgr.Instance.GetCoin());
+            Assert.Equal(coins + reward, CurrencyMgr.Instance.GetCoin());
+            Assert.Null(GameObject.Find(Root + "BattleWindow/ADUpPanel/BtnAircraft")); // it leaves
             Assert.False(Engine.Click(ADRewardResultWindow.Instance.transform.Find("BtnOK").gameObject));
-            Assert.Equal(1100, CurrencyMgr.Instance.GetCoin());
+            Assert.Equal(coins + reward, CurrencyMgr.Instance.GetCoin());
+        }
+
+        /// <summary>What a fresh game, set up by setup, makes in 30 s with a boost (if any) in use,
+        /// and, past the boost's end, the speed its vehicles run at.</summary>
+        private static double WorkWithBoost(ADUpType? boost, System.Action setup, System.Func<double> work, System.Func<float> speed, out float speedAfter)
+        {
+            Game.Boot();
+            setup();
+            if (boost != null)
+            {
+                ADUpInfo info = ADUpMgr.Instance.GetInfo(boost.Value);
+                info.useTime = 31;
+                ADUpMgr.Instance.UseADUp(info);
+            }
+            double done = work();
+            Engine.Run(2);
+            speedAfter = speed();
+            return done;
+        }
+
+        /// <summary>Sand delivered to the machine in 30 s: its stock's rise plus what it made into bricks.</summary>
+        private static double Hauled()
+        {
+            MachineInfo machine = MachineMgr.Instance.GetInfo(1);
+            int before = machine.SandCount, made = 0;
+            BroadcastCallBack product = objs => made++;
+            Send.RegisterMsg(SendType.ProductItem, product);
+            Engine.Run(30);
+            Send.UnregisterMsg(SendType.ProductItem, product);
+            return machine.SandCount - before + made;
+        }
+
+        private static double Sold()
+        {
+            double coins = CurrencyMgr.Instance.GetCoin();
+            Engine.Run(30);
+            return CurrencyMgr.Instance.GetCoin() - coins;
+        }
+
+        private static void Raise(SandDataType type)
+        {
+            SandData data = SandMgr.Instance.GetData(type);
+            while (data.Lv < 20) data.LvUp(true);
+        }
+
+        [Fact]
+        public void A_world_boost_makes_its_vehicles_work_faster_until_its_time_ends()
+        {
+            float after;
+            // Five trucks wait on one excavator: the excavator boost brings more sand.
+            System.Action manyTrucks = () => Raise(SandDataType.TruckCount);
+            System.Func<float> excavatorSpeed = () => Object.FindObjectOfType<ExcavatorView>().accMul;
+            double hauled = WorkWithBoost(null, manyTrucks, Hauled, excavatorSpeed, out float normal);
+            Assert.True(WorkWithBoost(ADUpType.ExcavatorUp, manyTrucks, Hauled, excavatorSpeed, out after) > hauled * 1.5);
+            Assert.Equal(normal, after);
+
+            // Fast excavators wait on one truck: the truck boost brings more sand.
+            System.Action fastExcavators = () => Raise(SandDataType.ExcavatorSpeed);
+            System.Func<float> truckSpeed = () => GlobalData.GameBase.truckSpeedBase;
+            hauled = WorkWithBoost(null, fastExcavators, Hauled, truckSpeed, out normal);
+            Assert.True(WorkWithBoost(ADUpType.TruckUp, fastExcavators, Hauled, truckSpeed, out after) > hauled * 1.5);
+            Assert.Equal(normal, after);
+
+            // Full stations wait on the forklift: the forklift boost sells more.
+            System.Action fullStations = () =>
+            {
+                MachineData product = MachineMgr.Instance.GetData(MachineDataType.ProductSpeed);
+                while (product.Lv < 20) product.LvUp(true);
+                MachineMgr.Instance.AddSand(200);
+                Engine.Run(20);
+            };
+            System.Func<float> forkliftSpeed = () => Object.FindObjectOfType<ForkliftView>().GetComponent<UnityEngine.AI.NavMeshAgent>().speed;
+            double sold = WorkWithBoost(null, fullStations, Sold, forkliftSpeed, out normal);
+            Assert.True(WorkWithBoost(ADUpType.ForkliftUp, fullStations, Sold, forkliftSpeed, out after) > sold * 1.5);
+            Assert.Equal(normal, after);
         }
 
         [Fact]

@@ -212,5 +212,31 @@ namespace Security.Tests
             // Slots are per world and area: the sand window still has one.
             Assert.Equal(1, ManagerCardMgr.Instance.GetGroup(ManagerCardType.Sand).mgrPosList.Count);
         }
+
+        /// <summary>A window's row as the reopened window shows it.</summary>
+        private static string Row(string window, string path, string row)
+        {
+            UIManager.Instance.Open(path, LayerEnum.WindowLayer);
+            Engine.Step();
+            return Text("UIRoot/WindowLayer/" + window + "/Upgrades/" + row + "/TxtDesc");
+        }
+
+        [Fact]
+        public void A_sand_card_speeds_the_excavators_and_an_epic_auto_area_card_fills_the_rigs_more()
+        {
+            Game.Boot();
+            ManagerCardMgr.Instance.GetCard(ManagerCardMgr.Instance.GetCardInfo(1)); // Sam, Sand: Efficient
+            ManagerCardMgr.Instance.GetCard(ManagerCardMgr.Instance.GetCardInfo(4)); // Ada, AutoArea: Capacity
+            Assert.Equal("ExcavatorSpeed: 1", Row("SandUpgradeWindow", Path.SandUpgradeWindow, "Item1"));
+            Click("UIRoot/WindowLayer/SandUpgradeWindow/BtnManager");
+            Click("UIRoot/WindowLayer/SandUpgradeWindow/Managers/Slot0");
+            Assert.Equal("ExcavatorSpeed: 1.2", Row("SandUpgradeWindow", Path.SandUpgradeWindow, "Item1"));
+            Assert.Equal(1.2f, UnityEngine.Object.FindObjectOfType<ExcavatorView>().accMul, 3); // they dig faster at once
+
+            Assert.Equal("RigCapacity: 5", Row("AutoAreaUpgradeWindow", Path.AutoAreaUpgradeWindow, "Item1"));
+            Click("UIRoot/WindowLayer/AutoAreaUpgradeWindow/BtnManager");
+            Click("UIRoot/WindowLayer/AutoAreaUpgradeWindow/Managers/Slot0");
+            Assert.Equal("RigCapacity: 7.26", Row("AutoAreaUpgradeWindow", Path.AutoAreaUpgradeWindow, "Item1"));
+        }
     }
 }
