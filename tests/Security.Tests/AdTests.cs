@@ -161,18 +161,6 @@ namespace Security.Tests
             return done;
         }
 
-        /// <summary>Sand delivered to the machine in 30 s: its stock's rise plus what it made into bricks.</summary>
-        private static double Hauled()
-        {
-            MachineInfo machine = MachineMgr.Instance.GetInfo(1);
-            int before = machine.SandCount, made = 0;
-            BroadcastCallBack product = objs => made++;
-            Send.RegisterMsg(SendType.ProductItem, product);
-            Engine.Run(30);
-            Send.UnregisterMsg(SendType.ProductItem, product);
-            return machine.SandCount - before + made;
-        }
-
         private static double Sold()
         {
             double coins = CurrencyMgr.Instance.GetCoin();
@@ -191,17 +179,18 @@ namespace Security.Tests
         {
             float after;
             // Five trucks wait on one excavator: the excavator boost brings more sand.
+            System.Func<double> hauled30 = () => WorldTests.Hauled(1, 30);
             System.Action manyTrucks = () => Raise(SandDataType.TruckCount);
             System.Func<float> excavatorSpeed = () => Object.FindObjectOfType<ExcavatorView>().accMul;
-            double hauled = WorkWithBoost(null, manyTrucks, Hauled, excavatorSpeed, out float normal);
-            Assert.True(WorkWithBoost(ADUpType.ExcavatorUp, manyTrucks, Hauled, excavatorSpeed, out after) > hauled * 1.5);
+            double hauled = WorkWithBoost(null, manyTrucks, hauled30, excavatorSpeed, out float normal);
+            Assert.True(WorkWithBoost(ADUpType.ExcavatorUp, manyTrucks, hauled30, excavatorSpeed, out after) > hauled * 1.5);
             Assert.Equal(normal, after);
 
             // Fast excavators wait on one truck: the truck boost brings more sand.
             System.Action fastExcavators = () => Raise(SandDataType.ExcavatorSpeed);
             System.Func<float> truckSpeed = () => GlobalData.GameBase.truckSpeedBase;
-            hauled = WorkWithBoost(null, fastExcavators, Hauled, truckSpeed, out normal);
-            Assert.True(WorkWithBoost(ADUpType.TruckUp, fastExcavators, Hauled, truckSpeed, out after) > hauled * 1.5);
+            hauled = WorkWithBoost(null, fastExcavators, hauled30, truckSpeed, out normal);
+            Assert.True(WorkWithBoost(ADUpType.TruckUp, fastExcavators, hauled30, truckSpeed, out after) > hauled * 1.5);
             Assert.Equal(normal, after);
 
             // Full stations wait on the forklift: the forklift boost sells more.

@@ -29,7 +29,7 @@ namespace Security.Tests
         }
 
         /// <summary>Bricks the machine makes while the game runs for the given time.</summary>
-        private static int Made(float seconds)
+        internal static int Made(float seconds)
         {
             int made = 0;
             BroadcastCallBack product = objs => { if ((int)objs[0] == 1) made++; };

@@ -44,6 +44,17 @@ namespace Security.Tests
             return count;
         }
 
+        /// <summary>The coin gains made while an action runs.</summary>
+        private static List<double> Gains(System.Action action)
+        {
+            List<double> gains = new List<double>();
+            BroadcastCallBack gold = objs => gains.Add((double)objs[2] - (double)objs[1]);
+            Send.RegisterMsg(SendType.GoldChange, gold);
+            action();
+            Send.UnregisterMsg(SendType.GoldChange, gold);
+            return gains;
+        }
+
         [Fact]
         public void Accepted_order_runs_its_building_shows_and_forklifts_deliver_bricks_there()
         {
@@ -74,15 +85,12 @@ namespace Security.Tests
             Accept();
             int building = Order.OrderBuildingID, reward = Order.TargetReward;
             Order.CurBrick = Order.Target - 1; // one load short
-            List<double> gains = new List<double>();
-            BroadcastCallBack gold = objs => gains.Add((double)objs[2] - (double)objs[1]);
-            Send.RegisterMsg(SendType.GoldChange, gold);
-            int completed = Count(SendType.OrderComplete, () =>
+            int completed = 0;
+            List<double> gains = Gains(() => completed = Count(SendType.OrderComplete, () =>
             {
                 for (int i = 0; i < 900 && Order.State == OrderState.Doing; i++)
                     Engine.Step();
-            });
-            Send.UnregisterMsg(SendType.GoldChange, gold);
+            }));
             Assert.Equal(1, completed);
             Assert.Single(gains.FindAll(g => g == reward));
             Assert.Equal(OrderState.Idle, Order.State);
@@ -190,12 +198,11 @@ namespace Security.Tests
             Accept();
             Assert.Null(GameObject.Find("UIRoot/WindowLayer/OrderWindow"));
             int building = Order.OrderBuildingID, reward = Order.TargetReward;
-            List<double> gains = new List<double>();
-            BroadcastCallBack gold = objs => gains.Add((double)objs[2] - (double)objs[1]);
-            Send.RegisterMsg(SendType.GoldChange, gold);
-            for (int i = 0; i < 3600 && Order.State == OrderState.Doing; i++)
-                Engine.Step();
-            Send.UnregisterMsg(SendType.GoldChange, gold);
+            List<double> gains = Gains(() =>
+            {
+                for (int i = 0; i < 3600 && Order.State == OrderState.Doing; i++)
+                    Engine.Step();
+            });
             Assert.Equal(OrderState.Idle, Order.State); // done, and the next one waits
             Assert.Single(gains.FindAll(g => g == reward));
             Assert.True(BuildingMgr.Instance.GetInfo(1, building).BuildingStep > 0);

@@ -6,7 +6,7 @@ namespace Security.Tests
     public class WorldTests
     {
         /// <summary>Sand delivered to a world's machine in the given time: its stock's rise plus what it made into bricks.</summary>
-        private static int Hauled(int worldID, float seconds)
+        internal static int Hauled(int worldID, float seconds)
         {
             MachineInfo machine = MachineMgr.Instance.GetInfo(worldID);
             int before = machine.SandCount, made = 0;
@@ -44,11 +44,7 @@ namespace Security.Tests
             GameObject.Find("World/GameModel/TruckArea/Office").SetActive(false); // the trucks stop
             MachineInfo machine = MachineMgr.Instance.GetInfo(1);
             machine.SandCount = 0;
-            int made = 0;
-            BroadcastCallBack product = objs => { if ((int)objs[0] == 1) made++; };
-            Send.RegisterMsg(SendType.ProductItem, product);
-            Engine.Run(30);
-            Send.UnregisterMsg(SendType.ProductItem, product);
+            int made = MachineTests.Made(30);
             Assert.True(made > 0);
             Assert.Equal(0, (machine.SandCount + made) % 10);
         }
