@@ -43,7 +43,7 @@ public class AutoAreaUpgradeView : UpgradeView
 
 	public override void OnFreeClick()
 	{
-		// The free upgrade waits for a rewarded ad (then SuccessAD); no ad service is in the build.
+		// Nothing: the free button stays hidden, as nothing sets freeUpgrade, so no ad is asked for.
 	}
 
 	/// <summary>

@@ -219,8 +219,7 @@ public class BattleWindow : BaseWindowWrapper<BattleWindow> {
 
     #region 控件事件
     private void OnWorldClick() {
-        // Section and record data are saved before the reload only when sectionServerID is greater
-        // than 1.
+        // Coins and machine data are saved before the reload only when the world is above 1.
         if (MachineMgr.curWorldID > 1) {
             CurrencyMgr.Instance.SaveData();
             MachineMgr.Instance.SaveData();
@@ -305,13 +304,11 @@ public class BattleWindow : BaseWindowWrapper<BattleWindow> {
 
     private void RefreshMission() {
         // Reloaded each time, so after a claim the button moves on to the next mission.
-        {
-            curMissionInfo = MissionMgr.Instance.GetCurMission();
-            if (curMissionInfo == null) {
-                missionProgressTr.gameObject.SetActive(false);
-                missionGuideTr.gameObject.SetActive(false);
-                return;
-            }
+        curMissionInfo = MissionMgr.Instance.GetCurMission();
+        if (curMissionInfo == null) {
+            missionProgressTr.gameObject.SetActive(false);
+            missionGuideTr.gameObject.SetActive(false);
+            return;
         }
 
         missionProgressTr.gameObject.SetActive(true);
@@ -341,8 +338,8 @@ public class BattleWindow : BaseWindowWrapper<BattleWindow> {
         float value = (float)MissionMgr.Instance.GetCurrentNum(curMissionInfo);
         sliderMission.value = value;
         txtMissionDesc.text = curMissionInfo.GetDesc();
-        // With value 30 and NeedGameData 120, percent is 25. The cast truncates, and a
-        // NeedGameData of zero gives a float infinity or NaN, not an exception.
+        // With value 30 and TargetValue 120, percent is 25. The cast truncates, and a
+        // TargetValue of zero gives a float infinity or NaN, not an exception.
         int percent = (int)(value * 100 / curMissionInfo.TargetValue);
         txtMissionProgress.text = percent + "%";
 

@@ -41,7 +41,7 @@ public class MachineUpgradeView : UpgradeView {
 
 	// RVA: 0x735FB4 Offset: 0x735FB4 VA: 0x735FB4 Slot: 7
 	public override void OnFreeClick() {
-		// The free upgrade waits for a rewarded ad (then SuccessAD); no ad service is in the build.
+		// Nothing: the free button stays hidden, as nothing sets freeUpgrade, so no ad is asked for.
 	}
 
 	// RVA: 0x735FC8 Offset: 0x735FC8 VA: 0x735FC8 Slot: 9

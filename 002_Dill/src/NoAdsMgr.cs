@@ -113,7 +113,7 @@ public class NoAdsMgr : Singleton<NoAdsMgr>
 			value = DateTime.Now.AddDays((double)removeDay).Ticks;
 		}
 		this.LastRemoveADTime = value;
-		// A zero or expired end time, or ADMgr.canBonus, replaces the end time; otherwise the
+		// A zero or expired end time, or AdManager.canBonus, replaces the end time; otherwise the
 		// extra span is added on top.
 		if (this.RemoveADTime == 0L || this.RemoveADTime - this.LastRemoveADTime <= 0L || AdManager.canBonus)
 		{

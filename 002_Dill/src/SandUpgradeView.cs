@@ -45,7 +45,7 @@ public class SandUpgradeView : UpgradeView
 
     public override void OnFreeClick()
     {
-        // The free upgrade waits for a rewarded ad (then SuccessAD); no ad service is in the build.
+        // Nothing: the free button stays hidden, as nothing sets freeUpgrade, so no ad is asked for.
     }
 
     public override void SuccessAD()

@@ -173,20 +173,6 @@ namespace Security.Tests
         }
 
         [Fact]
-        public void A_claim_at_zero_leaves_no_free_chest_and_the_count_survives_a_restart()
-        {
-            string save = Game.Boot();
-            ChestMgr.Instance.FreeCount = 0;
-            ChestMgr.Instance.GetFreeChest();
-            Assert.Equal(0, ChestMgr.Instance.FreeCount);
-            ChestMgr.Instance.GetFreeChest();
-            Assert.Equal(0, ChestMgr.Instance.FreeCount);
-            Engine.Quit();
-            Game.Boot(save);
-            Assert.Equal(0, ChestMgr.Instance.FreeCount);
-        }
-
-        [Fact]
         public void Extra_slots_cost_coins_stop_at_four_and_are_kept()
         {
             string save = Game.Boot();

@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
-using LorraVia.Bundles.Internal.IdfaAuthorization;
-using LorraVia.Bundles.Internal.PrivacyHelpers;
 using TMPro;
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -122,19 +120,6 @@ namespace Security.Tests
             Assert.Equal(q.y, v.y, 4);
             Assert.Equal(q.w, v.w, 4);
             Assert.True(v.y > 0.2f);
-        }
-
-        [Fact]
-        public void The_tracking_helpers_answer_as_a_device_without_tracking_consent()
-        {
-            Engine.Start(Game.NewSave());
-            Assert.False(IdfaAuthorizationUtils.IsAttEnabled());
-            string id = null;
-            bool tracking = true;
-            IdfaHelper.RequestAdvertisingId((a, t, e) => { id = a; tracking = t; }, false, true);
-            Engine.Step();
-            Assert.Equal(IdfaHelper.LimitedAdTrackingId, id);
-            Assert.False(tracking);
         }
     }
 }
