@@ -6,6 +6,7 @@
 //   drag <dx> <dy>        one finger moves that many pixels (one frame)
 //   pinch <pixels>        two fingers move that much further apart (one frame)
 //   scroll <amount>       the mouse wheel turns (one frame)
+//   background            the game goes to the background and comes back (loses, then regains focus)
 //   quit                  quit the application (OnApplicationQuit) and exit
 // Saves go to the folder given as the first argument, else to ./save.
 using System;
@@ -52,13 +53,19 @@ public static class Program
                     Input.SetAxis("Mouse ScrollWheel", Number(arg));
                     Engine.Step();
                     break;
+                case "background":
+                    Engine.Focus(false);
+                    Engine.Step();
+                    Engine.Focus(true);
+                    Engine.Step();
+                    break;
                 case "quit":
                     Engine.Quit();
                     return;
                 case "":
                     break;
                 default:
-                    Console.WriteLine("commands: click <path>, wait <seconds>, show, drag <dx> <dy>, pinch <pixels>, scroll <amount>, quit");
+                    Console.WriteLine("commands: click <path>, wait <seconds>, show, drag <dx> <dy>, pinch <pixels>, scroll <amount>, background, quit");
                     break;
             }
         }

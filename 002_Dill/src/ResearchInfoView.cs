@@ -270,6 +270,7 @@ public class ResearchInfoView : BaseWindow
     protected override void InitCtrl()
     {
         Init(gameObject);
+        transform.Find("BtnClose").GetComponent<Button>().onClick.AddListener(Close);
     }
 
     /// <summary>

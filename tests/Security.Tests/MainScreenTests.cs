@@ -46,11 +46,6 @@ namespace Security.Tests
                 Click(Main + buttons[i, 0]);
                 Assert.True(Shows("UIRoot/WindowLayer/" + buttons[i, 1]), buttons[i, 0] + " opens nothing");
             }
-
-            // Back from the background, the game is paused.
-            Engine.Focus(false);
-            Assert.True(Shows("UIRoot/WindowLayer/PauseWindow"));
-            Click("UIRoot/WindowLayer/PauseWindow/AnimControls/Panel_Pause/Btn_Resume");
         }
 
         [Fact]

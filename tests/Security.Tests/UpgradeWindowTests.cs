@@ -13,9 +13,13 @@ namespace Security.Tests
         private const string Office = "UIRoot/WindowLayer/OfficeUpgradeWindow/ui/Mask/Content/";
         private const string AutoArea = "UIRoot/WindowLayer/AutoAreaUpgradeWindow/Upgrades/";
 
+        /// <summary>Opens a window as its opener does: a tap on its area in the world, else the UIManager call.</summary>
         private static void Open(string path)
         {
-            UIManager.Instance.Open(path, LayerEnum.WindowLayer);
+            if (path.StartsWith("World/"))
+                Click(path);
+            else
+                UIManager.Instance.Open(path, LayerEnum.WindowLayer);
             Engine.Step();
         }
 
@@ -73,17 +77,17 @@ namespace Security.Tests
         }
 
         [Fact]
-        public void An_office_item_is_upgraded_through_its_row()
+        public void An_office_item_is_upgraded_through_its_row_of_the_window_a_tap_on_the_office_opens()
         {
-            UpgradeThroughRow(Path.OfficeUpgradeWindow, Office + "Item1", SendType.OfficeUpgrade,
+            UpgradeThroughRow("World/GameModel/OfficeArea", Office + "Item1", SendType.OfficeUpgrade,
                 () => OfficeMgr.Instance.GetData(OfficeDataType.BrickPrice),
                 "Lv 1/20 | BrickPrice: 10 | 75 | True", "Lv 2/20 | BrickPrice: 15 | 112 | True");
         }
 
         [Fact]
-        public void An_auto_area_item_is_upgraded_through_its_row()
+        public void An_auto_area_item_is_upgraded_through_its_row_of_the_window_a_tap_on_the_area_opens()
         {
-            UpgradeThroughRow(Path.AutoAreaUpgradeWindow, AutoArea + "Item1", SendType.AutoAreaUpgrade,
+            UpgradeThroughRow("World/GameModel/AutoArea", AutoArea + "Item1", SendType.AutoAreaUpgrade,
                 () => AutoAreaMgr.Instance.GetData(AutoAreaDataType.RigCapacity),
                 "Lv 1/20 | RigCapacity: 5 | 120 | True", "Lv 2/20 | RigCapacity: 6 | 180 | True");
         }

@@ -55,10 +55,14 @@ namespace Security.Tests
         }
 
         [Fact]
-        public void Pause_stops_game_time_while_frames_pass_and_resume_goes_on()
+        public void Back_from_the_background_pause_stops_game_time_while_frames_pass_and_resume_goes_on()
         {
             Game.Boot();
-            Open(Path.PauseWindow);
+            Engine.Focus(false);
+            Engine.Step();
+            Engine.Focus(true);
+            Engine.Step();
+            Assert.True(Shows("UIRoot/WindowLayer/PauseWindow"));
             float time = Time.time;
             int frame = Time.frameCount;
             Engine.Run(1f);
@@ -76,13 +80,17 @@ namespace Security.Tests
         }
 
         [Fact]
-        public void Achievements_open_and_close_from_the_close_button()
+        public void Achievements_and_research_open_and_close_from_the_close_button()
         {
             Game.Boot();
             Open(Path.AchievementWindow);
             Assert.True(Shows("UIRoot/WindowLayer/AchievementWindow"));
             Click("UIRoot/WindowLayer/AchievementWindow/BtnClose");
             Assert.False(Shows("UIRoot/WindowLayer/AchievementWindow"));
+            Click("UIRoot/WindowLayer/BattleWindow/BtnResearch");
+            Assert.True(Shows("UIRoot/WindowLayer/ResearchInfoView"));
+            Click("UIRoot/WindowLayer/ResearchInfoView/BtnClose");
+            Assert.False(Shows("UIRoot/WindowLayer/ResearchInfoView"));
         }
 
         [Fact]
