@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.UI;
 
 /// <summary>
 /// Upgrade window specialised for automated production areas; T is this class so it gets its own
@@ -8,10 +9,23 @@ public class AutoAreaUpgradeWindow : BaseUpgradeWindow<AutoAreaUpgradeWindow>
 {
 	private AutoAreaInfo areaInfo;
 
+	private Button btnUnlock;
+
 	protected override void InitCtrl()
 	{
 		base.InitCtrl();
 		managerPanel.Init(ManagerCardType.AutoArea);
+		btnUnlock = transform.Find("BtnUnlock").GetComponent<Button>();
+		btnUnlock.onClick.AddListener(OnUnlockClick);
+	}
+
+	/// <summary>
+	/// Pays the unlock cost once the UnlockAutoArea research is done; the rigs then start.
+	/// </summary>
+	private void OnUnlockClick()
+	{
+		areaInfo.Unlock();
+		RefreshList();
 	}
 
 	protected override void OnPreOpen()
@@ -63,5 +77,8 @@ public class AutoAreaUpgradeWindow : BaseUpgradeWindow<AutoAreaUpgradeWindow>
 			view.Refresh(open);
 		}
 		SetListRectSize(count);
+		btnUnlock.gameObject.SetActive(!areaInfo.IsUnlock);
+		btnUnlock.interactable = areaInfo.CanUnlock();
+		btnUnlock.transform.Find("TxtCost").GetComponent<Text>().text = areaInfo.UnlockCost.ToString("0.##");
 	}
 }

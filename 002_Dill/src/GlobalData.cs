@@ -39,6 +39,11 @@ public static class GlobalData
 		public static float totalSpeedUpTime = 5f;
 
 		/// <summary>
+		/// Coins that unlock a world's auto area, times the remote config's unlock_cost_mul.
+		/// </summary>
+		public static double autoAreaUnlockCost = 2000;
+
+		/// <summary>
 		/// How long an excavator, truck or forklift boost lasts.
 		/// </summary>
 		public static float adUpTime = 3f;

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using UnityEngine;
 
 public class ADUpInfo
 {
@@ -89,9 +90,52 @@ public class AutoAreaInfo : BaseAreaInfo
 
 	private double unlockCost;
 
+	public bool IsUnlock { get { return m_isUnlock; } }
+
+	public double UnlockCost { get { return unlockCost; } }
+
 	public override string GetSaveKey(string key)
 	{
 		return string.Format(key, worldID + "_AutoArea");
+	}
+
+	/// <summary>
+	/// The area can be bought once the UnlockAutoArea research is done and the coins are there.
+	/// </summary>
+	public bool CanUnlock()
+	{
+		return !m_isUnlock && ResearchMgr.Instance.GetLockInfoWithSkill(worldID, ResearchArea.Sand, ResearchSkillType.UnlockAutoArea) == null
+			&& CurrencyMgr.Instance.GetCoin() >= unlockCost;
+	}
+
+	public void Unlock()
+	{
+		if (!CanUnlock())
+			return;
+		CurrencyMgr.Instance.AddCoin(-unlockCost);
+		m_isUnlock = true;
+		PlayerPrefs.SetInt(GetSaveKey(AUTOAREA_UNLOCK_KEY), 1);
+	}
+
+	/// <summary>
+	/// Once unlocked, the rigs gather RigSpeed sand a second; each full load (RigCapacity) goes to
+	/// the machine, where it is made into bricks.
+	/// </summary>
+	public void Update()
+	{
+		if (!m_isUnlock)
+			return;
+		m_sandCount += GetData(AutoAreaDataType.RigSpeed).GetValue() * Time.deltaTime;
+		int load = (int)GetData(AutoAreaDataType.RigCapacity).GetValue();
+		if (m_sandCount < load || MachineCtrl.Instance == null)
+			return;
+		m_sandCount -= load;
+		MachineCtrl.Instance.AutoAreaAddSand(load);
+	}
+
+	public void SaveData()
+	{
+		PlayerPrefs.SetFloat(GetSaveKey(AUTOAREA_SAND_COUNT_KEY), m_sandCount);
 	}
 
 	/// <summary>
@@ -109,6 +153,9 @@ public class AutoAreaInfo : BaseAreaInfo
 			dataDic[refAutoArea.AutoAreaDataType] = data;
 			dataList.Add(data);
 		}
+		m_sandCount = PlayerPrefs.GetFloat(GetSaveKey(AUTOAREA_SAND_COUNT_KEY), 0);
+		m_isUnlock = PlayerPrefs.GetInt(GetSaveKey(AUTOAREA_UNLOCK_KEY), 0) == 1;
+		unlockCost = GlobalData.GameBase.autoAreaUnlockCost * JsonMgr.Instance.GetJsonInfo().unlock_cost_mul;
 		RefreshMgrSkillEffect();
 		RefreshResearch();
 	}
@@ -212,6 +259,19 @@ public class AutoAreaMgr : Singleton<AutoAreaMgr>
 	{
 		AutoAreaInfo info;
 		return infoDic.TryGetValue(_worldID, out info) ? info : null;
+	}
+
+	public void Update()
+	{
+		AutoAreaInfo info = GetInfo(curWorldID);
+		if (info != null)
+			info.Update();
+	}
+
+	public void SaveData()
+	{
+		foreach (AutoAreaInfo info in infoDic.Values)
+			info.SaveData();
 	}
 
 	public AutoAreaData GetData(AutoAreaDataType type)

@@ -67,6 +67,7 @@ public class Launch : SingletonMonoBehavior<Launch>
 			return;
 		PlayerMgr.Instance.OnUpdate();
 		MachineMgr.Instance.Update();
+		AutoAreaMgr.Instance.Update();
 		ResearchMgr.Instance.m_Update();
 		NoAdsMgr.Instance.m_Update();
 		DoubleRVMgr.Instance.m_Update();
@@ -89,6 +90,7 @@ public class Launch : SingletonMonoBehavior<Launch>
 	private void SaveData() {
 		if (init) {
 			MachineMgr.Instance.SaveData();
+			AutoAreaMgr.Instance.SaveData();
 			CurrencyMgr.Instance.SaveData();
 			DoubleRVMgr.Instance.SaveData();
 			OrderMgr.Instance.SaveData();

@@ -189,6 +189,7 @@ public class MachineCtrl : SingletonMonoBehavior<MachineCtrl>
 
 	public void AutoAreaAddSand(int count)
 	{
+		MachineMgr.Instance.GetInfo(worldID).AddSand(count);
 		ctrlView.AutoAreaAddSand(count);
 	}
 
