@@ -11,11 +11,14 @@ public class AutoAreaUpgradeWindow : BaseUpgradeWindow<AutoAreaUpgradeWindow>
 
 	private Button btnUnlock;
 
+	private Text txtUnlockCost;
+
 	protected override void InitCtrl()
 	{
 		base.InitCtrl();
 		managerPanel.Init(ManagerCardType.AutoArea);
 		btnUnlock = transform.Find("BtnUnlock").GetComponent<Button>();
+		txtUnlockCost = btnUnlock.transform.Find("TxtCost").GetComponent<Text>();
 		btnUnlock.onClick.AddListener(OnUnlockClick);
 	}
 
@@ -79,6 +82,6 @@ public class AutoAreaUpgradeWindow : BaseUpgradeWindow<AutoAreaUpgradeWindow>
 		SetListRectSize(count);
 		btnUnlock.gameObject.SetActive(!areaInfo.IsUnlock);
 		btnUnlock.interactable = areaInfo.CanUnlock();
-		btnUnlock.transform.Find("TxtCost").GetComponent<Text>().text = areaInfo.UnlockCost.ToString("0.##");
+		txtUnlockCost.text = areaInfo.UnlockCost.ToString("0.##");
 	}
 }
