@@ -73,7 +73,7 @@ public static class GlobalData
 		/// </summary>
 		public static float truckSpeedBase
 		{
-			get { return 4f * OfficeMgr.Instance.GetInfo(OfficeMgr.curWorldID).GetData(OfficeDataType.TruckSpeed).GetValue() * (OfficeMgr.Instance.truckSpeedUp ? 2 : 1); }
+			get { return 4f * OfficeMgr.Instance.GetData(OfficeDataType.TruckSpeed).GetValue() * (OfficeMgr.Instance.truckSpeedUp ? 2 : 1); }
 		}
 	}
 

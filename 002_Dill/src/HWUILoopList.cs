@@ -41,11 +41,7 @@ public class HWUILoopList : MonoBehaviour
     {
         foreach (HWUILoopListCellView cell in cellList)
         {
-            if (cell.child != null)
-            {
-                prefabList.Add(cell.child);
-                cell.Clear();
-            }
+            ReleaseChild(cell);
             Destroy(cell.cell.gameObject);
         }
         cellList.Clear();
@@ -125,11 +121,7 @@ public class HWUILoopList : MonoBehaviour
     {
         if (!InRange(cell))
         {
-            if (cell.child != null)
-            {
-                prefabList.Add(cell.child);
-                cell.Clear();
-            }
+            ReleaseChild(cell);
             return;
         }
         if (cell.child == null)
@@ -152,6 +144,18 @@ public class HWUILoopList : MonoBehaviour
         }
         if (updateAction != null)
             updateAction(cell.cell, cell.child);
+    }
+
+    /// <summary>
+    /// The cell's row object, if it has one, goes back to the pool.
+    /// </summary>
+    private void ReleaseChild(HWUILoopListCellView cell)
+    {
+        if (cell.child != null)
+        {
+            prefabList.Add(cell.child);
+            cell.Clear();
+        }
     }
 
     public void RefreshList(bool refreshData = true)

@@ -169,7 +169,6 @@ public class ManagerCardInfo
 	public void AddPiece(int count)
 	{
 		Piece += count;
-		ManagerCardMgr.Instance.MgrCardCountChange();
 	}
 
 	/// <summary>
@@ -233,7 +232,6 @@ public class ManagerCardInfo
 		Piece -= nextRefLv.Exp;
 		Lv++;
 		RefreshRefLv();
-		ManagerCardMgr.Instance.MgrCardCountChange();
 		Send.SendMsg(SendType.MgrCardAssignChange, refCard.ManagerCardType);
 	}
 

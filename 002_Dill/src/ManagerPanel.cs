@@ -87,7 +87,6 @@ public class ManagerPanel : MonoBehaviour {
 			if (i >= viewList.Count) {
 				Transform tr = Instantiate(viewPrefab, transform);
 				tr.name = "Slot" + i;
-				tr.gameObject.SetActive(true);
 				viewList.Add(new ManagerPanelView(tr.gameObject));
 			}
 			viewList[i].go.SetActive(true);

@@ -271,7 +271,7 @@ public partial class MissionMgr : Singleton<MissionMgr>
 			{
 				list.AddRange(group2.infoList);
 			}
-			if (group3 != null && group3 != group && group3 != group2)
+			if (group3 != null && group3 != group)
 			{
 				list.AddRange(group3.infoList);
 			}
@@ -295,7 +295,7 @@ public partial class MissionMgr : Singleton<MissionMgr>
 			{
 				list.AddRange(group.infoList);
 			}
-			if (group3 != null && group3 != group && group3 != group2)
+			if (group3 != null && group3 != group)
 			{
 				list.AddRange(group3.infoList);
 			}

@@ -157,12 +157,14 @@ public class OrderInfo {
 	/// The EpicOrder skill raises the odds of an epic order.
 	/// </summary>
 	private OrderRarity RandomRarity() {
+		float epic = GetMgrSkillEffect(ManagerCardSkill.EpicOrder);
+		System.Func<KeyValuePair<OrderRarity, int>, int> weight = pair => (int)(pair.Value * (pair.Key == OrderRarity.Epic ? epic : 1f));
 		int total = 0;
 		foreach (KeyValuePair<OrderRarity, int> pair in rarityProbDic)
-			total += (int)(pair.Value * (pair.Key == OrderRarity.Epic ? GetMgrSkillEffect(ManagerCardSkill.EpicOrder) : 1f));
+			total += weight(pair);
 		int roll = Random.Range(0, total);
 		foreach (KeyValuePair<OrderRarity, int> pair in rarityProbDic) {
-			roll -= (int)(pair.Value * (pair.Key == OrderRarity.Epic ? GetMgrSkillEffect(ManagerCardSkill.EpicOrder) : 1f));
+			roll -= weight(pair);
 			if (roll < 0)
 				return pair.Key;
 		}
@@ -181,10 +183,10 @@ public class OrderInfo {
 		RandomOrder();
 	}
 
-	public void SaveData() {
-		CurBrick = m_curBrick;
-		RemainTime = m_remainTime;
-	}
+	/// <summary>
+	/// Nothing left to do: each setter saves its value at once.
+	/// </summary>
+	public void SaveData() { }
 
 	/// <summary>
 	/// The player takes the order: it runs, and the forklifts deliver to its building.

@@ -56,24 +56,6 @@ public class OrderPanel : MonoBehaviour
 		OnOpen();
 	}
 
-	/// <summary>
-	/// Where the order's reward flies from.
-	/// </summary>
-	public Vector3 GetBestOrder()
-	{
-		return imgTip.transform.position;
-	}
-
-	/// <summary>
-	/// The ad boost gives the running order more time.
-	/// </summary>
-	public void AdEle()
-	{
-		if (curOrderInfo.State == OrderState.Doing)
-			curOrderInfo.AddMinute();
-		RefreshTime();
-	}
-
 	public void DragItem(PointerEventData ped)
 	{
 		orderItems[0].position = new Vector3(ped.position.x, ped.position.y, 0f);

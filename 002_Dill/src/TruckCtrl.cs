@@ -146,10 +146,6 @@ public class TruckCtrl : SingletonMonoBehavior<TruckCtrl>
 
     void Update()
     {
-        if (ctrlView != null)
-        {
-            ctrlView.m_Update();
-        }
     }
 
     /// <summary>

@@ -625,12 +625,6 @@ public partial class TruckCtrlView : MonoBehaviour, IComponent
 
     public void m_Update()
     {
-        // Waiting trucks are checked once every checkTime seconds.
-        curCheckTime -= Time.deltaTime;
-        if (curCheckTime > 0)
-            return;
-        curCheckTime = checkTime;
-        CheckCanUseExcavator();
     }
 
     public PathProxy GetSpline(TruckPathType _type)

@@ -188,20 +188,15 @@ public partial class TruckView : MonoBehaviour
     }
 
     /// <summary>
-    /// While loading, the sand the excavator pours is queued and then added to the load; the
-    /// loading time is the excavator's unload time.
+    /// While loading, the sand the excavator pours is added to the load; the loading time is the
+    /// excavator's unload time.
     /// </summary>
     protected void Update_SandOp()
     {
         if (m_state == TruckState.Drift && targetExcavator.CanUnload())
         {
             maxLoadingTime = targetExcavator.maxUnloadTime;
-            opQueSand.Enqueue(targetExcavator.Unload());
-        }
-
-        while (opQueSand.Count > 0)
-        {
-            curSandCount += opQueSand.Dequeue();
+            curSandCount += targetExcavator.Unload();
         }
     }
 

@@ -12,16 +12,28 @@ namespace DG.Tweening
 
         public static Tweener To(Func<float> getter, Action<float> setter, float endValue, float duration)
         {
-            float start = 0f;
-            return Add(new Tweener(), null, duration, () => start = getter(), () => Math.Abs(endValue - start),
-                t => setter(start + (endValue - start) * t));
+            return Float(null, duration, getter, setter, endValue);
         }
 
         public static Tweener To(Func<Vector3> getter, Action<Vector3> setter, Vector3 endValue, float duration)
         {
+            return Vector(null, duration, getter, setter, endValue);
+        }
+
+        /// <summary>A tween of a float from its value at the start to end, on a target.</summary>
+        internal static Tweener Float(object target, float duration, Func<float> get, Action<float> set, float end)
+        {
+            float start = 0f;
+            return Add(new Tweener(), target, duration, () => start = get(), () => Math.Abs(end - start),
+                t => set(start + (end - start) * t));
+        }
+
+        /// <summary>A tween of a Vector3 from its value at the start to end, on a target.</summary>
+        internal static Tweener Vector(object target, float duration, Func<Vector3> get, Action<Vector3> set, Vector3 end)
+        {
             Vector3 start = Vector3.zero;
-            return Add(new Tweener(), null, duration, () => start = getter(), () => (endValue - start).magnitude,
-                t => setter(start + (endValue - start) * t));
+            return Add(new Tweener(), target, duration, () => start = get(), () => (end - start).magnitude,
+                t => set(start + (end - start) * t));
         }
 
         public static bool IsTweening(object target)

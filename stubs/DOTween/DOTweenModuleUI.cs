@@ -9,9 +9,7 @@ namespace DG.Tweening
     {
         public static Tweener DOFade(this Image target, float endValue, float duration)
         {
-            float start = 0f;
-            return DOTween.Add(new Tweener(), target, duration, () => start = target.color.a, () => Mathf.Abs(endValue - start),
-                t => { Color c = target.color; c.a = start + (endValue - start) * t; target.color = c; });
+            return DOTween.Float(target, duration, () => target.color.a, a => { Color c = target.color; c.a = a; target.color = c; }, endValue);
         }
     }
 }

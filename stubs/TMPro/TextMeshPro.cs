@@ -2,13 +2,7 @@
 // shown by "show", nothing is drawn.
 namespace TMPro
 {
-    public class TextMeshPro : UnityEngine.MonoBehaviour
+    public class TextMeshPro : TMP_Text
     {
-        public string text = "";
-
-        internal override string Describe()
-        {
-            return "\"" + text + "\"";
-        }
     }
 }

@@ -515,27 +515,19 @@ namespace UnityEngine
             localEulerAngles += eulers;
         }
 
-        /// <summary>A world direction in this transform's own frame: its rotation undone.</summary>
-        public Vector3 InverseTransformDirection(Vector3 direction)
+        /// <summary>A world direction in this transform's own frame: its rotation (z, x, then y, as Unity
+        /// turns) undone, y first.</summary>
+        public Vector3 InverseTransformDirection(Vector3 v)
         {
-            return Turn(localEulerAngles, direction, true);
-        }
-
-        /// <summary>Turns v by the euler angles e in Unity's order (z, x, then y), or back.</summary>
-        private static Vector3 Turn(Vector3 e, Vector3 v, bool inverse)
-        {
-            float s = inverse ? -1f : 1f;
+            Vector3 e = localEulerAngles;
             Func<float, float, float, (float, float)> turn = (deg, a, b) =>
             {
-                double r = deg * s * Math.PI / 180.0;
+                double r = -deg * Math.PI / 180.0;
                 return ((float)(a * Math.Cos(r) - b * Math.Sin(r)), (float)(a * Math.Sin(r) + b * Math.Cos(r)));
             };
-            foreach (int axis in inverse ? new[] { 1, 0, 2 } : new[] { 2, 0, 1 })
-            {
-                if (axis == 2) (v.x, v.y) = turn(e.z, v.x, v.y);
-                else if (axis == 0) (v.y, v.z) = turn(e.x, v.y, v.z);
-                else (v.z, v.x) = turn(e.y, v.z, v.x);
-            }
+            (v.z, v.x) = turn(e.y, v.z, v.x);
+            (v.y, v.z) = turn(e.x, v.y, v.z);
+            (v.x, v.y) = turn(e.z, v.x, v.y);
             return v;
         }
 

@@ -8,26 +8,16 @@ namespace UnityEngine
     {
         public static bool Raycast(Ray ray, float maxDistance, int layerMask)
         {
-            return Raycast(ray, out RaycastHit hit, maxDistance, layerMask);
-        }
-
-        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance, int layerMask)
-        {
-            hitInfo = default;
-            float best = float.MaxValue;
             foreach (BoxCollider box in Object.FindObjectsOfType<BoxCollider>())
             {
                 if (!box.enabled || (layerMask & (1 << box.gameObject.layer)) == 0) continue;
                 Vector3 s = box.transform.localScale;
                 Vector3 half = new Vector3(box.size.x * s.x, box.size.y * s.y, box.size.z * s.z) * 0.5f;
                 Vector3 c = box.transform.position + box.center;
-                if (Hit(ray, c - half, c + half, out float d) && d <= maxDistance && d < best)
-                {
-                    best = d;
-                    hitInfo = new RaycastHit { collider = box, distance = d, point = ray.GetPoint(d) };
-                }
+                if (Hit(ray, c - half, c + half, out float d) && d <= maxDistance)
+                    return true;
             }
-            return best < float.MaxValue;
+            return false;
         }
 
         private static bool Hit(Ray ray, Vector3 min, Vector3 max, out float distance)

@@ -1,11 +1,7 @@
-// Stand-in for UnityEngine.RaycastHit: what a ray hit and how far along it.
+// Stand-in for UnityEngine.RaycastHit: what a ray hit (nothing reads it here).
 namespace UnityEngine
 {
     public struct RaycastHit
     {
-        public Collider collider;
-        public float distance;
-        public Vector3 point;
-        public Transform transform { get { return collider != null ? collider.transform : null; } }
     }
 }

@@ -179,7 +179,7 @@ namespace Security.Tests
         {
             float after;
             // Five trucks wait on one excavator: the excavator boost brings more sand.
-            System.Func<double> hauled30 = () => WorldTests.Hauled(1, 30);
+            System.Func<double> hauled30 = () => WorldTests.Hauled(30);
             System.Action manyTrucks = () => Raise(SandDataType.TruckCount);
             System.Func<float> excavatorSpeed = () => Object.FindObjectOfType<ExcavatorView>().accMul;
             double hauled = WorkWithBoost(null, manyTrucks, hauled30, excavatorSpeed, out float normal);

@@ -27,7 +27,7 @@ namespace Security.Tests
                 ResearchMgr.Instance.GetInfo(1, index).Unlock();
         }
 
-        /// <summary>An unlocked area with the trucks and ships stopped and the machine empty; the sand the rigs hand on in that time.</summary>
+        /// <summary>An unlocked area with the trucks and ships stopped; the sand the rigs hand on in that time.</summary>
         private static int Delivered(float seconds)
         {
             Research();
@@ -35,10 +35,7 @@ namespace Security.Tests
             Area.Unlock();
             GameObject.Find("World/GameModel/TruckArea/Office").SetActive(false);
             GameObject.Find("World/GameModel/WaterArea/Harbour").SetActive(false);
-            MachineInfo machine = MachineMgr.Instance.GetInfo(1);
-            machine.SandCount = 0;
-            int made = MachineTests.Made(seconds);
-            return made + machine.SandCount;
+            return WorldTests.Hauled(seconds);
         }
 
         [Fact]

@@ -5,15 +5,12 @@ namespace Security.Tests
 {
     public class WorldTests
     {
-        /// <summary>Sand delivered to a world's machine in the given time: its stock's rise plus what it made into bricks.</summary>
-        internal static int Hauled(int worldID, float seconds)
+        /// <summary>Sand delivered to the machine of world 1 in the given time: its stock's rise plus what it made into bricks.</summary>
+        internal static int Hauled(float seconds)
         {
-            MachineInfo machine = MachineMgr.Instance.GetInfo(worldID);
-            int before = machine.SandCount, made = 0;
-            BroadcastCallBack product = objs => { if ((int)objs[0] == worldID) made++; };
-            Send.RegisterMsg(SendType.ProductItem, product);
-            Engine.Run(seconds);
-            Send.UnregisterMsg(SendType.ProductItem, product);
+            MachineInfo machine = MachineMgr.Instance.GetInfo(1);
+            int before = machine.SandCount;
+            int made = MachineTests.Made(seconds);
             return machine.SandCount - before + made;
         }
 
@@ -23,7 +20,7 @@ namespace Security.Tests
             Game.Boot();
             SandData data = SandMgr.Instance.GetData(type);
             while (data.Lv < lv) data.LvUp(true);
-            return Hauled(1, 30);
+            return Hauled(30);
         }
 
         [Fact]

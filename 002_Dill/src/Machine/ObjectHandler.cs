@@ -83,8 +83,9 @@ public static class ObjectHandler
     public static T GetSingleObject<T>(string path, bool create) where T : Component
     {
         GameObject go = GameObject.Find(path);
-        if (go == null && create && Resources.Load<GameObject>(path.TrimStart('/')) != null)
-            go = UnityEngine.Object.Instantiate(Resources.Load<GameObject>(path.TrimStart('/')));
+        GameObject prefab = go == null && create ? Resources.Load<GameObject>(path.TrimStart('/')) : null;
+        if (prefab != null)
+            go = UnityEngine.Object.Instantiate(prefab);
         return go != null ? go.GetComponent<T>() : null;
     }
 

@@ -82,7 +82,7 @@ namespace Dill.PlayingUI
         /// </summary>
         private void OnClick()
         {
-            if (dataInfo == null || !dataInfo.CanUpgrade())
+            if (dataInfo == null)
                 return;
             dataInfo.LvUp();
             RefreshData();
@@ -104,6 +104,8 @@ namespace Dill.PlayingUI
             // EMPTY: no mission names an item, so the button is hidden.
             gameObject.SetActive(type != ManagerCardType.EMPTY && dataInfo != null);
             CheckCanUpgrade();
+            if (dataInfo != null)
+                RefreshUI();
         }
 
         /// <summary>
@@ -118,7 +120,6 @@ namespace Dill.PlayingUI
                 psUpgrade.Play();
             else
                 psUpgrade.Stop();
-            RefreshUI();
         }
 
         private void RefreshUI()
