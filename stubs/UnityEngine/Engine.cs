@@ -218,11 +218,12 @@ namespace UnityEngine
                 if (child.gameObject.activeSelf) Activate(child.gameObject);
         }
 
-        internal static void Deactivate(GameObject go, bool destroy)
+        /// <summary>OnDisable to what was active; on a destroy, OnDestroy to all that was ever awoken.</summary>
+        internal static void Deactivate(GameObject go, bool destroy, bool active = true)
         {
             foreach (Transform child in go.transform.children.ToArray())
-                if (child.gameObject.activeSelf) Deactivate(child.gameObject, destroy);
-            foreach (Component c in go.components.ToArray()) Disable(c, destroy);
+                if (child.gameObject.activeSelf || destroy) Deactivate(child.gameObject, destroy, active && child.gameObject.activeSelf);
+            foreach (Component c in go.components.ToArray()) Disable(c, destroy, active);
         }
 
         internal static void Awaken(Component c)
@@ -238,10 +239,10 @@ namespace UnityEngine
             Call(c, "OnEnable");
         }
 
-        internal static void Disable(Component c, bool destroy)
+        internal static void Disable(Component c, bool destroy, bool active = true)
         {
             if (c is MonoBehaviour mb) mb.coroutines.ToList().ForEach(co => co.Stop());
-            if (!(c is Behaviour b) || b.enabled) Call(c, "OnDisable");
+            if (active && (!(c is Behaviour b) || b.enabled)) Call(c, "OnDisable");
             if (destroy && awoken.Contains(c)) Call(c, "OnDestroy");
         }
 

@@ -294,8 +294,12 @@ namespace UnityEngine
         internal void DestroyNow()
         {
             if (destroyed) return;
-            MarkDestroying(this);
-            if (activeInHierarchy) Engine.Deactivate(this, true);
+            // The object destroyed first tells its whole subtree, active or not, as Unity does.
+            if (!destroying)
+            {
+                MarkDestroying(this);
+                Engine.Deactivate(this, true, activeInHierarchy);
+            }
             foreach (Transform child in transform.children.ToArray()) child.gameObject.DestroyNow();
             if (transform.parent != null) transform.parent.children.Remove(transform);
             Engine.RemoveRoot(this);
