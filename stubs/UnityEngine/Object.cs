@@ -203,7 +203,7 @@ namespace UnityEngine
 
         internal void RemoveComponent(Component c)
         {
-            if (activeInHierarchy) Engine.Disable(c, true);
+            Engine.Disable(c, true, activeInHierarchy);
             components.Remove(c);
             c.destroyed = true;
         }
