@@ -41,6 +41,9 @@ public class TrainCtrlView : MonoBehaviour
         RefreshTrainPos();
         machineLv = TrackAnchorMgr.INS.UserModel.GetMachineLv(worldID);
         RefreshTrain();
+        // An order still running from the last session sets its order train aside at once.
+        if (TrackAnchorMgr.INS.UserModel.IsOrder(worldID))
+            OrderStateChange();
     }
 
     /// <summary>

@@ -82,6 +82,9 @@ public class TruckCtrl : SingletonMonoBehavior<TruckCtrl>
     private void OfficeUpgrade(params object[] objs)
     {
         ctrlView.RefreshTruck();
+        // The water ships follow the same Sand levels as the trucks.
+        if (OperationCenter.Instance.waterShipCtrl != null)
+            OperationCenter.Instance.waterShipCtrl.RefreshTruck();
     }
 
     private void ShowAircraft(params object[] objs)

@@ -121,6 +121,24 @@ namespace Security.Tests
         }
 
         [Fact]
+        public void Each_of_two_forklifts_shows_its_own_load_on_its_pile()
+        {
+            BootAtLevel(MachineDataType.ForkliftCount, 6, 200);
+            ForkliftView[] forklifts = Object.FindObjectsOfType<ForkliftView>();
+            Assert.Equal(2, forklifts.Length);
+            for (int i = 0; i < 600; i++)
+            {
+                Engine.Step();
+                foreach (ForkliftView forklift in forklifts)
+                {
+                    int shown = forklift.GetComponentInChildren<BrickPileProxy>(true).GetComponentsInChildren<Transform>().Length - 1;
+                    if (forklift.m_state == ForkliftState.ToTrain) Assert.True(shown > 0);
+                    if (forklift.m_state == ForkliftState.Idle || forklift.m_state == ForkliftState.ToSpawn) Assert.Equal(0, shown);
+                }
+            }
+        }
+
+        [Fact]
         public void A_forklift_rebuilt_with_its_load_drives_on_to_a_train_and_sells_it()
         {
             BootAtLevel(MachineDataType.ProductSpeed, 20, 200);

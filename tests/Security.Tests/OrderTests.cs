@@ -249,6 +249,19 @@ namespace Security.Tests
         }
 
         [Fact]
+        public void An_order_running_at_start_has_its_order_train_aside_from_the_first_frame()
+        {
+            string save = Game.Boot();
+            Accept();
+            Engine.Step();
+            Launch.Instance.SendMessage("OnApplicationQuit");
+            Game.Boot(save);
+            Assert.True(TrackAnchorMgr.INS.UserModel.IsOrder(1));
+            Assert.True(Trains.inOrder);
+            Assert.Equal(2, Waiting().Count);
+        }
+
+        [Fact]
         public void The_finish_label_shows_what_a_tap_charges_also_after_a_restart()
         {
             string save = Game.Boot();

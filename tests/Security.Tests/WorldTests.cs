@@ -47,6 +47,19 @@ namespace Security.Tests
         }
 
         [Fact]
+        public void A_truck_count_upgrade_adds_a_water_ship_at_once_as_it_adds_a_truck()
+        {
+            Game.Boot();
+            GameObject harbour = GameObject.Find("World/GameModel/WaterArea/Harbour");
+            System.Func<int> ships = () => System.Linq.Enumerable.Count(harbour.GetComponentsInChildren<WaterShipView>(), s => s.gameObject.activeInHierarchy);
+            Assert.Equal(1, ships());
+            SandData data = SandMgr.Instance.GetData(SandDataType.TruckCount);
+            while (OperationCenter.Instance.truckCtrl.GetComponentsInChildren<TruckView>().Length < 2) data.LvUp(true);
+            Engine.Step();
+            Assert.Equal(2, ships());
+        }
+
+        [Fact]
         public void A_drag_pans_the_camera_and_zoom_sets_its_size_within_the_limits()
         {
             Game.Boot();
