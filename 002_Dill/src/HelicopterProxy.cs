@@ -113,16 +113,14 @@ public class HelicopterProxy : MonoBehaviour
 
     /// <summary>
     /// Unity message: fires only when press and release both land on this object's collider, so a
-    /// collider is required. A landed helicopter gives its fly reward once, a minute of the
-    /// machine's income flown to the coin counter, and flies off.
+    /// collider is required. The helicopter is the aircraft in the world: while the aircraft
+    /// visits, a tap on it once landed does what the main screen's aircraft button does.
     /// </summary>
     private void OnMouseUpAsButton()
     {
-        if (!show || curTime < maxTime)
+        if (!show || curTime < maxTime || !ADUpMgr.Instance.showFly)
             return;
 
-        double reward = MachineMgr.Instance.GetSecondIncome() * 60;
-        GainCoinCtrl.Instance.ShowFlyEffect(reward, model.position, Vector3.zero);
-        Hide();
+        FindObjectOfType<Dill.PlayingUI.ADUpPanel>().OnAircraftClick();
     }
 }

@@ -84,6 +84,8 @@ public class AutoAreaInfo : BaseAreaInfo
 
 	private float m_sandCount;
 
+	private float m_tripTime;
+
 	private const string AUTOAREA_UNLOCK_KEY = "{0}_AutoAreaUnlock";
 
 	private bool m_isUnlock;
@@ -119,17 +121,25 @@ public class AutoAreaInfo : BaseAreaInfo
 
 	/// <summary>
 	/// Once unlocked, the rigs gather RigSpeed sand a second; each full load (RigCapacity) goes to
-	/// the machine, where it is made into bricks.
+	/// the machine, where it is made into bricks, and the rigs dig again after its trip (3 seconds
+	/// at speed 1, as an excavator's pour).
 	/// </summary>
 	public void Update()
 	{
 		if (!m_isUnlock)
 			return;
-		m_sandCount += GetData(AutoAreaDataType.RigSpeed).GetValue() * Time.deltaTime;
+		float speed = GetData(AutoAreaDataType.RigSpeed).GetValue();
+		if (m_tripTime > 0)
+		{
+			m_tripTime -= Time.deltaTime;
+			return;
+		}
+		m_sandCount += speed * Time.deltaTime;
 		int load = (int)GetData(AutoAreaDataType.RigCapacity).GetValue();
 		if (m_sandCount < load || MachineCtrl.Instance == null)
 			return;
 		m_sandCount -= load;
+		m_tripTime = 3f / speed;
 		MachineCtrl.Instance.AutoAreaAddSand(load);
 	}
 

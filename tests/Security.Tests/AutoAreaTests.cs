@@ -31,7 +31,7 @@ namespace Security.Tests
         private static int Delivered(float seconds)
         {
             Research();
-            CurrencyMgr.Instance.AddCoin(2000);
+            CurrencyMgr.Instance.AddCoin(2001); // a coin stays: a first coin earned lays the trucks out again
             Area.Unlock();
             GameObject.Find("World/GameModel/TruckArea/Office").SetActive(false);
             GameObject.Find("World/GameModel/WaterArea/Harbour").SetActive(false);
@@ -74,7 +74,7 @@ namespace Security.Tests
         {
             string save = Game.Boot();
             Engine.Run(6);
-            Assert.Equal(5, Delivered(7)); // locked, nothing was gathered; then RigSpeed 1 a second, loads of RigCapacity 5
+            Assert.Equal(5, Delivered(10)); // locked, nothing was gathered; then RigSpeed 1 a second, loads of RigCapacity 5, a 3 s trip each
             Engine.Quit();
             Assert.Equal(2, PlayerPrefs.GetFloat(SandKey), 1);
             Game.Boot(save);
@@ -82,19 +82,19 @@ namespace Security.Tests
         }
 
         [Fact]
-        public void A_rig_speed_level_gathers_more_and_a_capacity_level_holds_more()
+        public void A_rig_speed_level_gathers_faster_and_a_capacity_level_brings_more_in_fewer_trips()
         {
             Game.Boot();
             AutoAreaData speed = AutoAreaMgr.Instance.GetData(AutoAreaDataType.RigSpeed);
-            while (speed.Lv < 11) speed.LvUp(true); // 2 a second
-            Assert.Equal(20, Delivered(10.5f));
+            while (speed.Lv < 11) speed.LvUp(true); // 2 a second: a load in 2.5 s, its trip 1.5 s
+            Assert.Equal(10, Delivered(9));
 
             Game.Boot();
+            Assert.Equal(15, Delivered(26)); // loads of 5: 5 s digging and a 3 s trip each
+            Game.Boot();
             AutoAreaData capacity = AutoAreaMgr.Instance.GetData(AutoAreaDataType.RigCapacity);
-            while (capacity.Lv < 6) capacity.LvUp(true); // holds 10
-            Assert.Equal(0, Delivered(9));
-            Engine.Quit();
-            Assert.Equal(9, PlayerPrefs.GetFloat(SandKey), 1);
+            while (capacity.Lv < 6) capacity.LvUp(true); // holds 10: 10 s digging and a 3 s trip each
+            Assert.Equal(20, Delivered(26));
         }
     }
 }

@@ -91,20 +91,28 @@ namespace Security.Tests
         }
 
         [Fact]
-        public void The_helicopter_appears_and_a_tap_gives_its_reward_once()
+        public void The_helicopter_is_the_aircraft_a_tap_while_it_visits_collects_its_reward_once()
         {
             Game.Boot();
             GameObject helicopter = GameObject.Find("World/GameModel/TruckArea/Office/Helicopter");
             Assert.True(helicopter.activeInHierarchy);
             Engine.Run(1); // it lands
-            double reward = MachineMgr.Instance.GetSecondIncome() * 60;
-            Assert.True(reward > 0);
             Engine.Click(helicopter);
-            Assert.Equal(reward, CurrencyMgr.Instance.GetCoin());
-            Engine.Run(2);
-            Engine.Click(helicopter);
-            Engine.Run(5);
-            Assert.Equal(reward, CurrencyMgr.Instance.GetCoin());
+            Engine.Step();
+            Assert.Equal(0, CurrencyMgr.Instance.GetCoin()); // no aircraft visits: nothing
+            Assert.Null(GameObject.Find("UIRoot/WindowLayer/ADRewardResultWindow"));
+
+            NoAdsMgr.Instance.ADTicketCount = 1;
+            Engine.Run(GlobalConfig.GetTime(GlobalData.GameBase.offLineRewardTime) + 1);
+            Assert.True(ADUpMgr.Instance.showFly);
+            Engine.Click(helicopter); // as the aircraft button: a ticket stands for the ad
+            Engine.Step();
+            Assert.Equal(0, NoAdsMgr.Instance.ADTicketCount);
+            double coins = CurrencyMgr.Instance.GetCoin() + ADUpMgr.Instance.CountFlyReward();
+            Assert.True(Engine.Click(GameObject.Find("UIRoot/WindowLayer/ADRewardResultWindow/BtnOK")));
+            Assert.Equal(coins, CurrencyMgr.Instance.GetCoin());
+            Assert.False(helicopter.activeInHierarchy); // it leaves
+            Assert.False(ADUpMgr.Instance.showFly);
         }
 
         [Fact]

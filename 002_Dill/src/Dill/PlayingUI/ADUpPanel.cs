@@ -143,7 +143,7 @@ namespace Dill.PlayingUI
             RefreshTotlaSpeedUp();
         }
 
-        private void OnAircraftClick()
+        public void OnAircraftClick()
         {
             // The aircraft's coins come after an ad (or a ticket) and are shown in the result window.
             btnAircraft.GetComponent<ADBtnProxy>().ShowAD(() =>
