@@ -128,12 +128,12 @@ public class AutoAreaInfo : BaseAreaInfo
 	{
 		if (!m_isUnlock)
 			return;
-		float speed = GetData(AutoAreaDataType.RigSpeed).GetValue();
 		if (m_tripTime > 0)
 		{
 			m_tripTime -= Time.deltaTime;
 			return;
 		}
+		float speed = GetData(AutoAreaDataType.RigSpeed).GetValue();
 		m_sandCount += speed * Time.deltaTime;
 		int load = (int)GetData(AutoAreaDataType.RigCapacity).GetValue();
 		if (m_sandCount < load || MachineCtrl.Instance == null)

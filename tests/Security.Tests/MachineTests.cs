@@ -22,10 +22,16 @@ namespace Security.Tests
             return MachineObject.GetComponentsInChildren<StationView>().Sum(s => int.Parse(s.GetComponentInChildren<TMPro.TextMeshPro>().text));
         }
 
+        /// <summary>The bricks a forklift shows on its pile.</summary>
+        private static int Shown(BrickPileProxy pile)
+        {
+            return pile.GetComponentsInChildren<Transform>().Count(t => t != pile.transform);
+        }
+
         /// <summary>The bricks the forklifts show on their piles.</summary>
         private static int OnForklifts()
         {
-            return Object.FindObjectsOfType<BrickPileProxy>().Sum(p => p.GetComponentsInChildren<Transform>().Count(t => t != p.transform));
+            return Object.FindObjectsOfType<BrickPileProxy>().Sum(Shown);
         }
 
         /// <summary>Bricks the machine makes while the game runs for the given time.</summary>
@@ -131,7 +137,7 @@ namespace Security.Tests
                 Engine.Step();
                 foreach (ForkliftView forklift in forklifts)
                 {
-                    int shown = forklift.GetComponentInChildren<BrickPileProxy>(true).GetComponentsInChildren<Transform>().Length - 1;
+                    int shown = Shown(forklift.GetComponentInChildren<BrickPileProxy>(true));
                     if (forklift.m_state == ForkliftState.ToTrain) Assert.True(shown > 0);
                     if (forklift.m_state == ForkliftState.Idle || forklift.m_state == ForkliftState.ToSpawn) Assert.Equal(0, shown);
                 }

@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -51,7 +52,7 @@ namespace Security.Tests
         {
             Game.Boot();
             GameObject harbour = GameObject.Find("World/GameModel/WaterArea/Harbour");
-            System.Func<int> ships = () => System.Linq.Enumerable.Count(harbour.GetComponentsInChildren<WaterShipView>(), s => s.gameObject.activeInHierarchy);
+            System.Func<int> ships = () => harbour.GetComponentsInChildren<WaterShipView>().Count(s => s.gameObject.activeInHierarchy);
             Assert.Equal(1, ships());
             SandData data = SandMgr.Instance.GetData(SandDataType.TruckCount);
             while (OperationCenter.Instance.truckCtrl.GetComponentsInChildren<TruckView>().Length < 2) data.LvUp(true);
