@@ -31,10 +31,11 @@ public partial class ProductView
             this.canUse = false;
             return;
         }
-        // A pathID of -1 is recycled here but the rest of the update still runs this frame.
+        // A pathID of -1 has no line: the product is recycled and goes no further.
         if (this.pathID == -1)
         {
             this.Recycle();
+            return;
         }
         this.curTime += Time.deltaTime;
         if (this.curTime >= this.maxTime)
