@@ -156,11 +156,10 @@ public class StationView : MonoBehaviour
     private void RefreshItemCount(bool init = false)
     {
         txtCount.text = curItemCount.ToString();
-        // A new stack model is picked on init, when the animator's count has drifted from
-        // curItemCount, or when brickList is empty.
-        if (init
-        || Mathf.FloorToInt(animBrick.GetFloat("itemCount")) != curItemCount
-        || brickList.Count == 0)
+        // A new stack model is picked on init or when the animator's count has drifted from
+        // curItemCount; a station with no stack models (brickList empty) shows its label alone.
+        if (brickList.Count > 0 && (init
+        || Mathf.FloorToInt(animBrick.GetFloat("itemCount")) != curItemCount))
         {
             // Each station owns a block of ten model slots starting at 10 + index*10; index 1 with
             // maxModelID 3 picks slot 20, 21 or 22.
@@ -171,6 +170,6 @@ public class StationView : MonoBehaviour
         }
         // Always pushed after the possible model swap so the newly shown model starts at the
         // current count.
-        animBrick.SetFloat("itemCount", curItemCount);
+        animBrick?.SetFloat("itemCount", curItemCount);
     }
 }
