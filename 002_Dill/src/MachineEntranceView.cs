@@ -153,11 +153,13 @@ public partial class MachineEntranceView : MonoBehaviour
             this.modelList[0].transform.localPosition = new Vector3(this.defaultModelPoint.posX, this.defaultModelPoint.posY, this.defaultModelPoint.posZ);
         }
         this.modelList[0].gameObject.SetActive(false);
-        // curModel is used here before it is reassigned, so it must be set from an earlier cycle.
+        // curModel is used here before it is reassigned, so it must be set from an earlier cycle;
+        // the shrink's end hides and rescales that old model, not the one current by then.
+        Transform oldModel = this.curModel;
         this.curModel.DOScale(0f, 0.15f).SetLoops(1, LoopType.Restart).OnKill(delegate
         {
-            this.curModel.gameObject.SetActive(false);
-            this.curModel.transform.localScale = Vector3.one;
+            oldModel.gameObject.SetActive(false);
+            oldModel.transform.localScale = Vector3.one;
         });
         this.curModel = null;
         // The move and scale tweens each last 38% of machineProductMaxTime.

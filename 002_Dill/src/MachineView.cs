@@ -124,6 +124,12 @@ public class MachineView : MonoBehaviour
         Material material = new Material(Resources.Load<Material>(string.Format("Loader/Scene/Material/Shader_Effect_Forklift_{0}", GoldData.gameMode)));
         // Overlay strength is speedMul minus 1, so normal speed shows none.
         material.SetFloat("_OverlayIntensity", this.speedMul - 1f);
+        // The previous refresh's material is replaced below, so it goes.
+        if (this.speedMaterial != null)
+        {
+            UnityEngine.Object.Destroy(this.speedMaterial);
+        }
+        this.speedMaterial = material;
         for (int i = 0; i < componentsInChildren.Length; i++)
         {
             if (componentsInChildren[i].name.Contains("Prefab_Base_Forklift"))
@@ -155,4 +161,6 @@ public class MachineView : MonoBehaviour
     public bool setAnimListen;
 
     private float speedMul;
+
+    private Material speedMaterial;
 }
