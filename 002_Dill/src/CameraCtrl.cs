@@ -252,14 +252,14 @@ public class CameraCtrl : SingletonMonoBehavior<CameraCtrl>
     public void LookToBuild(Vector3 _pos)
     {
         Vector3 offsetPos = new Vector3(0f, 0f, -17.28f);
-        // The camera's x and y are both derived from the target's z offset. For example, z = 0
+        // The camera's y and z are both derived from the target's z offset. For example, z = 0
         // gives a base of -42.72, which sets y to -61.09 and z to -45.72.
         transform.DOMove(new Vector3(_pos.x, (_pos.z - offsetPos.z - 60f) * 1.43f, (_pos.z - offsetPos.z - 60f) - 3f),
             1.2f).SetEase(Ease.OutBack).OnComplete(delegate
         {
-            targetPos.z = _pos.z - offsetPos.z - 60f;
-            targetPos.x = (_pos.z - offsetPos.z - 60f) * 1.43f;
-            targetPos.y = _pos.z - offsetPos.z - 60f - 3f;
+            targetPos.z = _pos.z - offsetPos.z - 60f - 3f;
+            targetPos.x = _pos.x;
+            targetPos.y = (_pos.z - offsetPos.z - 60f) * 1.43f;
         });
     }
 

@@ -139,6 +139,18 @@ namespace Security.Tests
         }
 
         [Fact]
+        public void The_camera_stays_where_LookToBuild_moves_it()
+        {
+            Game.Boot();
+            Transform rig = GameObject.Find("CameraRig").transform;
+            CameraCtrl.Instance.LookToBuild(new Vector3(-10f, 0f, 45.72f)); // moves to (-10, 4.29, 0)
+            Engine.Run(4);
+            Assert.Equal(-10f, rig.position.x, 1);
+            Assert.Equal(4.29f, rig.position.y, 1);
+            Assert.Equal(0f, rig.position.z, 1);
+        }
+
+        [Fact]
         public void A_tap_on_the_truck_area_opens_the_sand_upgrade_window()
         {
             Game.Boot();
