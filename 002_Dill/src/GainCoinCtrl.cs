@@ -104,7 +104,8 @@ public class GainCoinCtrl : SingletonMonoBehavior<GainCoinCtrl>
         foreach (Transform item in list)
         {
             // Each coin gets a fast 0.1 s, 150-unit rise, then a 1 s flight to the target after a
-            // 0.2 s delay.
+            // 0.2 s delay. Its first rise above is killed, so this is the one sequence that moves it.
+            DOTween.Kill(item);
             item.DOLocalMove(item.localPosition + new Vector3(0f, 150f, 0f), t, false)
                 .SetEase(Ease.OutCubic)
                 .OnComplete(delegate

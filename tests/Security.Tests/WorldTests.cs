@@ -151,6 +151,20 @@ namespace Security.Tests
         }
 
         [Fact]
+        public void A_landed_coin_rests_in_the_pool_and_nothing_moves_it_after()
+        {
+            Game.Boot();
+            Transform layer = GameObject.Find("UIRoot/FlyIconLayer").transform;
+            GainCoinCtrl.Instance.ShowFlyEffect(250, Vector3.zero, new Vector3(0, 500, 0));
+            Transform[] coins = layer.GetComponentsInChildren<UnityEngine.UI.Image>().Select(i => i.transform).ToArray();
+            Engine.Run(2); // each rises, waits and flies in 1.3 s
+            Assert.DoesNotContain(coins, c => c.gameObject.activeSelf);
+            Vector3[] landed = coins.Select(c => c.position).ToArray();
+            Engine.Run(6);
+            Assert.Equal(landed, coins.Select(c => c.position).ToArray());
+        }
+
+        [Fact]
         public void A_tap_on_the_truck_area_opens_the_sand_upgrade_window()
         {
             Game.Boot();
