@@ -14,6 +14,9 @@ public class JsonCtrl : SingletonMonoBehavior<JsonCtrl>
 
 	private void Start()
 	{
+		// An Init made before the first frame (the delay is set) keeps what it armed.
+		if (this.waitJsonTime > 0f)
+			return;
 		this.action = null;
 		this.waitJsonTime = 0f;
 	}

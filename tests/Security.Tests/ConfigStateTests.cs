@@ -30,6 +30,16 @@ namespace Security.Tests
         }
 
         [Fact]
+        public void A_config_callback_armed_before_its_first_frame_still_fires()
+        {
+            Game.Boot();
+            int fired = 0;
+            new GameObject("Config").AddComponent<JsonCtrl>().Init(() => fired++);
+            Engine.Run(1f);
+            Assert.Equal(1, fired);
+        }
+
+        [Fact]
         public void A_state_change_passes_through_Lua_and_is_entered()
         {
             Game.Boot();
