@@ -41,7 +41,7 @@ public class SandLayerProxy: MonoBehaviour
         {
             var viewProgress = view.GetDigProgressPos(_perDig, _progress);
             
-            if (progress >= 0)
+            if (viewProgress >= 0)
                 progress = viewProgress;
             else
                 break;
@@ -93,7 +93,7 @@ public class SandLayerProxy: MonoBehaviour
 
     /// <summary>
     /// Re-enables this component before pushing progress to every view, then starts the staggered
-    /// animation.
+    /// animation in place of one still running.
     /// </summary>
     public void SetProgress(float progress)
     {
@@ -102,6 +102,8 @@ public class SandLayerProxy: MonoBehaviour
         foreach(var view in viewList)
             view.SetProgress(layerID, progress);
         
+        if (coDelay != null)
+            StopCoroutine(coDelay);
         coDelay = StartCoroutine(DelayScaleAnim());
     }
     

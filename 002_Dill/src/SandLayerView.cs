@@ -77,7 +77,7 @@ public partial class SandLayerView
         
         var pivot = new Vector3(-dis * defaultPoint.Dir.z, 0, 0);
 
-        if (pivot.z < 0.05f)
+        if (dis < 0.05f)
         {
             scaleX = 1;
         }
