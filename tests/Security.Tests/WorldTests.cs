@@ -139,6 +139,32 @@ namespace Security.Tests
         }
 
         [Fact]
+        public void The_camera_stays_where_LookToBuild_moves_it()
+        {
+            Game.Boot();
+            Transform rig = GameObject.Find("CameraRig").transform;
+            CameraCtrl.Instance.LookToBuild(new Vector3(-10f, 0f, 45.72f)); // moves to (-10, 4.29, 0)
+            Engine.Run(4);
+            Assert.Equal(-10f, rig.position.x, 1);
+            Assert.Equal(4.29f, rig.position.y, 1);
+            Assert.Equal(0f, rig.position.z, 1);
+        }
+
+        [Fact]
+        public void A_landed_coin_rests_in_the_pool_and_nothing_moves_it_after()
+        {
+            Game.Boot();
+            Transform layer = GameObject.Find("UIRoot/FlyIconLayer").transform;
+            GainCoinCtrl.Instance.ShowFlyEffect(250, Vector3.zero, new Vector3(0, 500, 0));
+            Transform[] coins = layer.GetComponentsInChildren<UnityEngine.UI.Image>().Select(i => i.transform).ToArray();
+            Engine.Run(2); // each rises, waits and flies in 1.3 s
+            Assert.DoesNotContain(coins, c => c.gameObject.activeSelf);
+            Vector3[] landed = coins.Select(c => c.position).ToArray();
+            Engine.Run(6);
+            Assert.Equal(landed, coins.Select(c => c.position).ToArray());
+        }
+
+        [Fact]
         public void A_tap_on_the_truck_area_opens_the_sand_upgrade_window()
         {
             Game.Boot();
