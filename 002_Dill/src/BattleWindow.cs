@@ -357,6 +357,7 @@ public class BattleWindow : BaseWindowWrapper<BattleWindow> {
         curResearch = group.curResearch ?? RefResearch.cacheMap.Keys.Select(group.GetInfo).FirstOrDefault(info => !info.IsUnlock);
 
         if (curResearch == null) {
+            CancelInvoke("RefreshResearchTime");
             btnResearch.gameObject.SetActive(false);
             return;
         }

@@ -69,5 +69,20 @@ namespace Security.Tests
             Assert.Equal(10, CurrencyMgr.Instance.GetCoin(), 3);
             Assert.Equal(CoreUtils.formatter(10), Text("TopPanel/TxtMoney"));
         }
+
+        [Fact]
+        public void The_research_button_counts_down_the_last_research_and_hides_once_it_is_done()
+        {
+            // World 1's first four researches are done and the last one has a minute to go.
+            string save = Game.NewSave();
+            System.IO.File.WriteAllText(System.IO.Path.Combine(save, "PlayerPrefs.json"),
+                "{ \"1_1_ResearchUnlock\": 1, \"1_2_ResearchUnlock\": 1, \"1_3_ResearchUnlock\": 1, \"1_4_ResearchUnlock\": 1, \"1_5_ResearchTime\": \"" +
+                (System.DateTimeOffset.UtcNow.ToUnixTimeSeconds() + 60) + "\" }");
+            Game.Boot(save);
+            Assert.True(Shows(Main + "BtnResearch/TimeBg"));
+            Engine.Run(65f);
+            Assert.True(ResearchMgr.Instance.GetInfo(1, 5).IsUnlock);
+            Assert.False(Shows(Main + "BtnResearch"));
+        }
     }
 }
