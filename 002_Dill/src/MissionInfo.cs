@@ -224,9 +224,7 @@ public class MissionInfo
 
 	public void ResetAll()
 	{
-		// This key uses MissionType, while InitData builds it from the group type, so it deletes a
-		// different key when the two differ.
-		PlayerPrefs.DeleteKey(string.Format("{0}_MissionDataID_{1}", this.MissionType, this.MissionIndex));
+		PlayerPrefs.DeleteKey(string.Format("{0}_MissionDataID_{1}", this.isGlobalMission ? MissionType.EMPTY : this.group.Type, this.MissionIndex));
 		this.InitData();
 	}
 

@@ -114,5 +114,20 @@ namespace Security.Tests
             Click(Window + "BtnCollect");
             Assert.Equal(coins + 400, CurrencyMgr.Instance.GetCoin());
         }
+
+        [Fact]
+        public void A_reset_slot_takes_a_mission_afresh_from_the_table()
+        {
+            // The save holds a mission whose goal and reward no longer match its table row.
+            string save = Game.NewSave();
+            System.IO.File.WriteAllText(System.IO.Path.Combine(save, "PlayerPrefs.json"),
+                "{ \"B_MissionDataID_0\": 1, \"B_MissionTarget_0\": 7.0, \"B_MissionReward_0\": 999 }");
+            Game.Boot(save);
+            MissionInfo info = MissionMgr.Instance.GetMissionInfo(0);
+            Assert.Equal(999, info.Reward);
+            info.ResetAll();
+            Assert.Equal(info.missionData.targetValue, info.TargetValue);
+            Assert.Equal(info.missionData.reward, info.Reward);
+        }
     }
 }
