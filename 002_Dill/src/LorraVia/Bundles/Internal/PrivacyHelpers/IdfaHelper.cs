@@ -19,9 +19,11 @@ namespace LorraVia.Bundles.Internal.PrivacyHelpers
         {
             Application.RequestAdvertisingIdentifierAsync((advertisingId, adTrackingEnabled, error) =>
             {
-                // When tracking is off and the Android flag is set, LimitedAdTrackingId replaces
-                // the ID the platform returned.
-                if (forceZerosForLimitedAdTrackingAndroid && !adTrackingEnabled)
+                // When tracking is off and the flag of the platform it runs on (iOS or Android) is
+                // set, LimitedAdTrackingId replaces the ID the platform returned.
+                bool forceZeros = Application.platform == RuntimePlatform.IPhonePlayer ? forceZerosForLimitedAdTrackingIos
+                    : Application.platform == RuntimePlatform.Android && forceZerosForLimitedAdTrackingAndroid;
+                if (forceZeros && !adTrackingEnabled)
                 {
                     advertisingId = LimitedAdTrackingId;
                 }
