@@ -371,7 +371,7 @@ public class BattleWindow : BaseWindowWrapper<BattleWindow> {
                 imgResearchTip.gameObject.SetActive(false);
 
                 ts = TimeSpan.FromSeconds(curResearch.GetNeedTime());
-                txtResearchTime.text = ts.ToString(@"hh\:mm\:ss");
+                txtResearchTime.text = ((int)ts.TotalHours).ToString("00") + ts.ToString(@"\:mm\:ss");
                 InvokeRepeating("RefreshResearchTime", 1, 1);
             }
             else {
@@ -382,7 +382,7 @@ public class BattleWindow : BaseWindowWrapper<BattleWindow> {
                 animResearch.SetBool("isAnim", true);
 
                 ts = TimeSpan.FromSeconds(curResearch.refResearch.Time);
-                txtResearchTime.text = ts.ToString(@"hh\:mm\:ss");
+                txtResearchTime.text = ((int)ts.TotalHours).ToString("00") + ts.ToString(@"\:mm\:ss");
             }
             btnResearch.gameObject.SetActive(true);
         }
@@ -400,7 +400,7 @@ public class BattleWindow : BaseWindowWrapper<BattleWindow> {
             return;
         }
         ts = TimeSpan.FromSeconds(curResearch.GetNeedTime());
-        txtResearchTime.text = ts.ToString(@"hh\:mm\:ss");
+        txtResearchTime.text = ((int)ts.TotalHours).ToString("00") + ts.ToString(@"\:mm\:ss");
     }
 
     private void RefreshInfoList() {

@@ -231,14 +231,14 @@ public class ResearchInfoView : BaseWindow
     {
         if (inResearch)
         {
-            // TimeSpan.Hours wraps at 24, so 90000 seconds shows as 01:00:00; negative seconds are
-            // clamped to 00:00:00.
+            // Whole hours, so 90000 seconds shows as 25:00:00; negative seconds are clamped to
+            // 00:00:00.
             ts = new TimeSpan(0, 0, (int)info.GetNeedTime());
             if (ts < TimeSpan.Zero)
             {
                 ts = TimeSpan.Zero;
             }
-            txtTime.text = ts.Hours.ToString("00") +":"+ ts.Minutes.ToString("00") +":"+ ( ts.Seconds.ToString("00"));
+            txtTime.text = ((int)ts.TotalHours).ToString("00") +":"+ ts.Minutes.ToString("00") +":"+ ( ts.Seconds.ToString("00"));
         }
     }
 
