@@ -9,6 +9,7 @@ public class ChestRewardView {
     Text txtReward;
 
     ChestRewardType rewardType;
+    Vector2 iconBGSize;
 
     /// <summary>
     /// Binds the cell's children: the cell's own image is the background.
@@ -17,6 +18,7 @@ public class ChestRewardView {
         go = _go;
         imgBG = go.GetComponent<Image>();
         imgIconBG = go.transform.Find("ImgIconBG").GetComponent<Image>();
+        iconBGSize = imgIconBG.GetRectTransform().sizeDelta;
         imgIcon = go.transform.Find("ImgIcon").GetComponent<Image>();
         imgRewardIcon = go.transform.Find("ImgRewardIcon").GetComponent<Image>();
         txtReward = go.transform.Find("TxtReward").GetComponent<Text>();
@@ -37,7 +39,7 @@ public class ChestRewardView {
         imgBG.sprite = Resources.Load<Sprite>($"Sprite/ChestWindow/chest_cell_card");
         imgIconBG.sprite = Resources.Load<Sprite>($"Sprite/ChestWindow/cellbg_{cardInfo.refCard.Rarity.ToString().ToLower()}");
         imgIcon.sprite = Resources.Load<Sprite>($"Sprite/Manager/Item/card_look_mid_{cardInfo.refCard.Index}");
-        // Card art takes a larger background, and this size stays on the reused view afterwards.
+        // Card art takes a larger background; SetRewardType gives a reused view its own size back.
         imgIconBG.GetRectTransform().sizeDelta = new Vector2(190, 210);
         imgRewardIcon.sprite = Resources.Load<Sprite>("Sprite/ChestWindow/icon_chest_star");
         txtReward.text = $"X{count.ToString("F0")}";
@@ -51,6 +53,7 @@ public class ChestRewardView {
         // each reward type.
         imgIcon.sprite = ResourceManager.Instance.GetSprite($"{rewardType.ToString()}");
         imgRewardIcon.gone();
+        imgIconBG.GetRectTransform().sizeDelta = iconBGSize;
         switch (rewardType) {
             case ChestRewardType.Cash:
                 txtReward.text = $"X{count.ToString("F0")}";

@@ -52,6 +52,7 @@ public class ChestWindow : BaseWindowWrapper<ChestWindow> {
         // Clearing this lets OnOpen close the window when the opener passed no chest and
         // rewards (Open's args after path and layer).
         rewardList = null;
+        canClose = false;
         txtTip.gameObject.PopDown();
         if (mArgs.Length > 3) {
             OpenWindow((RefChest)mArgs[2], (List<ChestRewardData>)mArgs[3]);
