@@ -9,6 +9,7 @@ public class ResearchChangeProxy: MonoBehaviour
     public List<Material> materials;
     public int index;
     public Vector3 sphere;
+    private Material stepM;
 
     /// <summary>
     /// Keeps a copy of the starting material so Refresh(false) can restore it.
@@ -30,11 +31,14 @@ public class ResearchChangeProxy: MonoBehaviour
     }
     
     /// <summary>
-    /// step must be a valid index into materials. Each call assigns a fresh copy.
+    /// step must be a valid index into materials. Each call assigns a fresh copy and destroys the
+    /// one the call before made.
     /// </summary>
     public void Refresh(int step)
     {
-        mr.material = new Material(materials[step]);
+        if (stepM != null)
+            Destroy(stepM);
+        mr.material = stepM = new Material(materials[step]);
     }
 
     public void SetSphereVector(Vector3 pos)

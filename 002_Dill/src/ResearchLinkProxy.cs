@@ -77,7 +77,7 @@ public class ResearchLinkProxy: MonoBehaviour
             offset2.y += width / 2 + offsetIn;
 
         var offset = offset2 - offset1;
-        var offsetForward = rect1.transform.InverseTransformDirection(rect1.transform.forward);
+        var offsetForward = rect1.transform.forward;
         // forwardDis is the gap along rect1's forward. Negative means the target lies behind, so
         // the out piece is stretched by that distance and the elbow is shown.
         var forwardDis = Vector3.Dot(offset, offsetForward);

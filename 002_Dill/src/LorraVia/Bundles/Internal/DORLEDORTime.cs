@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using Firebase.Analytics;
 using UnityEngine;
 
@@ -43,12 +44,12 @@ namespace LorraVia.Bundles.Internal
                     return new DateTime();
                 }
 
-                return DateTime.Parse(s);
+                return DateTime.Parse(s, CultureInfo.InvariantCulture);
             }
             set
             {
                 m_firstTime = value;
-                GlobalPlayerPrefs.SetString(FIRST_DORLEDOR_TIME_KEY, m_firstTime.ToString());
+                GlobalPlayerPrefs.SetString(FIRST_DORLEDOR_TIME_KEY, m_firstTime.ToString(CultureInfo.InvariantCulture));
             }
         }
         
