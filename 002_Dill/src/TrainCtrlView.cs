@@ -36,11 +36,10 @@ public class TrainCtrlView : MonoBehaviour
             defaultPosList.Add(converyorView.GetPoint(i).position);
         }
 
-        // Runs while inUseTrainList is still empty, so it places nothing; trains are only created
-        // by RefreshTrain below.
-        RefreshTrainPos();
         machineLv = TrackAnchorMgr.INS.UserModel.GetMachineLv(worldID);
         RefreshTrain();
+        // Runs once RefreshTrain has created the trains, so each takes its slot.
+        RefreshTrainPos();
         // An order still running from the last session sets its order train aside at once.
         if (TrackAnchorMgr.INS.UserModel.IsOrder(worldID))
             OrderStateChange();

@@ -190,6 +190,16 @@ namespace Security.Tests
         }
 
         [Fact]
+        public void Each_waiting_train_stands_at_its_own_slot_from_the_start()
+        {
+            Game.Boot();
+            List<TrainView> trains = Waiting();
+            Assert.Equal(3, trains.Count);
+            for (int i = 0; i < trains.Count; i++)
+                Assert.Equal(GameObject.Find("World/GameModel/MachineArea/TrainLine/Point_" + i).transform.position, trains[i].go.transform.position);
+        }
+
+        [Fact]
         public void After_play_an_order_is_accepted_delivered_at_its_building_and_paid_once()
         {
             Game.Boot();
