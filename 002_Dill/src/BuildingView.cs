@@ -541,8 +541,8 @@ public partial class BuildingView : MonoBehaviour
     public void RefreshUnlock()
     {
         // The unlock price shows only while isShow is false, cost is positive and the area is
-        // unlocked, and it hides the order UI.
-        if (!isShow && curArea.cost > 0 && curArea.isUnlock)
+        // still locked, and it hides the order UI.
+        if (!isShow && curArea.cost > 0 && !curArea.isUnlock)
         {
             unlockUI.gameObject.SetActive(true);
             txtUnlockCost.text = curArea.cost + "";
@@ -626,12 +626,11 @@ public partial class BuildingView : MonoBehaviour
 
     /// <summary>
     /// Moves lastProgress toward curProgress at 0.5 per second, so closing a gap of 0.5 takes one
-    /// second. It stops once finished or caught up. A null orderInfo that gets past the first check
-    /// throws at timeType.
+    /// second. It stops once finished or caught up, and while there is no order.
     /// </summary>
     private void Update()
     {
-        if (!Launch.Instance.init || orderInfo != null && orderInfo.timeType >= Consts.TIME_MAX ||
+        if (!Launch.Instance.init || orderInfo == null || orderInfo.timeType >= Consts.TIME_MAX ||
             lastProgress >= curProgress)
         {
             return;
@@ -661,9 +660,9 @@ public partial class BuildingView : MonoBehaviour
         }
 
         // The bar fills only its first half. For example, a progress of 0.2 gives a bar value of
-        // 0.4, and the text shows floor((0.8+0.5)*100) = 130%.
+        // 0.4, and the text shows floor(0.2*100) = 20%.
         sliderProgress.value = (1 - temp) * 0.5f;
-        txtProgress.text = Mathf.Floor((sliderProgress.value * 2f + 0.5f) * 100f) + "%";
+        txtProgress.text = Mathf.Floor(temp * 100f) + "%";
         workerIndex = ViewModelCameraCtrl.Instance.GetCurTimeIndex(inView);
         // These divide by GetOrderMaxTime(); a zero max time gives NaN or infinity.
         sliderTimeProgress.value = (ComUtils.GetOrderMaxTime() - workerTime) / ComUtils.GetOrderMaxTime();

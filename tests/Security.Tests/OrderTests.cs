@@ -136,6 +136,26 @@ namespace Security.Tests
             Assert.False(Model.activeSelf);
         }
 
+        [Fact]
+        public void The_building_shows_its_order_progress_in_percent_and_a_locked_areas_price()
+        {
+            Game.Boot();
+            Transform building = GameObject.Find("World/GameModel/BuildingArea/Building").transform;
+            Accept();
+            Order.AddBrick(Order.Target / 2); // a forklift's delivery: half done
+            Assert.Equal("50%", building.Find("RelativeUI/BuildingUI/SliderProgress/TxtProgress").GetComponent<UnityEngine.UI.Text>().text);
+
+            BuildingView view = building.GetComponent<BuildingView>();
+            GameObject unlock = building.Find("RelativeUI/UnLockUI").gameObject;
+            view.curArea.cost = 500; // still locked, with a price
+            view.RefreshUnlock();
+            Assert.True(unlock.activeSelf);
+            Assert.Equal("500", unlock.transform.Find("BgUnlock/TxtUnlockCost").GetComponent<UnityEngine.UI.Text>().text);
+            AreaManager.Instance.CheckUnlock(view.curArea);
+            view.RefreshUnlock();
+            Assert.False(unlock.activeSelf);
+        }
+
         private static GameObject Child(GameObject parent, string name, System.Type type = null)
         {
             GameObject go = new GameObject(name);
