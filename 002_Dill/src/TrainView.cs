@@ -142,8 +142,9 @@ public class TrainView
         }
     }
     /// <summary>
-    /// Snaps into place when no tween runs, or when the train is more than 0.1 right of the target;
-    /// a running tween toward the left is left to finish.
+    /// Snaps into place when no tween runs, or when the train is more than 0.1 right of the target
+    /// (the running tween is completed first, so its end still runs); a running tween toward the
+    /// left is left to finish.
     /// </summary>
     public void RefreshPos(Vector3 _pos, int _posID)
     {
@@ -155,7 +156,7 @@ public class TrainView
         }
         else if (go.transform.position.x - 0.1f > pos.x)
         {
-            tweener.Kill();
+            tweener.Kill(true);
             tweener = null;
             go.transform.position = pos;
         }
