@@ -151,16 +151,16 @@ public class RoadModelView : BuildingModelView
                 continue;
             }
 
-            // Each stacked piece rises 0.75 per step. For example, i = 0 with offsetCnt 3 gives y
-            // 2.5 and z 1.5.
+            // Each stacked piece takes the next slot, 0.75 higher. For example, offsetCnt 3 gives
+            // y 2.5 and z 1.5.
             offsetCnt++;
-            pieceList[i].localPosition = new Vector3(0f, 0.25f + (i + offsetCnt) * 0.75f,
-                (i + offsetCnt) * 0.75f - 0.75f);
+            pieceList[i].localPosition = new Vector3(0f, 0.25f + offsetCnt * 0.75f,
+                offsetCnt * 0.75f - 0.75f);
             pieceList[i].SetParent(null);
-            OrderData.Instance.CreateRoadPieceOrder(pieceList[i].GetComponent<RoadModelPiece>(), i + offsetCnt);
+            OrderData.Instance.CreateRoadPieceOrder(pieceList[i].GetComponent<RoadModelPiece>(), offsetCnt);
             if (nextArea != null)
             {
-                nextArea.AddPiece(pieceList[i].GetComponent<RoadModelPiece>(), i + offsetCnt);
+                nextArea.AddPiece(pieceList[i].GetComponent<RoadModelPiece>(), offsetCnt);
             }
         }
     }
