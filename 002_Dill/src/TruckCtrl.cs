@@ -24,7 +24,7 @@ public class TruckCtrl : SingletonMonoBehavior<TruckCtrl>
     }
 
     /// <summary>
-    /// Leaves ctrlView null, so the handlers below that lack a null check will throw afterward.
+    /// Leaves ctrlView null; the handlers below then leave the trucks alone.
     /// </summary>
     public void Recycle()
     {
@@ -81,7 +81,8 @@ public class TruckCtrl : SingletonMonoBehavior<TruckCtrl>
 
     private void OfficeUpgrade(params object[] objs)
     {
-        ctrlView.RefreshTruck();
+        if (null != ctrlView)
+            ctrlView.RefreshTruck();
         // The water ships follow the same Sand levels as the trucks.
         if (OperationCenter.Instance.waterShipCtrl != null)
             OperationCenter.Instance.waterShipCtrl.RefreshTruck();
@@ -89,12 +90,14 @@ public class TruckCtrl : SingletonMonoBehavior<TruckCtrl>
 
     private void ShowAircraft(params object[] objs)
     {
-        ctrlView.ShowHelicopter(true);
+        if (null != ctrlView)
+            ctrlView.ShowHelicopter(true);
     }
 
     private void HideAircraft(params object[] objs)
     {
-        ctrlView.ShowHelicopter(false);
+        if (null != ctrlView)
+            ctrlView.ShowHelicopter(false);
     }
 
     /// <summary>
@@ -143,7 +146,8 @@ public class TruckCtrl : SingletonMonoBehavior<TruckCtrl>
 
     private void TotalSpeedUp(params object[] objs)
     {
-        ctrlView.RefreshTruck();
+        if (null != ctrlView)
+            ctrlView.RefreshTruck();
     }
 
 
@@ -157,96 +161,95 @@ public class TruckCtrl : SingletonMonoBehavior<TruckCtrl>
     public PointData GetTruckPoint(TruckState state, float distance, out float progress)
     {
         progress = 0f;
-        PointData point = null;
-        // _distance copies distance, so _distance + distance is 2·distance and _distance -
-        // distance is always 0. Every branch therefore resolves to the path start; the return
-        // value is always null, and results go through curPoint and progress.
+        curPoint = null;
+        // A distance of 0 or less gives the path start and one past the path's length its end
+        // (the two states below without that clamp sample past it); a state of no leg gives null.
         float _distance = distance;
         if (state == TruckState.LtoM)
         {
             PathProxy path = GetSpline(TruckPathType.ToMiddle);
-            if (_distance + distance <= 2f)
+            if (_distance <= 0f)
             {
                 SetPathPoint(path, 0, out progress);
             }
-            else if (_distance - distance > path.Length)
+            else if (_distance > path.Length)
             {
                 SetPathPoint(path, 1, out progress);
             }
             else
             {
-                SetPathPoint(path, (_distance - distance) / path.Length, out progress);
+                SetPathPoint(path, _distance / path.Length, out progress);
             }
         }
         else if (state == TruckState.MtoR)
         {
             PathProxy path = GetSpline(TruckPathType.MiddletoRight);
-            if (_distance + distance <= 2f)
+            if (_distance <= 0f)
             {
                 SetPathPoint(path, 0, out progress);
             }
-            else if (_distance - distance > path.Length)
+            else if (_distance > path.Length)
             {
                 SetPathPoint(path, 1, out progress);
             }
             else
             {
-                SetPathPoint(path, (_distance - distance) / path.Length, out progress);
+                SetPathPoint(path, _distance / path.Length, out progress);
             }
         }
         else if (state == TruckState.RtoM)
         {
             PathProxy path = GetSpline(TruckPathType.RightMiddle);
-            if (_distance + distance <= 2f)
+            if (_distance <= 0f)
             {
                 SetPathPoint(path, 0, out progress);
             }
-            else if (_distance - distance > path.Length)
+            else if (_distance > path.Length)
             {
                 SetPathPoint(path, 1, out progress);
             }
             else
             {
-                SetPathPoint(path, (_distance - distance) / path.Length, out progress);
+                SetPathPoint(path, _distance / path.Length, out progress);
             }
         }
         else if (state == TruckState.MtoL)
         {
             PathProxy path = GetSpline(TruckPathType.MiddletoLeft);
-            if (_distance + distance <= 2f)
+            if (_distance <= 0f)
             {
                 SetPathPoint(path, 0, out progress);
             }
-            else if (_distance - distance > path.Length)
+            else if (_distance > path.Length)
             {
                 SetPathPoint(path, 1, out progress);
             }
             else
             {
-                SetPathPoint(path, (_distance - distance) / path.Length, out progress);
+                SetPathPoint(path, _distance / path.Length, out progress);
             }
         }
         else if (state == TruckState.MtoLtop)
         {
             PathProxy path = GetSpline(TruckPathType.MiddletoLefttop);
-            if (_distance + distance <= 2f)
+            if (_distance <= 0f)
             {
                 SetPathPoint(path, 0, out progress);
             }
-            else if (_distance - distance > path.Length)
+            else if (_distance > path.Length)
             {
                 SetPathPoint(path, 1, out progress);
                 curPoint = path.endPos;
             }
             else
             {
-                SetPathPoint(path, (_distance - distance) / path.Length, out progress);
+                SetPathPoint(path, _distance / path.Length, out progress);
             }
         }
         else if (state == TruckState.LtopToL)
         {
             PathProxy path = GetSpline(TruckPathType.LefttoLeftDown);
-            if (_distance + distance <= 2f)
+            if (_distance <= 0f)
             {
                 SetPathPoint(path, 0, out progress);
                 // These two states have no clamp to the path end.
@@ -254,42 +257,41 @@ public class TruckCtrl : SingletonMonoBehavior<TruckCtrl>
             }
             else
             {
-                SetPathPoint(path, (_distance - distance) / path.Length, out progress);
+                SetPathPoint(path, _distance / path.Length, out progress);
             }
         }
         else if (state == TruckState.RtopToR)
         {
             PathProxy path = GetSpline(TruckPathType.RighttoRightDown);
-            if (_distance + distance <= 2f)
+            if (_distance <= 0f)
             {
                 SetPathPoint(path, 0, out progress);
                 curPoint = path.startPos;
             }
             else
             {
-                SetPathPoint(path, (_distance - distance) / path.Length, out progress);
+                SetPathPoint(path, _distance / path.Length, out progress);
             }
         }
         else if (state == TruckState.RtoRtop)
         {
             PathProxy path = GetSpline(TruckPathType.MiddletoRighttop);
-            if (_distance + distance <= 2f)
+            if (_distance <= 0f)
             {
                 SetPathPoint(path, 0, out progress);
             }
-            else if (_distance - distance > path.Length)
+            else if (_distance > path.Length)
             {
                 SetPathPoint(path, 1, out progress);
+                curPoint = path.endPos;
             }
             else
             {
-                SetPathPoint(path, (_distance - distance) / path.Length, out progress);
+                SetPathPoint(path, _distance / path.Length, out progress);
             }
-            // Set after SetPathPoint, so it overrides the sampled point with the path end.
-            curPoint = path.endPos;
         }
 
-        return point;
+        return curPoint;
     }
 
     public PathProxy GetSpline(TruckPathType _type)

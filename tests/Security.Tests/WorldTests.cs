@@ -147,5 +147,29 @@ namespace Security.Tests
             Engine.Step();
             Assert.NotNull(GameObject.Find("UIRoot/WindowLayer/SandUpgradeWindow"));
         }
+
+        [Fact]
+        public void After_the_trucks_are_recycled_a_truck_count_upgrade_still_adds_a_water_ship()
+        {
+            Game.Boot();
+            TruckCtrl.Instance.Recycle();
+            GameObject harbour = GameObject.Find("World/GameModel/WaterArea/Harbour");
+            SandData data = SandMgr.Instance.GetData(SandDataType.TruckCount);
+            while (data.GetValue() < 2) data.LvUp(true);
+            Engine.Step();
+            Assert.Equal(2, harbour.GetComponentsInChildren<WaterShipView>().Count(s => s.gameObject.activeInHierarchy));
+        }
+
+        [Fact]
+        public void A_truck_point_lies_its_distance_along_its_office_leg_and_at_the_end_past_it()
+        {
+            Game.Boot();
+            PointData point = TruckCtrl.Instance.GetTruckPoint(TruckState.MtoR, 0.5f, out float progress);
+            Assert.Equal(0.5f, progress, 2); // the leg is 1 long, along x
+            Assert.Equal(0.5f, point.pos.x, 2);
+            Assert.Equal(0.5f, TruckCtrl.Instance.GetTruckPoint(TruckState.RtoRtop, 0.5f, out progress).pos.x, 2);
+            Assert.Equal(1f, TruckCtrl.Instance.GetTruckPoint(TruckState.RtoRtop, 5f, out progress).pos.x, 2);
+            Assert.Null(TruckCtrl.Instance.GetTruckPoint(TruckState.Transport, 0.5f, out progress));
+        }
     }
 }
