@@ -177,6 +177,14 @@ public partial class TruckCtrlView : MonoBehaviour, IComponent
         fp[2] = Vector3.back * .5f;
 
         sandParticlePath = new List<PointData>(truckDataLength);
+        // Each refresh builds the loop path anew: the points and markers of the last one go.
+        if (loopPath != null)
+            foreach (PointData point in loopPath)
+                Destroy(point.gameObject);
+        foreach (PointData point in fxParticlePoint)
+            Destroy(point.gameObject);
+        fxParticlePoint.Clear();
+        lastData = null;
         loopPath = new List<PointData>(60);
 
         for (int i = 0; i < truckDataLength; i++)
@@ -196,13 +204,17 @@ public partial class TruckCtrlView : MonoBehaviour, IComponent
             var pointData = currData = obj.AddComponent<PointData>();
             currData.originPoint = GlobalData.GameBase.pathPoint[i];
 
-            // Only the first created point is linked to startPoint, because lastData is set on the
-            // first pass.
+            // The first created point is linked to startPoint, each later one to the one before.
             if(lastData == null)
             {
                 startPoint.nextData = lastData = currData;
                 currData.lastData = startPoint;
-                SetPointData();
+            }
+            else
+            {
+                lastData.nextData = currData;
+                currData.lastData = lastData;
+                lastData = currData;
             }
 
             loopPath.Add(pointData);
@@ -221,6 +233,8 @@ public partial class TruckCtrlView : MonoBehaviour, IComponent
                 fxParticlePoint.Add(objfxPPoint.AddComponent<PointData>());
             }
         }
+        // Trucks are placed once the whole path is linked.
+        SetPointData();
         // An extra marker 99 units below the spawn point is always appended last.
         var btmPoint = new GameObject();
         btmPoint.transform.SetParent(fxParent);
@@ -278,7 +292,8 @@ public partial class TruckCtrlView : MonoBehaviour, IComponent
             {
                 temp.x = left.transform.localPosition.x - Simulator.INSTANCE.WIDTH * 0.5f;
             }
-            // Nodes are appended, not replaced, so each refresh makes this spline longer.
+            // The end node follows the first node again on each refresh, so the spline keeps its length.
+            spline2.nodes.RemoveRange(1, spline2.nodes.Count - 1);
             spline2.nodes.Add(new
                 SplineNode(spline2.nodes[spline2.nodes.Count - 1].Position, temp));
             var spline3 = right.GetComponent<Spline>();
@@ -293,6 +308,7 @@ public partial class TruckCtrlView : MonoBehaviour, IComponent
             {
                 temp.x = right.transform.localPosition.x + Simulator.INSTANCE.WIDTH * 0.5f;
             }
+            spline4.nodes.RemoveRange(1, spline4.nodes.Count - 1);
             spline4.nodes.Add(new
                 SplineNode(spline4.nodes[spline4.nodes.Count - 1].Position, temp));
             curOfficeInfo = info0;
@@ -333,6 +349,7 @@ public partial class TruckCtrlView : MonoBehaviour, IComponent
             {
                 temp.x = left.transform.localPosition.x - Simulator.INSTANCE.WIDTH * 0.5f;
             }
+            spline2.nodes.RemoveRange(1, spline2.nodes.Count - 1);
             spline2.nodes.Add(new
                 SplineNode(spline2.nodes[spline2.nodes.Count - 1].Position, temp));
             ShowHelicopter(false);
@@ -361,6 +378,7 @@ public partial class TruckCtrlView : MonoBehaviour, IComponent
             {
                 temp.x = left.transform.localPosition.x - Simulator.INSTANCE.WIDTH * 0.5f;
             }
+            spline2.nodes.RemoveRange(1, spline2.nodes.Count - 1);
             spline2.nodes.Add(new
                 SplineNode(spline2.nodes[spline2.nodes.Count - 1].Position, temp));
 
@@ -496,6 +514,7 @@ public partial class TruckCtrlView : MonoBehaviour, IComponent
             {
                 temp.x = left.transform.localPosition.x - Simulator.INSTANCE.WIDTH * 0.5f;
             }
+            spline2.nodes.RemoveRange(1, spline2.nodes.Count - 1);
             spline2.nodes.Add(new
                 SplineNode(spline2.nodes[spline2.nodes.Count - 1].Position,temp));
 
@@ -543,6 +562,7 @@ public partial class TruckCtrlView : MonoBehaviour, IComponent
             {
                 temp.x = left.transform.localPosition.x - Simulator.INSTANCE.WIDTH * 0.5f;
             }
+            spline2.nodes.RemoveRange(1, spline2.nodes.Count - 1);
             spline2.nodes.Add(new
                 SplineNode(spline2.nodes[spline2.nodes.Count - 1].Position, temp));
             //左中点
@@ -569,10 +589,11 @@ public partial class TruckCtrlView : MonoBehaviour, IComponent
             {
                 temp.x = right.transform.localPosition.x + Simulator.INSTANCE.WIDTH * 0.5f;
             }
+            spline4.nodes.RemoveRange(1, spline4.nodes.Count - 1);
             spline4.nodes.Add(new
                 SplineNode(spline4.nodes[spline4.nodes.Count - 1].Position, temp));
             //右下点
-            var spline5 = righttop.GetComponent<Spline>();
+            var spline5 = righttobottom.GetComponent<Spline>();
             spline5.nodes.Clear();
             spline5.nodes.Add(new
                                     SplineNode(m_center.localPosition, new Vector3(0.47f, 4 * 0.5f, 0)));

@@ -149,6 +149,24 @@ namespace Security.Tests
         }
 
         [Fact]
+        public void Coins_crossing_1_relay_the_trucks_and_leave_their_office_paths_and_points_as_they_were()
+        {
+            Game.Boot();
+            Transform office = GameObject.Find("World/GameModel/TruckArea/Office").transform;
+            System.Func<string, int> nodes = path => office.Find(path).GetComponent<SplineMesh.Spline>().nodes.Count;
+            int left = nodes("MiddletoLefttop"), right = nodes("MiddletoRighttop");
+            int points = Object.FindObjectsOfType<PointData>().Length;
+            for (int i = 0; i < 3; i++)
+            {
+                CurrencyMgr.Instance.AddCoin(5); // 0 to 5 and back: each relays the trucks
+                CurrencyMgr.Instance.AddCoin(-CurrencyMgr.Instance.GetCoin());
+            }
+            Assert.Equal(left, nodes("MiddletoLefttop"));
+            Assert.Equal(right, nodes("MiddletoRighttop"));
+            Assert.Equal(points, Object.FindObjectsOfType<PointData>().Length);
+        }
+
+        [Fact]
         public void After_the_trucks_are_recycled_a_truck_count_upgrade_still_adds_a_water_ship()
         {
             Game.Boot();
