@@ -361,13 +361,14 @@ public partial class TruckView : MonoBehaviour
                 // direction.
                 tweenerRot = DOTween.To(() => transform.forward, x => transform.forward = x, -targetExcavator.transform.forward, 0.5f);
 
-                // A fresh trail is spawned at the old trail's place. The old trail is then
-                // detached so it stays in the world where it was left.
+                // A drift trail is spawned at the truck's trail. It is then detached so it stays
+                // in the world where the drift was, for its second; the truck keeps its own trail
+                // for the next drift.
                 trail2 = BasePoolManager.Spawn(PoolManagerType.DriftTrail, PoolClip.OneSecond, trails.parent).transform;
                 trail2.ResetChildPosRot(trails);                
 
                 tweenerMove?.Play();
-                trails.SetParent(null);
+                trail2.SetParent(null);
                 trail2.Find("0").gameObject.SetActive(false);
                 trail2.Find("1").gameObject.SetActive(false);
                 m_state = TruckState.DriftToExcavator;
@@ -419,8 +420,10 @@ public partial class TruckView : MonoBehaviour
         curLoadingTime += Time.deltaTime;
         progress = curLoadingTime / maxLoadingTime;
         // Interpolates the displayed count. For example, last 2, current 6 and progress 0.5 give
-        // 4, and with maxSandCount 10 the sand is drawn at 0.4.
+        // 4, and with maxSandCount 10 the sand is drawn at 0.4. The sand lies in the box, so the
+        // box shows from the first sand poured.
         float tempCount = lastSandCount + (curSandCount - lastSandCount) * progress;
+        ShowBox(true);
         SetSand(tempCount / maxSandCount);
 
         // Loading finishes only when both the count and the time have been reached. Then
@@ -509,7 +512,7 @@ public partial class TruckView : MonoBehaviour
         {
             ex = targetExcavator;
             targetExcavator = ex;
-            c = ex.transform.localPosition + ex.GetComponent<ExcavatorView>().offset;
+            c = ex.transform.position + ex.GetComponent<ExcavatorView>().offset;
             ah0 = targetExcavator.transform.forward;
 
             // The control point is the midpoint, pulled back along the excavator's forward by 30%

@@ -82,9 +82,9 @@ public class WaterShipCtrlView : TruckCtrlView
 
         for (int j = 0; j < truckDataLength; j++)
         {
-            // Indices are drawn at random, so one truck or excavator can be paired twice and
-            // others left unpaired. excavatorList must be at least as long as truckModel.
-            int i = Random.Range(0, truckDataLength);
+            // Each truck is paired with the excavator of its own index. excavatorList must be at
+            // least as long as truckModel.
+            int i = j;
             var tempTruckView = truckList[i];
 
             tempTruckView.targetExcavator = containerView.excaContainer.excavatorList[i];
@@ -95,11 +95,20 @@ public class WaterShipCtrlView : TruckCtrlView
         sandParticlePath = new List<PointData>(truckDataLength);
 
         // An existing list is cleared here, so the Count == 0 branch below always runs and the
-        // path is rebuilt on every refresh.
+        // path is rebuilt on every refresh: the old points and markers go, and the first new point
+        // links to startPoint again.
         if (loopPath == null)
             loopPath = new List<PointData>(60);
         else
+        {
+            foreach (PointData point in loopPath)
+                Destroy(point.gameObject);
+            foreach (PointData point in fxParticlePoint)
+                Destroy(point.gameObject);
             loopPath.Clear();
+            fxParticlePoint.Clear();
+            lastData = null;
+        }
 
         if (loopPath.Count == 0)
         {

@@ -94,7 +94,7 @@ public partial class WaterShipView : TruckView
     public override void SetBezier()
     {
         ExcavatorView targetExcavatorView = targetExcavator.GetComponent<ExcavatorView>();
-        Vector3 target = targetExcavatorView.transform.localPosition + targetExcavatorView.offset;
+        Vector3 target = targetExcavatorView.transform.position + targetExcavatorView.offset;
 
         // Type 2 targets get 1.5 along world forward. Other types move one unit along the
         // excavator's own forward.
@@ -110,7 +110,7 @@ public partial class WaterShipView : TruckView
         float bezierLength = Vector3.Distance(transform.position, target) * 0.3f;
         // The control point is the XZ midpoint at height 0, pulled back along the truck's forward
         // by 30% of the distance. For example, with a 10-unit distance it is pulled back 3.
-        Vector3 controll = new Vector3((target.x + transform.localPosition.x) / 2, 0, (target.z + transform.localPosition.z) / 2) - (opDir * bezierLength);
+        Vector3 controll = new Vector3((target.x + transform.position.x) / 2, 0, (target.z + transform.position.z) / 2) - (opDir * bezierLength);
 
         bezierPath = BezierUtils.MakeCurve(transform.position, controll, target);
 

@@ -61,6 +61,42 @@ namespace Security.Tests
         }
 
         [Fact]
+        public void A_truck_stops_at_its_excavator_wherever_the_area_stands_shows_the_sand_as_it_loads_and_keeps_its_trail()
+        {
+            Game.Boot();
+            GameObject.Find("World/GameModel/TruckArea").transform.position = new Vector3(10, 0, 5);
+            SandMgr.Instance.GetData(SandDataType.TruckCount).LvUp(true); // the trucks start again from the spawn point
+            TruckView truck = OperationCenter.Instance.truckCtrl.GetComponentInChildren<TruckView>();
+            Vector3 stop = truck.targetExcavator.transform.position + truck.targetExcavator.offset;
+            for (int i = 0; i < 900 && truck.curSandCount == 0; i++) Engine.Step();
+            Engine.Step();
+            Assert.Equal(TruckState.Drift, truck.m_state);
+            Assert.True(Vector3.Distance(stop, truck.transform.position) < 0.01f);
+            Assert.True(truck.trSand.gameObject.activeInHierarchy); // the sand shows as it is poured
+            foreach (TruckState state in new[] { TruckState.Transport, TruckState.Drift, TruckState.Transport })
+                for (int i = 0; i < 900 && truck.m_state != state; i++) Engine.Step();
+            Assert.True(Vector3.Distance(truck.transform.position, truck.trails.position) < 0.01f); // after two drifts
+        }
+
+        [Fact]
+        public void Water_ships_stop_at_their_excavator_wherever_the_harbour_stands_and_a_refresh_leaves_one_set_of_markers()
+        {
+            Game.Boot();
+            System.Func<int> markers = () => Object.FindObjectsOfType<PointData>().Count(p => p.transform.parent == null);
+            int before = markers();
+            GameObject.Find("World/GameModel/WaterArea").transform.position = new Vector3(10, 0, 5);
+            OperationCenter.Instance.waterShipCtrl.RefreshTruck(); // as a Sand upgrade does: the ships start again
+            OperationCenter.Instance.waterShipCtrl.RefreshTruck();
+            TruckView ship = OperationCenter.Instance.waterShipCtrl.GetComponentInChildren<WaterShipView>();
+            Transform excavator = ship.targetExcavator.transform;
+            Vector3 stop = excavator.position + ship.targetExcavator.offset + excavator.forward;
+            Engine.Step();
+            Assert.Equal(before, markers());
+            for (int i = 0; i < 900 && ship.m_state != TruckState.Drift; i++) Engine.Step();
+            Assert.True(Vector3.Distance(stop, ship.transform.position) < 0.01f);
+        }
+
+        [Fact]
         public void A_drag_pans_the_camera_and_zoom_sets_its_size_within_the_limits()
         {
             Game.Boot();
