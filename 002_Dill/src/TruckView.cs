@@ -654,8 +654,7 @@ public partial class TruckView : MonoBehaviour
             }
         }
 
-        // The body falls back to its default render when its index has no entry. Wheels look their
-        // entry up directly, without that check.
+        // The body and each wheel fall back to their default render when their index has no entry.
         if (mrCar != null)
         {
             if (GlobalConfig.researchMap.ContainsKey(mrCar.index))
@@ -678,8 +677,15 @@ public partial class TruckView : MonoBehaviour
                 continue;
             }
 
-            ResearchAsset asset = GlobalConfig.researchMap[mrWheelList[i].index];
-            mrWheelList[i].SetRender(asset.material, asset.mesh);
+            if (GlobalConfig.researchMap.ContainsKey(mrWheelList[i].index))
+            {
+                ResearchAsset asset = GlobalConfig.researchMap[mrWheelList[i].index];
+                mrWheelList[i].SetRender(asset.material, asset.mesh);
+            }
+            else
+            {
+                mrWheelList[i].ResetRender();
+            }
         }
     }
 

@@ -177,7 +177,8 @@ public partial class WaterShipView : TruckView
 
         for (int i = 0; i < 10; i++)
         {
-            // Only wheels with a "0002" child that has a proxy are refreshed.
+            // Only wheels with a "0002" child that has a proxy are refreshed; as the body, one
+            // whose index has no entry falls back to its default render.
             tr = transform.Find("Truck/wheel" + i + "/0002");
             if (tr == null)
             {
@@ -189,8 +190,15 @@ public partial class WaterShipView : TruckView
                 continue;
             }
 
-            ResearchAsset asset = GlobalConfig.researchMap[rcp.index];
-            rcp.SetRender(asset.material, asset.mesh);
+            if (GlobalConfig.researchMap.ContainsKey(rcp.index))
+            {
+                ResearchAsset asset = GlobalConfig.researchMap[rcp.index];
+                rcp.SetRender(asset.material, asset.mesh);
+            }
+            else
+            {
+                rcp.ResetRender();
+            }
         }
     }
 }
