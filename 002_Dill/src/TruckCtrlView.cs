@@ -178,13 +178,7 @@ public partial class TruckCtrlView : MonoBehaviour, IComponent
 
         sandParticlePath = new List<PointData>(truckDataLength);
         // Each refresh builds the loop path anew: the points and markers of the last one go.
-        if (loopPath != null)
-            foreach (PointData point in loopPath)
-                Destroy(point.gameObject);
-        foreach (PointData point in fxParticlePoint)
-            Destroy(point.gameObject);
-        fxParticlePoint.Clear();
-        lastData = null;
+        ClearLoopPath();
         loopPath = new List<PointData>(60);
 
         for (int i = 0; i < truckDataLength; i++)
@@ -746,6 +740,24 @@ public partial class TruckCtrlView : MonoBehaviour, IComponent
     /// Places the first truckCount trucks on consecutive points, starting at startPoint, and counts
     /// the trucks on each point. truckList must hold at least truckCount entries.
     /// </summary>
+    /// <summary>
+    /// Destroys the loop path's points and the markers, so the next point built links to
+    /// startPoint again.
+    /// </summary>
+    protected void ClearLoopPath()
+    {
+        if (loopPath != null)
+        {
+            foreach (PointData point in loopPath)
+                Destroy(point.gameObject);
+            loopPath.Clear();
+        }
+        foreach (PointData point in fxParticlePoint)
+            Destroy(point.gameObject);
+        fxParticlePoint.Clear();
+        lastData = null;
+    }
+
     protected void SetPointData()
     {
         for (int i = 0; i < GlobalData.GameBase.truckCount; i++)

@@ -100,15 +100,7 @@ public class WaterShipCtrlView : TruckCtrlView
         if (loopPath == null)
             loopPath = new List<PointData>(60);
         else
-        {
-            foreach (PointData point in loopPath)
-                Destroy(point.gameObject);
-            foreach (PointData point in fxParticlePoint)
-                Destroy(point.gameObject);
-            loopPath.Clear();
-            fxParticlePoint.Clear();
-            lastData = null;
-        }
+            ClearLoopPath();
 
         if (loopPath.Count == 0)
         {
